@@ -191,9 +191,24 @@ namespace UnityEngine
 		}
 	}
 
+	public class AudioClip : Object
+	{
+	}
+
+	/// <summary>Keeps the clip, volume and whether it plays; makes no sound.</summary>
 	public class AudioSource : Behaviour
 	{
+		public AudioClip clip;
 		public bool loop;
+		public float volume = 1f;
+		bool m_playing;
+		bool m_paused;
+
+		public bool isPlaying { get { return m_playing && !m_paused; } }
+		public void Play() { m_playing = clip != null; m_paused = false; }
+		public void Stop() { m_playing = false; m_paused = false; }
+		public void Pause() { m_paused = true; }
+		public void PlayOneShot(AudioClip a_clip, float a_volume) { }
 	}
 
 	public static class Gizmos

@@ -71,6 +71,7 @@ namespace UnityEngine
 			public string Kind;
 			public Rect Area;
 			public string Text;
+			public Color Color;
 			public int Depth;
 		}
 
@@ -87,26 +88,36 @@ namespace UnityEngine
 			tooltip = string.Empty;
 		}
 
-		static void Record(string a_kind, Rect a_area, string a_text)
+		/// <summary>Text drawn with no style is white, as in Unity's default skin.</summary>
+		static void Record(string a_kind, Rect a_area, string a_text, GUIStyle a_style)
 		{
 			Vector2 offset = s_groups.Count > 0 ? s_groups.Peek() : new Vector2(0f, 0f);
-			s_drawn.Add(new Drawn { Kind = a_kind, Area = new Rect(a_area.x + offset.x, a_area.y + offset.y, a_area.width, a_area.height), Text = a_text ?? string.Empty, Depth = depth });
+			s_drawn.Add(new Drawn
+			{
+				Kind = a_kind,
+				Area = new Rect(a_area.x + offset.x, a_area.y + offset.y, a_area.width, a_area.height),
+				Text = a_text ?? string.Empty,
+				Color = a_style == null ? Color.white : a_style.normal.textColor,
+				Depth = depth,
+			});
 		}
 
-		public static void Label(Rect a_area, string a_text) { Record("Label", a_area, a_text); }
-		public static void Label(Rect a_area, string a_text, GUIStyle a_style) { Record("Label", a_area, a_text); }
-		public static void Label(Rect a_area, GUIContent a_content, GUIStyle a_style) { Record("Label", a_area, a_content.text); }
-		public static void Label(Rect a_area, Texture a_image) { Record("Image", a_area, a_image == null ? string.Empty : a_image.name); }
-		public static void Label(Rect a_area, Texture a_image, GUIStyle a_style) { Record("Image", a_area, a_image == null ? string.Empty : a_image.name); }
+		static string Name(Texture a_image) { return a_image == null ? string.Empty : a_image.name; }
 
-		public static bool Button(Rect a_area, string a_text) { Record("Button", a_area, a_text); return false; }
-		public static bool Button(Rect a_area, string a_text, GUIStyle a_style) { Record("Button", a_area, a_text); return false; }
-		public static bool Button(Rect a_area, GUIContent a_content, GUIStyle a_style) { Record("Button", a_area, a_content.text); return false; }
-		public static bool Button(Rect a_area, Texture a_image, GUIStyle a_style) { Record("Button", a_area, a_image == null ? string.Empty : a_image.name); return false; }
+		public static void Label(Rect a_area, string a_text) { Record("Label", a_area, a_text, null); }
+		public static void Label(Rect a_area, string a_text, GUIStyle a_style) { Record("Label", a_area, a_text, a_style); }
+		public static void Label(Rect a_area, GUIContent a_content, GUIStyle a_style) { Record("Label", a_area, a_content.text, a_style); }
+		public static void Label(Rect a_area, Texture a_image) { Record("Image", a_area, Name(a_image), null); }
+		public static void Label(Rect a_area, Texture a_image, GUIStyle a_style) { Record("Image", a_area, Name(a_image), a_style); }
+
+		public static bool Button(Rect a_area, string a_text) { Record("Button", a_area, a_text, null); return false; }
+		public static bool Button(Rect a_area, string a_text, GUIStyle a_style) { Record("Button", a_area, a_text, a_style); return false; }
+		public static bool Button(Rect a_area, GUIContent a_content, GUIStyle a_style) { Record("Button", a_area, a_content.text, a_style); return false; }
+		public static bool Button(Rect a_area, Texture a_image, GUIStyle a_style) { Record("Button", a_area, Name(a_image), a_style); return false; }
 
 		public static void DrawTexture(Rect a_area, Texture a_image, ScaleMode a_mode)
 		{
-			Record("Image", a_area, a_image == null ? string.Empty : a_image.name);
+			Record("Image", a_area, Name(a_image), null);
 		}
 
 		public static void BeginGroup(Rect a_area) { BeginGroup(a_area, null); }

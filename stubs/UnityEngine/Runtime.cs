@@ -2,6 +2,7 @@
 // quit, data path), Resources (registered prefabs, else a blank texture), Debug (to the engine's
 // log), Screen, Cursor and WWW.
 using System;
+using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine
@@ -70,14 +71,25 @@ namespace UnityEngine
 		/// <summary>The prefab registered for the path, else a blank texture named after it.</summary>
 		public static Object Load(string a_path)
 		{
+			return Load(a_path, typeof(Texture2D));
+		}
+
+		/// <summary>The prefab registered for the path, else a blank asset of the type, named after the path.</summary>
+		public static Object Load(string a_path, Type a_type)
+		{
 			GameObject prefab = Engine.Prefab(a_path);
 			if (prefab != null)
 			{
 				return prefab;
 			}
-			Texture2D blank = new Texture2D();
+			Object blank = (Object)Activator.CreateInstance(a_type);
 			blank.name = a_path;
 			return blank;
+		}
+
+		public static T Load<T>(string a_path) where T : Object
+		{
+			return Load(a_path, typeof(T)) as T;
 		}
 	}
 
@@ -87,6 +99,57 @@ namespace UnityEngine
 		public static void LogWarning(object a_message) { Engine.Log("Warning: " + a_message); }
 		public static void LogError(object a_message) { Engine.Log("Error: " + a_message); }
 		public static void LogError(object a_message, Object a_context) { Engine.Log("Error: " + a_message); }
+	}
+
+	/// <summary>Kept in a file under the persistent data path, written on every change.</summary>
+	public static class PlayerPrefs
+	{
+		static Dictionary<string, string> s_values;
+		static string s_file;
+
+		static Dictionary<string, string> Values
+		{
+			get
+			{
+				string file = Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
+				if (s_file != file)
+				{
+					s_file = file;
+					s_values = new Dictionary<string, string>();
+					if (File.Exists(file))
+					{
+						foreach (string line in File.ReadAllLines(file))
+						{
+							int tab = line.IndexOf('\t');
+							s_values[line.Substring(0, tab)] = line.Substring(tab + 1);
+						}
+					}
+				}
+				return s_values;
+			}
+		}
+
+		static void Write()
+		{
+			Directory.CreateDirectory(Path.GetDirectoryName(s_file));
+			List<string> lines = new List<string>();
+			foreach (KeyValuePair<string, string> pair in s_values)
+			{
+				lines.Add(pair.Key + "\t" + pair.Value);
+			}
+			File.WriteAllLines(s_file, lines);
+		}
+
+		public static bool HasKey(string a_key) { return Values.ContainsKey(a_key); }
+		public static int GetInt(string a_key) { return GetInt(a_key, 0); }
+		public static int GetInt(string a_key, int a_default) { string value; return Values.TryGetValue(a_key, out value) ? int.Parse(value) : a_default; }
+		public static void SetInt(string a_key, int a_value) { Values[a_key] = a_value.ToString(); Write(); }
+
+		public static void DeleteAll()
+		{
+			Values.Clear();
+			Write();
+		}
 	}
 
 	public static class Screen

@@ -1,0 +1,7 @@
+/// <summary>
+/// The journal's pages.
+/// </summary>
+public enum JournalPage
+{
+	PAGE_Invalid,
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// The tips the loading screen shows.
+/// </summary>
+public static class LoadingTips
+{
+	/// <summary>
+	/// Picks the tip the next loading screen starts with.
+	/// </summary>
+	public static void SetTipsToRandomIndex()
+	{
+	}
+}

@@ -1,0 +1,121 @@
+using UnityEngine;
+
+/// <summary>
+/// The save, kept in PlayerPrefs: which heroes can be played, which heroes have beaten the game,
+/// and the run's passing state. Memnon and Theseus are playable from the start; the others are
+/// earned, and the hero who rules as the astral god is not playable.
+/// </summary>
+public static class PersistentManager
+{
+	private const string UNLOCKED_KEY = "Unlocked_";
+	private const string DEFEATED_KEY = "DefeatedGameWith_";
+
+	/// <summary>
+	/// The save is read from PlayerPrefs as it is asked for, so there is nothing to read ahead; a
+	/// save never written gives the starting state.
+	/// </summary>
+	public static void LoadGameData()
+	{
+	}
+
+	/// <summary>
+	/// Forgets what belongs to the run that ended; the save itself stays.
+	/// </summary>
+	public static void ResetGame()
+	{
+	}
+
+	/// <summary>
+	/// Erases all progress: the save goes back to the starting state.
+	/// </summary>
+	public static void DeleteAllSaveData()
+	{
+		PlayerPrefs.DeleteAll();
+	}
+
+	/// <summary>
+	/// Gives the Steam achievements that the save has earned: one for each hero who beat the game.
+	/// </summary>
+	public static void AchievementChecker()
+	{
+		if (GetDefeatedGameWith(PlayerType.PLAYER_Memnon))
+			Achievements.SetAchievementUnlocked(AchievementType.ACHIEVEMENT_ACH_BEAT_GAME_MEM);
+		if (GetDefeatedGameWith(PlayerType.PLAYER_Theseus))
+			Achievements.SetAchievementUnlocked(AchievementType.ACHIEVEMENT_ACH_BEAT_GAME_THES);
+		if (GetDefeatedGameWith(PlayerType.PLAYER_Gilgamesh))
+			Achievements.SetAchievementUnlocked(AchievementType.ACHIEVEMENT_ACH_BEAT_GAME_GIL);
+		if (GetDefeatedGameWith(PlayerType.PLAYER_Chulainn))
+			Achievements.SetAchievementUnlocked(AchievementType.ACHIEVEMENT_ACH_BEAT_GAME_CHU);
+		if (GetDefeatedGameWith(PlayerType.PLAYER_Ghat))
+			Achievements.SetAchievementUnlocked(AchievementType.ACHIEVEMENT_ACH_BEAT_GAME_GHAT);
+		if (GetDefeatedGameWith(PlayerType.PLAYER_Midas))
+			Achievements.SetAchievementUnlocked(AchievementType.ACHIEVEMENT_ACH_BEAT_GAME_MIDAS);
+		if (GetDefeatedGameWith(PlayerType.PLAYER_Hanuman))
+			Achievements.SetAchievementUnlocked(AchievementType.ACHIEVEMENT_ACH_BEAT_GAME_HAN);
+	}
+
+	public static void SetDefeatedGameWith(PlayerType a_player)
+	{
+		PlayerPrefs.SetInt(DEFEATED_KEY + a_player, 1);
+	}
+
+	private static bool GetDefeatedGameWith(PlayerType a_player)
+	{
+		return PlayerPrefs.GetInt(DEFEATED_KEY + a_player, 0) == 1;
+	}
+
+	/// <summary>
+	/// Whether any hero has beaten the game.
+	/// </summary>
+	public static bool GetGameDefeated()
+	{
+		for (PlayerType player = PlayerType.PLAYER_Memnon; player <= PlayerType.PLAYER_Hanuman; ++player)
+		{
+			if (GetDefeatedGameWith(player))
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
+	private static bool GetUnlocked(PlayerType a_player, bool a_fromStart)
+	{
+		return PlayerPrefs.GetInt(UNLOCKED_KEY + a_player, a_fromStart ? 1 : 0) == 1;
+	}
+
+	public static bool GetMemnonUnlocked()
+	{
+		return GetUnlocked(PlayerType.PLAYER_Memnon, true);
+	}
+
+	public static bool GetTheseusUnlocked()
+	{
+		return GetUnlocked(PlayerType.PLAYER_Theseus, true);
+	}
+
+	public static bool GetGilgameshUnlocked()
+	{
+		return GetUnlocked(PlayerType.PLAYER_Gilgamesh, false);
+	}
+
+	public static bool GetChulainnUnlocked()
+	{
+		return GetUnlocked(PlayerType.PLAYER_Chulainn, false);
+	}
+
+	public static bool GetGhatUnlocked()
+	{
+		return GetUnlocked(PlayerType.PLAYER_Ghat, false);
+	}
+
+	public static bool GetMidasUnlocked()
+	{
+		return GetUnlocked(PlayerType.PLAYER_Midas, false);
+	}
+
+	public static bool GetHanumanUnlocked()
+	{
+		return GetUnlocked(PlayerType.PLAYER_Hanuman, false);
+	}
+}

@@ -1,0 +1,120 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays the game's music and sounds through AudioSources on one object that lives across
+/// scenes. A sound's clip is loaded from Resources/Sounds by the name after its SOUND_ prefix.
+/// </summary>
+public static class SoundManager
+{
+	private const string SOUND_PATH = "Sounds/";
+
+	private static GameObject s_speaker;
+	private static AudioSource s_bgmSource;
+	private static AudioSource s_effectSource;
+	private static AudioSource s_menuSource;
+	private static bool s_bgmOverrideActive;
+	private static bool s_musicPaused;
+
+	/// <summary>
+	/// The object the sources sit on, made the first time a sound plays.
+	/// </summary>
+	private static void MakeSpeaker()
+	{
+		if (s_speaker == null)
+		{
+			s_speaker = new GameObject("SoundManager");
+			Object.DontDestroyOnLoad(s_speaker);
+			s_bgmSource = s_speaker.AddComponent<AudioSource>();
+			s_effectSource = s_speaker.AddComponent<AudioSource>();
+			s_menuSource = s_speaker.AddComponent<AudioSource>();
+		}
+	}
+
+	private static AudioClip Clip(SoundType a_type)
+	{
+		return Resources.Load(SOUND_PATH + a_type.ToString().Substring("SOUND_".Length), typeof(AudioClip)) as AudioClip;
+	}
+
+	/// <summary>
+	/// Replaces the music with a_type.
+	/// </summary>
+	public static void PlayBGMAudio(SoundType a_type, bool a_loop)
+	{
+		MakeSpeaker();
+		s_bgmSource.clip = Clip(a_type);
+		s_bgmSource.loop = a_loop;
+		s_bgmSource.Play();
+	}
+
+	public static void StopBGMAudio()
+	{
+		MakeSpeaker();
+		s_bgmSource.Stop();
+	}
+
+	public static void PlayOneShotAudioClip(SoundType a_type)
+	{
+		MakeSpeaker();
+		s_effectSource.PlayOneShot(Clip(a_type), 1.0f);
+	}
+
+	/// <summary>
+	/// Menu sounds have their own source, so they still play while the game's sounds are paused.
+	/// </summary>
+	public static void PlayOneShotMenuAudio(SoundType a_type)
+	{
+		MakeSpeaker();
+		s_menuSource.PlayOneShot(Clip(a_type), 1.0f);
+	}
+
+	/// <summary>
+	/// Stops the sounds left playing from the scene before.
+	/// </summary>
+	public static void ResetAudioSources()
+	{
+		MakeSpeaker();
+		s_effectSource.Stop();
+	}
+
+	/// <summary>
+	/// Called once a frame by the game manager.
+	/// </summary>
+	public static void UpdateSound()
+	{
+	}
+
+	public static void PauseAudio()
+	{
+		MakeSpeaker();
+		s_musicPaused = s_bgmSource.isPlaying;
+		s_bgmSource.Pause();
+	}
+
+	/// <summary>
+	/// Resumes the music only if pausing stopped it.
+	/// </summary>
+	public static void UnpauseAudio()
+	{
+		MakeSpeaker();
+		if (s_musicPaused)
+		{
+			s_bgmSource.Play();
+		}
+		s_musicPaused = false;
+	}
+
+	/// <summary>
+	/// Set while an event's music overrides the level's.
+	/// </summary>
+	public static bool BGMOverrideActive
+	{
+		get
+		{
+			return s_bgmOverrideActive;
+		}
+		set
+		{
+			s_bgmOverrideActive = value;
+		}
+	}
+}
