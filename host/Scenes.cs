@@ -47,6 +47,11 @@ public static class Scenes
 		guiManager.m_rightArrow = Blank("GUI/RightArrow");
 		guiManager.m_lockedIcon = Blank("GUI/LockedIcon");
 		guiManager.m_currentGodIcon = Blank("GUI/CurrentGodIcon");
+		guiManager.m_backgroundLarge = Blank("GUI/BackgroundLarge");
+		guiManager.m_textStyle = Style();
+		ControlsHUD controls = gui.AddComponent<ControlsHUD>();
+		controls.m_indicatorTexture = Blank("GUI/Indicator");
+		controls.m_textStyle = Style();
 		GameManager gameManager = root.AddComponent<GameManager>();
 		gameManager.m_preLoadMeshes = new GameObject[0];
 		gameManager.m_cursorIcon = Blank("GUI/Cursor");
@@ -153,6 +158,9 @@ public static class Scenes
 			screen.m_characterLockedIcons[i] = Blank("CharacterIcons/Locked" + HEROES[i]);
 		}
 		screen.m_characterSelectorIcons = new Texture2D[] { Blank("GUI/PlayerOneSelector"), Blank("GUI/PlayerTwoSelector") };
+		// The credits movie's frames are art: a blank movie, which ends as soon as it plays.
+		screen.m_creditsMovie = new MovieTexture();
+		screen.m_creditsMovie.name = "Movies/Credits";
 		title.SetActive(true);
 	}
 
@@ -168,36 +176,31 @@ public static class Scenes
 
 	/// <summary>
 	/// The text on the screen, top to bottom and left to right, one line for each row; text
-	/// drawn in a colour other than white says so.
+	/// drawn in a colour other than white says so, and icons show as [name]. Backgrounds and
+	/// full-screen images are left out.
 	/// </summary>
 	public static List<string> ScreenText()
 	{
 		List<GUI.Drawn> drawn = Engine.Screen;
-		drawn.RemoveAll(d => d.Kind == "Image" || d.Text.Trim().Length == 0);
-		drawn.Sort((a, b) => Mathf.RoundToInt(a.Area.y - b.Area.y) != 0 ? a.Area.y.CompareTo(b.Area.y) : a.Area.x.CompareTo(b.Area.x));
+		drawn.RemoveAll(d => d.Text.Trim().Length == 0 || (d.Kind == "Image" && (d.Area.width > 0.2f * Screen.width || d.Area.height > 0.2f * Screen.height)));
+		drawn.Sort((a, b) => a.Area.y.CompareTo(b.Area.y));
 		List<string> lines = new List<string>();
-		string line = null;
-		float rowY = float.NegativeInfinity;
-		foreach (GUI.Drawn d in drawn)
+		for (int first = 0; first < drawn.Count; )
 		{
-			string text = d.Text.Replace("\n", " / ") + Colour(d.Color);
-			if (line != null && d.Area.y - rowY < 0.02f * Screen.height)
+			int end = first;
+			while (end < drawn.Count && drawn[end].Area.y - drawn[first].Area.y < 0.02f * Screen.height)
 			{
-				line += "   " + text;
+				end++;
 			}
-			else
+			List<GUI.Drawn> row = drawn.GetRange(first, end - first);
+			row.Sort((a, b) => a.Area.x.CompareTo(b.Area.x));
+			List<string> texts = new List<string>();
+			foreach (GUI.Drawn d in row)
 			{
-				if (line != null)
-				{
-					lines.Add(line);
-				}
-				line = text;
-				rowY = d.Area.y;
+				texts.Add(d.Kind == "Image" ? "[" + d.Text.Substring(d.Text.LastIndexOf('/') + 1) + "]" : d.Text.Replace("\n", " / ") + Colour(d.Color));
 			}
-		}
-		if (line != null)
-		{
-			lines.Add(line);
+			lines.Add(string.Join("   ", texts));
+			first = end;
 		}
 		return lines;
 	}

@@ -72,6 +72,55 @@ public class ControlsHUD : MonoBehaviour
 	}
 	
 	/// <summary>
+	/// Per-frame input, driven by the GUI manager: while binding, the next key pressed once every
+	/// key is up binds the next control; otherwise left and right pick a button, accept takes it
+	/// (keyboard only, as a click) and cancel closes the screen.
+	/// </summary>
+	public void UpdateHUD()
+	{
+		if( m_acceptingInput == false )
+		{
+			return;
+		}
+		if( m_bindingKeys == true )
+		{
+			bool axisDown = false;
+			for( ButtonType type = ButtonType.BUTTON_Keyboard_W; type <= ButtonType.BUTTON_Keyboard_Esc; ++type )
+			{
+				axisDown = CheckAxisBinding(type, axisDown);
+			}
+			m_axesUp = !axisDown;
+		}
+		else if( InputManager.PressingLeftAny() && m_currentSelection != Selection.SELECTION_Rebind )
+		{
+			PlaySoundTick();
+			m_currentSelection = Selection.SELECTION_Rebind;
+		}
+		else if( InputManager.PressingRightAny() && m_currentSelection != Selection.SELECTION_Restore )
+		{
+			PlaySoundTick();
+			m_currentSelection = Selection.SELECTION_Restore;
+		}
+		else if( InputManager.PressingAcceptAny() && m_inputType == InputType.INPUT_Keyboard )
+		{
+			if( m_currentSelection == Selection.SELECTION_Rebind )
+			{
+				m_bindingKeys = true;
+				m_currentlyBinding = ControlsType.CONTROLS_MoveUp;
+			}
+			else
+			{
+				RestoreDefaults(InputType.INPUT_Keyboard);
+			}
+		}
+		else if( InputManager.PressingCancelAny() )
+		{
+			PlaySoundCancel();
+			DeactivateHUD();
+		}
+	}
+	
+	/// <summary>
 	/// Saves before handing back to the GUI manager, so closing the screen always keeps any rebinds
 	/// or restored defaults.
 	/// </summary>

@@ -54,6 +54,22 @@ public static class ControlsManager
 		return controls;
 	}
 
+	public static void SetControl(ControlsType a_control, InputType a_input, ButtonType a_button)
+	{
+		switch (a_input)
+		{
+			case InputType.INPUT_Keyboard:
+				s_keyboardControls[a_control] = a_button;
+				break;
+			case InputType.INPUT_JoystickOne:
+				s_joystickOneControls[a_control] = a_button;
+				break;
+			case InputType.INPUT_JoystickTwo:
+				s_joystickTwoControls[a_control] = a_button;
+				break;
+		}
+	}
+
 	public static void SaveControls()
 	{
 		Save(InputType.INPUT_Keyboard, s_keyboardControls);

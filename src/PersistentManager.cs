@@ -118,4 +118,29 @@ public static class PersistentManager
 	{
 		return GetUnlocked(PlayerType.PLAYER_Hanuman, false);
 	}
+
+	public static int GetTotalJournalAspectDiscoveries()
+	{
+		return JournalPageExtensions.CountDiscovered(JournalPage.PAGE_AspectStart, JournalPage.PAGE_AspectEnd);
+	}
+
+	public static int GetTotalJournalBreathDiscoveries()
+	{
+		return JournalPageExtensions.CountDiscovered(JournalPage.PAGE_BreathStart, JournalPage.PAGE_BreathEnd);
+	}
+
+	public static int GetTotalJournalSpiritDiscoveries()
+	{
+		return JournalPageExtensions.CountDiscovered(JournalPage.PAGE_SpiritStart, JournalPage.PAGE_SpiritEnd);
+	}
+
+	public static int GetTotalJournalWeaponDiscoveries()
+	{
+		return JournalPageExtensions.CountDiscovered(JournalPage.PAGE_WeaponStart, JournalPage.PAGE_WeaponEnd);
+	}
+
+	public static int GetTotalJournalSpellDiscoveries()
+	{
+		return JournalPageExtensions.CountDiscovered(JournalPage.PAGE_SpellStart, JournalPage.PAGE_SpellEnd);
+	}
 }

@@ -23,6 +23,11 @@ public static class SettingsManager
 		return PlayerPrefs.GetInt(EIGHT_WAY_AIMING_KEY, 0) == 1;
 	}
 
+	public static void SetEightWayAiming(bool a_on)
+	{
+		PlayerPrefs.SetInt(EIGHT_WAY_AIMING_KEY, a_on ? 1 : 0);
+	}
+
 	public static MinimapManager.MinimapState MinimapState
 	{
 		get

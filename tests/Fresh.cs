@@ -16,9 +16,12 @@ public static class Fresh
 {
 	static Dictionary<FieldInfo, object> s_initial;
 
-	public static string Start()
+	/// <summary>
+	/// A new run of the game, with a new save folder, or with a_data's when restarting.
+	/// </summary>
+	public static string Start(string a_data = null)
 	{
-		string data = Path.Combine(Path.GetTempPath(), "program-tests", Guid.NewGuid().ToString("N"));
+		string data = a_data ?? Path.Combine(Path.GetTempPath(), "program-tests", Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(data);
 		Engine.Reset(data);
 		if (s_initial == null)

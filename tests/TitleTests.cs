@@ -3,33 +3,19 @@ using Xunit;
 
 public class TitleTests
 {
-	/// <summary>
-	/// Starts the game with a save already holding a_save (key, value pairs), and waits out the
-	/// title's fade and logo.
-	/// </summary>
 	static GameManager Boot(params object[] a_save)
 	{
-		Fresh.Start();
-		for (int i = 0; i < a_save.Length; i += 2)
-		{
-			PlayerPrefs.SetInt((string)a_save[i], (int)a_save[i + 1]);
-		}
-		Scenes.Boot();
-		Do("wait 6");
-		return GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
+		return Play.Boot(a_save);
 	}
 
 	static void Do(params string[] a_commands)
 	{
-		foreach (string command in a_commands)
-		{
-			HostProgram.Run(command);
-		}
+		Play.Do(a_commands);
 	}
 
 	static string Screen()
 	{
-		return string.Join("\n", Scenes.ScreenText());
+		return Play.Screen();
 	}
 
 	static Player Hero(GameManager a_gameManager, int a_index)
@@ -41,7 +27,7 @@ public class TitleTests
 	public void TheTitleMenuShowsItsEntriesAndTheHighlightWraps()
 	{
 		Boot();
-		Assert.Equal("Leaderboards\nSTART GAME (green)\nTUTORIAL\nOPTIONS\nQUIT", Screen());
+		Assert.Equal("Leaderboards\n[Selector]   START GAME (green)\nTUTORIAL\nOPTIONS\nQUIT", Screen());
 		Do("press W", "wait 0.3");
 		Assert.Contains("Leaderboards (green)", Screen());
 		Do("press W", "wait 0.3");
@@ -55,7 +41,7 @@ public class TitleTests
 	{
 		GameManager gameManager = Boot();
 		Do("press Space", "wait 3");
-		Assert.StartsWith("Memnon     2   2   1   Press Start To Join", Screen());
+		Assert.StartsWith("Memnon   [AspectIcon]     2   2   1   [AspectIcon]   Press Start To Join", Screen());
 
 		// Player two joins on a pad and cannot take the hero player one has locked in, until
 		// player one frees him again.
@@ -89,7 +75,7 @@ public class TitleTests
 
 		GameManager gameManager = Boot("Unlocked_PLAYER_Gilgamesh", 1);
 		Do("press Space", "wait 3", "press D", "wait 0.3", "press D", "wait 0.3");
-		Assert.StartsWith("Gilgamesh     3   2   1", Screen());
+		Assert.StartsWith("Gilgamesh   [AspectIcon]     3   2   1", Screen());
 		Do("press Space", "wait 0.5");
 		Assert.StartsWith("DIFFICULTY", Screen());
 		Assert.Equal(2, gameManager.PlayerIndices[0]);

@@ -88,9 +88,17 @@ namespace UnityEngine
 			tooltip = string.Empty;
 		}
 
-		/// <summary>Text drawn with no style is white, as in Unity's default skin.</summary>
+		/// <summary>
+		/// Text drawn with no style is white, as in Unity's default skin; a control with no text
+		/// but a style background is recorded as that image.
+		/// </summary>
 		static void Record(string a_kind, Rect a_area, string a_text, GUIStyle a_style)
 		{
+			if (string.IsNullOrEmpty(a_text) && a_style != null && a_style.normal.background != null)
+			{
+				a_kind = "Image";
+				a_text = a_style.normal.background.name;
+			}
 			Vector2 offset = s_groups.Count > 0 ? s_groups.Peek() : new Vector2(0f, 0f);
 			s_drawn.Add(new Drawn
 			{

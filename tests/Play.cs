@@ -1,0 +1,53 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays the game from the start as a user does: boots it through the host, gives it the host's
+/// commands and reads the screen's text back.
+/// </summary>
+public static class Play
+{
+	static string s_data;
+
+	/// <summary>
+	/// Starts the game with a save already holding a_save (key, value pairs), and waits out the
+	/// title's fade and logo.
+	/// </summary>
+	public static GameManager Boot(params object[] a_save)
+	{
+		s_data = Fresh.Start();
+		for (int i = 0; i < a_save.Length; i += 2)
+		{
+			PlayerPrefs.SetInt((string)a_save[i], (int)a_save[i + 1]);
+		}
+		return Start();
+	}
+
+	/// <summary>
+	/// Quits and starts the game again on the same save.
+	/// </summary>
+	public static GameManager Restart()
+	{
+		Fresh.Start(s_data);
+		return Start();
+	}
+
+	static GameManager Start()
+	{
+		Scenes.Boot();
+		Do("wait 6");
+		return GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
+	}
+
+	public static void Do(params string[] a_commands)
+	{
+		foreach (string command in a_commands)
+		{
+			HostProgram.Run(command);
+		}
+	}
+
+	public static string Screen()
+	{
+		return string.Join("\n", Scenes.ScreenText());
+	}
+}
