@@ -162,8 +162,13 @@ public class GUIManager : MonoBehaviour
 
 	private void UpdateJournal()
 	{
+		// A category's pages run from its first page up to the End marker after them.
 		JournalPage first = m_journalCategory.GetFirstPageInCategory();
-		int count = first == JournalPage.PAGE_Razor ? 16 : (first == JournalPage.PAGE_SoulShard ? 14 : (first == JournalPage.PAGE_SpiritOfTheSwift ? 57 : 21));
+		int count = 0;
+		while (!(first + count).ToString().EndsWith("End"))
+		{
+			count++;
+		}
 		if (InputManager.PressingCancelAny())
 		{
 			SoundManager.PlayOneShotMenuAudio(SoundType.SOUND_MenuCancel);
