@@ -135,11 +135,6 @@ namespace UnityEngine
 			get { AnimationState state; return m_states.TryGetValue(a_name, out state) ? state : null; }
 		}
 
-		internal void AddClip(string a_name, float a_length)
-		{
-			m_states[a_name] = new AnimationState { length = a_length };
-		}
-
 		public bool Play() { return Play(clip); }
 
 		public bool Play(string a_name)

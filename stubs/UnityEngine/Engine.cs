@@ -150,12 +150,6 @@ namespace UnityEngine
 		/// <summary>What OnGUI drew in the last frame, in drawing order.</summary>
 		public static List<GUI.Drawn> Screen { get { return new List<GUI.Drawn>(GUI.s_drawn); } }
 
-		/// <summary>Gives the animation a clip of that length, as the model's art would.</summary>
-		public static void AddClip(Animation a_animation, string a_name, float a_length)
-		{
-			a_animation.AddClip(a_name, a_length);
-		}
-
 		/// <summary>Runs frames until a_seconds of unscaled time have passed.</summary>
 		public static void Run(float a_seconds)
 		{
