@@ -7,8 +7,8 @@ using UnityEngine;
 /// Plays the game in a terminal: boots it, runs frames of 1/60 s, takes one command a line from
 /// standard input and prints the screen's text whenever it changes, each scene that loads and the
 /// game's log. It ends when the game quits or the input ends.
-/// Commands: press KEY | hold KEY SECONDS | pad1 BUTTON | pad2 BUTTON | pad1 axis NAME VALUE |
-/// wait SECONDS | quit. KEY is a Unity key name such as Space, Escape, W or UpArrow.
+/// Commands: press KEY [KEY...] | hold KEY SECONDS | pad1 BUTTON | pad2 BUTTON | pad1 axis NAME VALUE |
+/// wait SECONDS | look | quit. KEY is a Unity key name such as Space, Escape, W or UpArrow.
 /// </summary>
 public static class HostProgram
 {
@@ -49,9 +49,16 @@ public static class HostProgram
 		switch (words[0])
 		{
 			case "press":
-				Key(words[1], true);
+				// Keys named together go down in the same frame, such as S Space to drop down.
+				for (int i = 1; i < words.Length; i++)
+				{
+					Key(words[i], true);
+				}
 				Frames(1);
-				Key(words[1], false);
+				for (int i = 1; i < words.Length; i++)
+				{
+					Key(words[i], false);
+				}
 				Frames(1);
 				break;
 			case "hold":
@@ -79,6 +86,12 @@ public static class HostProgram
 				break;
 			case "wait":
 				Seconds(words[1]);
+				break;
+			case "look":
+				foreach (string line in Scenes.Look())
+				{
+					Console.WriteLine(line);
+				}
 				break;
 			case "quit":
 				Application.Quit();

@@ -26,6 +26,9 @@ public static class Scenes
 			string name = hero;
 			Engine.RegisterPrefab("Characters/Players/" + name, () => BuildHero(name));
 		}
+		Engine.RegisterPrefab("Modules/Room", () => BuildRoom("Room", false));
+		Engine.RegisterPrefab("Modules/Exit", () => BuildRoom("Exit", true));
+		Engine.RegisterPrefab("Modules/Tutorial", () => BuildRoom("Tutorial", false));
 
 		new GameObject("Steamworks").AddComponent<Steamworks>();
 
@@ -48,7 +51,36 @@ public static class Scenes
 		guiManager.m_lockedIcon = Blank("GUI/LockedIcon");
 		guiManager.m_currentGodIcon = Blank("GUI/CurrentGodIcon");
 		guiManager.m_backgroundLarge = Blank("GUI/BackgroundLarge");
+		guiManager.m_loadingIcon = Blank("GUI/LoadingIcon");
+		guiManager.m_minimapRoom = Blank("GUI/MinimapRoom");
+		guiManager.m_minimapCurrentRoom = Blank("GUI/MinimapCurrentRoom");
+		guiManager.m_minimapPlayer = Blank("GUI/MinimapPlayer");
 		guiManager.m_textStyle = Style();
+		StatsHUD stats = gui.AddComponent<StatsHUD>();
+		stats.m_textStyle = Style();
+		stats.m_backgroundTexture = Blank("Map/BackgroundTexture");
+		stats.m_parchmentOverlayTextureSmall = Blank("Map/ParchmentOverlayTextureSmall");
+		stats.m_parchmentOverlayTextureBig = Blank("Map/ParchmentOverlayTextureBig");
+		stats.m_mapOverlayTexture = Blank("Map/MapOverlayTexture");
+		stats.m_borderTexture = Blank("Map/BorderTexture");
+		stats.m_roomTexture = Blank("Map/RoomTexture");
+		stats.m_adjacentRoomTexture = Blank("Map/AdjacentRoomTexture");
+		stats.m_doorTexture = Blank("Map/DoorTexture");
+		stats.m_lockedDoorTexture = Blank("Map/LockedDoorTexture");
+		stats.m_playerIcon = Blank("Map/PlayerIcon");
+		stats.m_bossIcon = Blank("Map/BossIcon");
+		stats.m_shopIcon = Blank("Map/ShopIcon");
+		stats.m_heartIcon = Blank("Map/HeartIcon");
+		stats.m_keyIcon = Blank("Map/KeyIcon");
+		stats.m_influenceIcon = Blank("Map/InfluenceIcon");
+		stats.m_passiveIcon = Blank("Map/PassiveIcon");
+		stats.m_aspectIcon = Blank("Map/AspectIcon");
+		stats.m_weaponIcon = Blank("Map/WeaponIcon");
+		stats.m_spellIcon = Blank("Map/SpellIcon");
+		stats.m_treasureIcon = Blank("Map/TreasureIcon");
+		stats.m_eventIcon = Blank("Map/EventIcon");
+		stats.m_breathIcon = Blank("Map/BreathIcon");
+		stats.m_spiritIcon = Blank("Map/SpiritIcon");
 		ControlsHUD controls = gui.AddComponent<ControlsHUD>();
 		controls.m_indicatorTexture = Blank("GUI/Indicator");
 		controls.m_textStyle = Style();
@@ -164,6 +196,65 @@ public static class Scenes
 		title.SetActive(true);
 	}
 
+	/// <summary>
+	/// A box collider child, solid or a trigger, centred at a_centre.
+	/// </summary>
+	static GameObject Box(GameObject a_parent, string a_name, Vector3 a_centre, Vector3 a_size, bool a_trigger)
+	{
+		GameObject box = Child(a_parent, a_name, a_centre);
+		BoxCollider collider = box.AddComponent<BoxCollider>();
+		collider.size = a_size;
+		collider.isTrigger = a_trigger;
+		box.tag = a_trigger ? "Untagged" : "Boundary";
+		return box;
+	}
+
+	/// <summary>
+	/// An exit on one side, and the wall that is its door.
+	/// </summary>
+	static void Exit(GameObject a_room, Direction a_direction, Vector3 a_centre, Vector3 a_size, GameObject a_door)
+	{
+		ModuleExit exit = Box(a_room, "Exit" + a_direction.ToString().Substring("DIRECTION_".Length), a_centre, a_size, true).AddComponent<ModuleExit>();
+		exit.m_direction = a_direction;
+		exit.m_door = a_door;
+	}
+
+	/// <summary>
+	/// A room 40 wide and 14 high, its floor's top at 0. Left and right exits are at its ends;
+	/// forward is up through a hole in the ceiling, reached by four one-way platforms 2.5 apart; back is down
+	/// through a one-way piece of the floor. Each exit's door is the wall that fills it. The
+	/// exit room also has the way on to the next level, right of the middle.
+	/// </summary>
+	static GameObject BuildRoom(string a_name, bool a_levelExit)
+	{
+		GameObject room = new GameObject(a_name);
+		Box(room, "RoomEdges", new Vector3(0f, 7f, 0f), new Vector3(42f, 16f, 4f), true).tag = "RoomEdges";
+		Box(room, "FloorLeft", new Vector3(-12f, -0.5f, 0f), new Vector3(18f, 1f, 4f), false);
+		Box(room, "FloorRight", new Vector3(12f, -0.5f, 0f), new Vector3(18f, 1f, 4f), false);
+		Box(room, "FloorBack", new Vector3(0f, -0.5f, 0f), new Vector3(6f, 1f, 4f), false).tag = "OneWay";
+		Box(room, "CeilingLeft", new Vector3(-12f, 14.5f, 0f), new Vector3(18f, 1f, 4f), false);
+		Box(room, "CeilingRight", new Vector3(12f, 14.5f, 0f), new Vector3(18f, 1f, 4f), false);
+		for (int platform = 1; platform <= 4; platform++)
+		{
+			Box(room, "Platform" + platform, new Vector3(0f, 2.5f * platform - 0.25f, 0f), new Vector3(6f, 0.5f, 4f), false).tag = "OneWay";
+		}
+		Exit(room, Direction.DIRECTION_Left, new Vector3(-21.6f, 7f, 0f), new Vector3(2.8f, 14f, 4f), Box(room, "WallLeft", new Vector3(-20.5f, 7f, 0f), new Vector3(1f, 14f, 4f), false));
+		Exit(room, Direction.DIRECTION_Right, new Vector3(21.6f, 7f, 0f), new Vector3(2.8f, 14f, 4f), Box(room, "WallRight", new Vector3(20.5f, 7f, 0f), new Vector3(1f, 14f, 4f), false));
+		Exit(room, Direction.DIRECTION_Forward, new Vector3(0f, 16.1f, 0f), new Vector3(6f, 1.8f, 4f), Box(room, "WallForward", new Vector3(0f, 14.5f, 0f), new Vector3(6f, 1f, 4f), false));
+		Exit(room, Direction.DIRECTION_Back, new Vector3(0f, -3.7f, 0f), new Vector3(6f, 2.6f, 4f), Box(room, "WallBack", new Vector3(0f, -2.2f, 0f), new Vector3(6f, 0.4f, 4f), false));
+		if (a_levelExit)
+		{
+			Exit(room, Direction.DIRECTION_None, new Vector3(12f, 1.5f, 0f), new Vector3(2f, 3f, 4f), Child(room, "LevelExitGate", new Vector3(12f, 1.5f, 0f)));
+			room.transform.FindChild("ExitNone").name = "LevelExit";
+		}
+		Child(room, "SpawnNone", new Vector3(-10f, 1.1f, 0f));
+		Child(room, "SpawnLeft", new Vector3(-17f, 1.1f, 0f));
+		Child(room, "SpawnRight", new Vector3(17f, 1.1f, 0f));
+		Child(room, "SpawnForward", new Vector3(0f, 11.1f, 0f));
+		Child(room, "SpawnBack", new Vector3(6f, 1.1f, 0f));
+		return room;
+	}
+
 	static void BuildLevel()
 	{
 		MainCamera(new Vector3(0f, 10f, -30f)).gameObject.AddComponent<CameraFollow>();
@@ -201,6 +292,45 @@ public static class Scenes
 			}
 			lines.Add(string.Join("   ", texts));
 			first = end;
+		}
+		return lines;
+	}
+
+	/// <summary>
+	/// What the camera would show: the level, its season and the room (its place on the grid, its
+	/// kind, its open and shut exits), then each hero, item and room event in it with its place,
+	/// and health where it has one.
+	/// </summary>
+	public static List<string> Look()
+	{
+		List<string> lines = new List<string>();
+		GameObject manager = GameObject.FindGameObjectWithTag("GameManager");
+		Module room = manager == null ? null : manager.GetComponent<GameManager>().Level.CurrentModule;
+		if (room == null || room.Instance == null)
+		{
+			lines.Add("no room");
+			return lines;
+		}
+		LevelManager level = manager.GetComponent<GameManager>().Level;
+		List<string> open = new List<string>();
+		List<string> shut = new List<string>();
+		foreach (ModuleExit exit in room.Instance.GetComponentsInChildren<ModuleExit>())
+		{
+			string side = exit.m_direction == Direction.DIRECTION_None ? "next level" : exit.m_direction.ToString().Substring("DIRECTION_".Length);
+			(room.RoomChangeAllowed() ? open : shut).Add(side);
+		}
+		lines.Add(string.Format("level {0} {1}, room {2},{3} ({4}), open: {5}; shut: {6}", manager.GetComponent<GameManager>().LevelNum, level.GetSeasonName(),
+			room.X, room.Z, room.IsExitRoom ? "exit room" : room.Prefab.name, open.Count > 0 ? string.Join(" ", open) : "none", shut.Count > 0 ? string.Join(" ", shut) : "none"));
+		foreach (System.Type kind in new[] { typeof(Character), typeof(Pickup), typeof(RoomEvent) })
+		{
+			foreach (Object found in Object.FindObjectsOfType(kind))
+			{
+				Component thing = (Component)found;
+				Vector3 place = thing.transform.position;
+				Character character = thing as Character;
+				lines.Add(string.Format(System.Globalization.CultureInfo.InvariantCulture, "  {0} at ({1:0.0}, {2:0.0}){3}", thing.name, place.x, place.y,
+					character == null ? string.Empty : string.Format(" health {0}/{1}", character.CurrentHealth, character.GetTotalMaxHealth())));
+			}
 		}
 		return lines;
 	}

@@ -42,6 +42,22 @@ public class Character : MonoBehaviour
 		m_currentMana = GetTotalMaxMana();
 	}
 
+	/// <summary>
+	/// Whether the character shows the players every room of the level on the map.
+	/// </summary>
+	public virtual bool RevealMap()
+	{
+		return false;
+	}
+
+	/// <summary>
+	/// Whether the character shows the players where the level's special rooms are.
+	/// </summary>
+	public virtual bool ShowLocationOfSpecialRooms()
+	{
+		return false;
+	}
+
 	public int GetTotalMaxHealth()
 	{
 		return m_maxHealth;
@@ -105,6 +121,21 @@ public class Character : MonoBehaviour
 		get
 		{
 			return GetComponent<Movement>();
+		}
+	}
+
+	/// <summary>
+	/// In hundredths of a heart.
+	/// </summary>
+	public int CurrentHealth
+	{
+		get
+		{
+			return m_currentHealth;
+		}
+		set
+		{
+			m_currentHealth = value;
 		}
 	}
 

@@ -6,9 +6,16 @@ using UnityEngine;
 /// </summary>
 public class GUIManager : MonoBehaviour
 {
+	/// <summary>
+	/// The entries of the pause menu.
+	/// </summary>
 	public enum PausedControlDirection
 	{
 		CONTROL_Resume,
+		CONTROL_Journal,
+		CONTROL_Settings,
+		CONTROL_Controls,
+		CONTROL_Quit,
 	}
 
 	/// <summary>
@@ -20,6 +27,9 @@ public class GUIManager : MonoBehaviour
 		HUD_Journal,
 		HUD_Settings,
 		HUD_Controls,
+		HUD_Paused,
+		HUD_Stats,
+		HUD_Detector,
 	}
 
 	private enum SettingsSelection
@@ -38,6 +48,11 @@ public class GUIManager : MonoBehaviour
 	/// </summary>
 	private const float DESIGN_SCREEN_HEIGHT = 1080.0f;
 
+	/// <summary>
+	/// How long a message stays up.
+	/// </summary>
+	private const float MESSAGE_TIME = 4.0f;
+
 	public Texture2D m_backgroundCharacterSelect;
 	public Texture2D m_backgroundTitle;
 	public Texture2D m_backgroundSmall;
@@ -51,6 +66,10 @@ public class GUIManager : MonoBehaviour
 	public Texture2D m_lockedIcon;
 	public Texture2D m_currentGodIcon;
 	public Texture2D m_backgroundLarge;
+	public Texture2D m_loadingIcon;
+	public Texture2D m_minimapRoom;
+	public Texture2D m_minimapCurrentRoom;
+	public Texture2D m_minimapPlayer;
 	public GUIStyle m_textStyle;
 
 	private GameManager m_gameManager;
@@ -63,7 +82,18 @@ public class GUIManager : MonoBehaviour
 
 	private HUDType m_activeHUD;
 	private GameManager.GameState m_stateBeforeHUD;
-	private float m_inputTimer;
+	private float m_inputOpenedAt;
+	private HUDType m_returnToHUD;
+	private PausedControlDirection m_pausedSelection;
+	private float m_pausedAt;
+	private Player m_hudPlayer;
+	private StatsHUD m_statsHUD;
+	private int m_detectorJoysticks;
+	private bool m_screenHUDHidden;
+	private bool m_restoreState;
+	private string m_message;
+	private Texture2D m_messageIcon;
+	private float m_messageTimer;
 	private ControlsHUD m_controlsHUD;
 	private JournalCategory m_journalCategory;
 	private JournalPage m_journalPage;
@@ -77,18 +107,50 @@ public class GUIManager : MonoBehaviour
 		m_activeHUD = HUDType.HUD_None;
 		m_controlsHUD = GetComponent<ControlsHUD>();
 		m_controlsHUD.Initialize(this);
+		m_statsHUD = GetComponent<StatsHUD>();
+		m_statsHUD.Initialize(this);
 	}
 
 	void Update()
 	{
-		// The open screen waits out the press that opened it before it takes input.
-		if (m_activeHUD == HUDType.HUD_None || m_inputTimer < TIME_TILL_RESET_INPUT_ACCEPT)
+		// The game takes input again a frame after a screen closed, so the press that closed it
+		// does not also reach the heroes.
+		if (m_restoreState)
 		{
-			m_inputTimer += Time.deltaTime;
+			m_restoreState = false;
+			if (m_activeHUD == HUDType.HUD_None && m_gameManager.State == GameManager.GameState.STATE_ActiveHUD)
+			{
+				m_gameManager.State = m_stateBeforeHUD;
+			}
+		}
+		if (m_message != null)
+		{
+			m_messageTimer -= Time.deltaTime;
+			if (m_messageTimer <= 0.0f)
+			{
+				KillMessageText(true);
+			}
+		}
+		// The open screen waits out the press that opened it before it takes input; a paused game
+		// counts the time all the same.
+		// The map closes on the release of the press that opened it, however short.
+		if (m_activeHUD == HUDType.HUD_Stats)
+		{
+			m_statsHUD.UpdateHUD();
+			return;
+		}
+		if (m_activeHUD == HUDType.HUD_None || Time.realtimeSinceStartup - m_inputOpenedAt < TIME_TILL_RESET_INPUT_ACCEPT)
+		{
 			return;
 		}
 		switch (m_activeHUD)
 		{
+			case HUDType.HUD_Paused:
+				UpdatePaused();
+				break;
+			case HUDType.HUD_Detector:
+				UpdateDetector();
+				break;
 			case HUDType.HUD_Journal:
 				UpdateJournal();
 				break;
@@ -103,8 +165,33 @@ public class GUIManager : MonoBehaviour
 
 	void OnGUI()
 	{
+		if (m_showLoadingIcon)
+		{
+			DrawLoading();
+		}
+		if (m_screenHUDHidden)
+		{
+			return;
+		}
+		if (m_activePlayerHUD)
+		{
+			DrawPlayerHUD();
+		}
+		if (m_activeMessageHUD && m_message != null)
+		{
+			DrawMessage();
+		}
 		switch (m_activeHUD)
 		{
+			case HUDType.HUD_Paused:
+				DrawPaused();
+				break;
+			case HUDType.HUD_Stats:
+				m_statsHUD.DrawHUD();
+				break;
+			case HUDType.HUD_Detector:
+				DrawPanel(Localize.String("Controller Disconnected"), new string[] { Localize.String("Please reconnect your controller.") }, -1);
+				break;
 			case HUDType.HUD_Journal:
 				DrawJournal();
 				break;
@@ -122,16 +209,23 @@ public class GUIManager : MonoBehaviour
 	/// </summary>
 	private void OpenHUD(HUDType a_type)
 	{
-		m_stateBeforeHUD = m_gameManager.State;
+		// A screen opened from the pause menu goes back to it when it closes.
+		if (m_activeHUD == HUDType.HUD_None && !m_restoreState)
+		{
+			m_stateBeforeHUD = m_gameManager.State;
+		}
+		m_returnToHUD = m_activeHUD == HUDType.HUD_Paused ? HUDType.HUD_Paused : HUDType.HUD_None;
 		m_gameManager.State = GameManager.GameState.STATE_ActiveHUD;
 		m_activeHUD = a_type;
-		m_inputTimer = 0.0f;
+		m_inputOpenedAt = Time.realtimeSinceStartup;
 	}
 
 	private void CloseHUD()
 	{
-		m_activeHUD = HUDType.HUD_None;
-		m_gameManager.State = m_stateBeforeHUD;
+		m_activeHUD = m_returnToHUD;
+		m_returnToHUD = HUDType.HUD_None;
+		m_inputOpenedAt = Time.realtimeSinceStartup;
+		m_restoreState = m_activeHUD == HUDType.HUD_None;
 	}
 
 	/// <summary>
@@ -196,7 +290,7 @@ public class GUIManager : MonoBehaviour
 	{
 		SoundManager.PlayOneShotMenuAudio(SoundType.SOUND_MenuTick);
 		m_journalPage = a_page;
-		m_inputTimer = 0.0f;
+		m_inputOpenedAt = Time.realtimeSinceStartup;
 		if (a_page.Discovered())
 		{
 			a_page.SetViewed();
@@ -233,7 +327,7 @@ public class GUIManager : MonoBehaviour
 		{
 			SoundManager.PlayOneShotMenuAudio(SoundType.SOUND_MenuTick);
 			m_settingsSelection = m_settingsSelection == SettingsSelection.SETTING_EightWayAiming ? SettingsSelection.SETTING_Minimap : SettingsSelection.SETTING_EightWayAiming;
-			m_inputTimer = 0.0f;
+			m_inputOpenedAt = Time.realtimeSinceStartup;
 		}
 		else if (InputManager.PressingAcceptAny())
 		{
@@ -264,12 +358,209 @@ public class GUIManager : MonoBehaviour
 		return Mathf.RoundToInt(a_size * Screen.height / DESIGN_SCREEN_HEIGHT);
 	}
 
+	//========================= Pause ========================
+
+	private void UpdatePaused()
+	{
+		if (InputManager.PressingCancelAny() || InputManager.PressingStartAny())
+		{
+			Resume();
+		}
+		else if (InputManager.PressingUpAny() || InputManager.PressingDownAny())
+		{
+			SoundManager.PlayOneShotMenuAudio(SoundType.SOUND_MenuTick);
+			int count = (int)PausedControlDirection.CONTROL_Quit + 1;
+			m_pausedSelection = (PausedControlDirection)(((int)m_pausedSelection + (InputManager.PressingUpAny() ? count - 1 : 1)) % count);
+			m_inputOpenedAt = Time.realtimeSinceStartup;
+		}
+		else if (InputManager.PressingAcceptAny())
+		{
+			SoundManager.PlayOneShotMenuAudio(SoundType.SOUND_MenuConfirm);
+			switch (m_pausedSelection)
+			{
+				case PausedControlDirection.CONTROL_Resume:
+					Resume();
+					break;
+				case PausedControlDirection.CONTROL_Journal:
+					ActivateJournal(m_hudPlayer, true, JournalPage.PAGE_Invalid);
+					break;
+				case PausedControlDirection.CONTROL_Settings:
+					ActivateSettingsHUD(m_hudPlayer, true);
+					break;
+				case PausedControlDirection.CONTROL_Controls:
+					ActivateControlsHUD(m_hudPlayer.ControllerType, true, m_hudPlayer);
+					break;
+				case PausedControlDirection.CONTROL_Quit:
+					CloseHUD();
+					m_gameManager.ChangeLevel(GameManager.LevelChangeType.CHANGE_QuitToTitle);
+					break;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Closes the pause menu and starts the game again; the run's clock leaves out the pause.
+	/// </summary>
+	private void Resume()
+	{
+		CloseHUD();
+		m_gameManager.PauseGame(false);
+		GameStats.SetPausedTime(Time.realtimeSinceStartup - m_pausedAt);
+	}
+
+	private void DrawPaused()
+	{
+		string[] entries = { Localize.String("Resume"), Localize.String("Discoveries"), Localize.String("Settings"), Localize.String("Controls"), Localize.String("Quit To Title") };
+		DrawPanel(Localize.String("Paused"), entries, (int)m_pausedSelection);
+	}
+
+	//========================= Detector ========================
+
+	/// <summary>
+	/// Closes once a pad more than when it opened is connected, and watches the pads again.
+	/// </summary>
+	private void UpdateDetector()
+	{
+		if (Input.GetJoystickNames().Length > m_detectorJoysticks)
+		{
+			CloseHUD();
+			m_gameManager.PauseGame(false);
+			m_gameManager.ResetCheckForJoystickDisconnect();
+		}
+	}
+
+	//========================= In-game HUD ========================
+
+	/// <summary>
+	/// Each hero's name, health, mana and what he holds; then the influence, keys and level.
+	/// </summary>
+	private void DrawPlayerHUD()
+	{
+		m_textStyle.alignment = TextAnchor.MiddleLeft;
+		m_textStyle.normal.textColor = Color.white;
+		m_textStyle.fontSize = GetDynamicTextSize(30);
+		GameObject[] players = m_gameManager.ActivePlayers;
+		for (int i = 0; players != null && i < players.Length; ++i)
+		{
+			if (players[i] == null)
+			{
+				continue;
+			}
+			Player player = players[i].GetComponent<Player>();
+			float x = (0.02f + 0.3f * i) * Screen.width;
+			GUI.Label(new Rect(x, 0.02f * Screen.height, 0.28f * Screen.width, 0.04f * Screen.height), "P" + player.PlayerNum + " " + player.CharacterName, m_textStyle);
+			GUI.Label(new Rect(x, 0.06f * Screen.height, 0.28f * Screen.width, 0.04f * Screen.height), Localize.String("Health") + " " + Hearts(player.CurrentHealth) + "/" + Hearts(player.GetTotalMaxHealth()) + "   " + Localize.String("Mana") + " " + player.CurrentMana + "/" + player.GetTotalMaxMana(), m_textStyle);
+			string held = (player.EquippedSpell != null ? player.EquippedSpell.GetSpellName() + "   " : string.Empty) + (player.EquippedBreath != null ? player.EquippedBreath.GetName() : string.Empty);
+			GUI.Label(new Rect(x, 0.1f * Screen.height, 0.28f * Screen.width, 0.04f * Screen.height), held, m_textStyle);
+		}
+		GUI.Label(new Rect(0.02f * Screen.width, 0.14f * Screen.height, 0.5f * Screen.width, 0.04f * Screen.height), Localize.String("Influence") + " " + Player.CurrentInfluence + "   " + Localize.String("Keys") + " " + Player.CurrentKeys + "   " + Localize.String("Level") + " " + m_gameManager.LevelNum, m_textStyle);
+		DrawMinimap();
+	}
+
+	private static string Hearts(int a_health)
+	{
+		return (a_health / 100.0f).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>
+	/// Top right: the room with the heroes in it, or the level's visited rooms with the current
+	/// one marked.
+	/// </summary>
+	private void DrawMinimap()
+	{
+		Module current = m_levelManager.CurrentModule;
+		if (current == null)
+		{
+			return;
+		}
+		Rect map = new Rect(0.8f * Screen.width, 0.02f * Screen.height, 0.18f * Screen.width, 0.18f * Screen.height);
+		if (SettingsManager.MinimapState == MinimapManager.MinimapState.STATE_RoomMap)
+		{
+			GUI.DrawTexture(map, m_minimapCurrentRoom, ScaleMode.StretchToFill);
+			Bounds edges = current.Instance.transform.FindChild("RoomEdges").collider.bounds;
+			foreach (GameObject player in m_gameManager.ActivePlayers)
+			{
+				if (player != null)
+				{
+					float x = map.x + map.width * (player.transform.position.x - edges.min.x) / edges.size.x;
+					float y = map.y + map.height * (edges.max.y - player.transform.position.y) / edges.size.y;
+					GUI.DrawTexture(new Rect(x, y, 0.01f * Screen.width, 0.01f * Screen.width), m_minimapPlayer, ScaleMode.StretchToFill);
+				}
+			}
+			return;
+		}
+		float width = map.width / m_levelManager.LEVEL_WIDTH;
+		float height = map.height / m_levelManager.LEVEL_HEIGHT;
+		foreach (Module room in m_levelManager.Modules)
+		{
+			if (room.PreviouslyVisitedRoom || MinimapManager.RevealEntireMap && room.IsOnMap)
+			{
+				GUI.DrawTexture(new Rect(map.x + room.X * width, map.yMax - (room.Z + 1) * height, 0.9f * width, 0.9f * height), room == current ? m_minimapPlayer : m_minimapRoom, ScaleMode.StretchToFill);
+			}
+		}
+	}
+
+	/// <summary>
+	/// The message box along the bottom, with the speaker's picture where it has one.
+	/// </summary>
+	private void DrawMessage()
+	{
+		Rect box = new Rect(0.2f * Screen.width, 0.8f * Screen.height, 0.6f * Screen.width, 0.12f * Screen.height);
+		if (m_messageIcon != null)
+		{
+			GUI.DrawTexture(new Rect(box.x - 0.1f * Screen.width, box.y, 0.08f * Screen.width, box.height), m_messageIcon, ScaleMode.StretchToFill);
+		}
+		m_textStyle.alignment = TextAnchor.MiddleCenter;
+		m_textStyle.normal.textColor = Color.white;
+		m_textStyle.fontSize = GetDynamicTextSize(36);
+		GUI.Label(box, m_message, m_textStyle);
+	}
+
+	/// <summary>
+	/// The loading icon in the corner and a tip along the bottom.
+	/// </summary>
+	private void DrawLoading()
+	{
+		GUI.DrawTexture(new Rect(0.9f * Screen.width, 0.85f * Screen.height, 0.06f * Screen.width, 0.06f * Screen.width), m_loadingIcon, ScaleMode.StretchToFill);
+		m_textStyle.alignment = TextAnchor.MiddleCenter;
+		m_textStyle.normal.textColor = Color.white;
+		m_textStyle.fontSize = GetDynamicTextSize(32);
+		GUI.Label(new Rect(0.1f * Screen.width, 0.9f * Screen.height, 0.7f * Screen.width, 0.06f * Screen.height), LoadingTips.CurrentTip, m_textStyle);
+	}
+
+	/// <summary>
+	/// Shows a_text in the message box for a while; a_override replaces a message still up, which
+	/// otherwise stays.
+	/// </summary>
+	public void SendMessageText(string a_text, bool a_override)
+	{
+		if (m_message == null || a_override)
+		{
+			m_message = a_text;
+			m_messageIcon = null;
+			m_messageTimer = MESSAGE_TIME;
+		}
+	}
+
+	/// <summary>
+	/// A line spoken in a cutscene, with the speaker's picture; it is shown whole at once.
+	/// </summary>
+	public void SendMovieMessageText(string a_text, Texture2D a_icon)
+	{
+		SendMessageText(a_text, true);
+		m_messageIcon = a_icon;
+		MessageHUD.CutSceneMessageFinished = true;
+	}
+
 	public void KillMessageText(bool a_immediate)
 	{
+		m_message = null;
+		m_messageIcon = null;
 	}
 
 	public void KillDiscoveyText(bool a_immediate)
 	{
+		MessageHUD.DiscoveryActive = false;
 	}
 
 	/// <summary>
@@ -308,20 +599,45 @@ public class GUIManager : MonoBehaviour
 		CloseHUD();
 	}
 
+	/// <summary>
+	/// Stops the game under the pause menu, with a_direction's entry chosen.
+	/// </summary>
 	public void ActivatePausedHUD(Player a_player, PausedControlDirection a_direction)
 	{
+		m_gameManager.PauseGame(true);
+		m_pausedAt = Time.realtimeSinceStartup;
+		m_hudPlayer = a_player;
+		m_pausedSelection = a_direction;
+		OpenHUD(HUDType.HUD_Paused);
 	}
 
 	public void ActivateStatsHUD(Player a_player)
 	{
+		OpenHUD(HUDType.HUD_Stats);
+		m_statsHUD.ActivateHUD(a_player, m_levelManager);
 	}
 
+	public void DeactivateStatsHUD()
+	{
+		CloseHUD();
+	}
+
+	/// <summary>
+	/// Switches the minimap between the room and the level.
+	/// </summary>
 	public void ToggleMinimap()
 	{
+		SettingsManager.MinimapState = SettingsManager.MinimapState == MinimapManager.MinimapState.STATE_RoomMap ? MinimapManager.MinimapState.STATE_LevelMap : MinimapManager.MinimapState.STATE_RoomMap;
 	}
 
+	/// <summary>
+	/// A pad went away: the game stops under a screen asking for it back.
+	/// </summary>
 	public void ActivateDetectorHUD()
 	{
+		m_detectorJoysticks = Input.GetJoystickNames().Length;
+		m_gameManager.PauseGame(true);
+		OpenHUD(HUDType.HUD_Detector);
 	}
 
 	/// <summary>
@@ -329,6 +645,7 @@ public class GUIManager : MonoBehaviour
 	/// </summary>
 	public void ActivateScreenHUD()
 	{
+		m_screenHUDHidden = false;
 	}
 
 	/// <summary>
@@ -336,6 +653,15 @@ public class GUIManager : MonoBehaviour
 	/// </summary>
 	public void DeactivateScreenHUD()
 	{
+		m_screenHUDHidden = true;
+	}
+
+	public GameManager GameManager
+	{
+		get
+		{
+			return m_gameManager;
+		}
 	}
 
 	public bool ShowLoadingIcon

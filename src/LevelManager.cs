@@ -1,12 +1,16 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Builds and tears down a level: its season, its rooms and the room the players are in.
+/// Builds and tears down a level: its season, its grid of rooms joined by exits, and the room the
+/// players are in. Each room is built from its prefab when the players walk in.
 /// </summary>
 public class LevelManager
 {
+	public delegate void ModuleChangedEvent();
+
 	public enum LevelType
 	{
 		LEVEL_Spring,
@@ -16,9 +20,35 @@ public class LevelManager
 		LEVEL_Astral,
 	}
 
+	/// <summary>
+	/// Levels are laid out on a grid this many rooms wide and high, as the map draws them.
+	/// </summary>
+	public readonly int LEVEL_WIDTH = 6;
+	public readonly int LEVEL_HEIGHT = 6;
+
+	/// <summary>
+	/// Rooms in a level, the start and the exit room among them.
+	/// </summary>
+	private const int ROOMS_PER_LEVEL = 8;
+
+	/// <summary>
+	/// Two seasons' worth of levels come before the astral one.
+	/// </summary>
+	private const int LEVELS_PER_SEASON = 2;
+
+	private const string ROOM_PREFAB = "Modules/Room";
+	private const string EXIT_ROOM_PREFAB = "Modules/Exit";
+	private const string TUTORIAL_PREFAB = "Modules/Tutorial";
+
+	private const float SEASON_MESSAGE_DELAY = 1.5f;
+
+	public event ModuleChangedEvent ModuleChanged;
+
 	private GameManager m_gameManager;
 	private LevelType m_levelTheme;
 	private Module m_currentModule;
+	private Module[,] m_modules;
+	private int m_level;
 
 	public LevelManager(GameManager a_gameManager)
 	{
@@ -26,14 +56,58 @@ public class LevelManager
 	}
 
 	/// <summary>
-	/// Builds level a_level, then calls a_onLoaded.
+	/// Builds level a_level: its season, then its rooms grown out from the start room, each one
+	/// joined by an exit to a room already placed, the farthest being the exit room. The players
+	/// start in the first room, and a_onLoaded is called.
 	/// </summary>
 	public void Initialize(int a_level, Action a_onLoaded)
 	{
+		m_level = a_level;
+		m_levelTheme = a_level > LEVELS_PER_SEASON * (int)LevelType.LEVEL_Astral ? LevelType.LEVEL_Astral : (LevelType)((a_level - 1) / LEVELS_PER_SEASON);
+		CreateGrid();
+
+		Module start = m_modules[UnityEngine.Random.Range(0, LEVEL_WIDTH), UnityEngine.Random.Range(0, LEVEL_HEIGHT)];
+		start.IsOnMap = true;
+		List<Module> rooms = new List<Module>();
+		rooms.Add(start);
+		while (rooms.Count < ROOMS_PER_LEVEL)
+		{
+			Module from = rooms[UnityEngine.Random.Range(0, rooms.Count)];
+			Direction direction = (Direction)UnityEngine.Random.Range((int)Direction.DIRECTION_Left, (int)Direction.DIRECTION_Back + 1);
+			Module to = GetNeighbour(from, direction);
+			if (to != null && !to.IsOnMap)
+			{
+				to.IsOnMap = true;
+				from.SetExit(direction, true);
+				to.SetExit(Opposite(direction), true);
+				rooms.Add(to);
+			}
+		}
+
+		foreach (Module room in rooms)
+		{
+			room.Prefab = Resources.Load(ROOM_PREFAB) as GameObject;
+		}
+		Module exitRoom = Farthest(start);
+		exitRoom.IsExitRoom = true;
+		exitRoom.Prefab = Resources.Load(EXIT_ROOM_PREFAB) as GameObject;
+
+		EnterModule(start, Direction.DIRECTION_None);
+		m_gameManager.State = GameManager.GameState.STATE_Active;
+		a_onLoaded();
 	}
 
+	/// <summary>
+	/// The tutorial is one room of its own, in spring.
+	/// </summary>
 	public void TutorialInitialize()
 	{
+		m_level = 0;
+		m_levelTheme = LevelType.LEVEL_Spring;
+		CreateGrid();
+		m_modules[0, 0].IsOnMap = true;
+		m_modules[0, 0].Prefab = Resources.Load(TUTORIAL_PREFAB) as GameObject;
+		EnterModule(m_modules[0, 0], Direction.DIRECTION_None);
 	}
 
 	public void BattleRoomInitialize()
@@ -41,18 +115,161 @@ public class LevelManager
 	}
 
 	/// <summary>
-	/// The season's opening, run as a coroutine once the level is built.
+	/// The season's opening, run as a coroutine once the level is built: it names the season.
 	/// </summary>
 	public IEnumerator SeasonalIntro()
 	{
-		yield break;
+		yield return new WaitForSeconds(SEASON_MESSAGE_DELAY);
+		m_gameManager.GUI.SendMessageText(GetSeasonName() + " " + m_level, true);
 	}
 
 	/// <summary>
-	/// Forgets the level: no room is current any more.
+	/// Takes the players through the current room's exit on side a_direction into the room there.
+	/// </summary>
+	public void ChangeModule(Direction a_direction)
+	{
+		EnterModule(GetNeighbour(m_currentModule, a_direction), Opposite(a_direction));
+	}
+
+	/// <summary>
+	/// Moves the players into a_module: they wait in the room transition while the room they
+	/// leave is taken down and the new one built, then stand by its exit on side a_from.
+	/// </summary>
+	private void EnterModule(Module a_module, Direction a_from)
+	{
+		GameObject[] players = m_gameManager.ActivePlayers;
+		foreach (GameObject player in players)
+		{
+			if (player != null)
+			{
+				player.GetComponent<Player>().StateMachine.ChangeState(CharacterStateMachine.CharacterState.STATE_RoomTransition);
+			}
+		}
+		if (m_currentModule != null)
+		{
+			m_currentModule.Leave();
+		}
+		m_currentModule = a_module;
+		a_module.Enter();
+
+		Vector3 spawn = a_module.GetSpawnPosition(a_from);
+		for (int i = 0; i < players.Length; ++i)
+		{
+			if (players[i] != null)
+			{
+				players[i].transform.position = spawn + Vector3.right * i;
+				players[i].GetComponent<Movement>().MoveDirection = Vector3.zero;
+				players[i].GetComponent<Player>().StateMachine.ChangeState(CharacterStateMachine.CharacterState.STATE_Idle);
+			}
+		}
+		if (Camera.main != null && Camera.main.GetComponent<CameraFollow>() != null)
+		{
+			Camera.main.GetComponent<CameraFollow>().FindRoomEdges();
+		}
+		if (ModuleChanged != null)
+		{
+			ModuleChanged();
+		}
+	}
+
+	private void CreateGrid()
+	{
+		m_modules = new Module[LEVEL_WIDTH, LEVEL_HEIGHT];
+		for (int x = 0; x < LEVEL_WIDTH; ++x)
+		{
+			for (int z = 0; z < LEVEL_HEIGHT; ++z)
+			{
+				m_modules[x, z] = new Module(this);
+				m_modules[x, z].X = x;
+				m_modules[x, z].Z = z;
+				m_modules[x, z].Theme = m_levelTheme;
+				m_modules[x, z].Seed = UnityEngine.Random.Range(0, int.MaxValue);
+			}
+		}
+	}
+
+	/// <summary>
+	/// The room a_from's exit on side a_direction would lead into; null off the grid. Forward is
+	/// up the map.
+	/// </summary>
+	public Module GetNeighbour(Module a_from, Direction a_direction)
+	{
+		int x = a_from.X + (a_direction == Direction.DIRECTION_Right ? 1 : a_direction == Direction.DIRECTION_Left ? -1 : 0);
+		int z = a_from.Z + (a_direction == Direction.DIRECTION_Forward ? 1 : a_direction == Direction.DIRECTION_Back ? -1 : 0);
+		if (a_direction == Direction.DIRECTION_None || x < 0 || z < 0 || x >= LEVEL_WIDTH || z >= LEVEL_HEIGHT)
+		{
+			return null;
+		}
+		return m_modules[x, z];
+	}
+
+	/// <summary>
+	/// The room the most exits away from a_start.
+	/// </summary>
+	private Module Farthest(Module a_start)
+	{
+		List<Module> reached = new List<Module>();
+		reached.Add(a_start);
+		for (int i = 0; i < reached.Count; ++i)
+		{
+			for (Direction direction = Direction.DIRECTION_Left; direction <= Direction.DIRECTION_Back; ++direction)
+			{
+				Module next = GetNeighbour(reached[i], direction);
+				if (reached[i].HasExit(direction) && !reached.Contains(next))
+				{
+					reached.Add(next);
+				}
+			}
+		}
+		return reached[reached.Count - 1];
+	}
+
+	public static Direction Opposite(Direction a_direction)
+	{
+		switch (a_direction)
+		{
+			case Direction.DIRECTION_Left:
+				return Direction.DIRECTION_Right;
+			case Direction.DIRECTION_Right:
+				return Direction.DIRECTION_Left;
+			case Direction.DIRECTION_Forward:
+				return Direction.DIRECTION_Back;
+			case Direction.DIRECTION_Back:
+				return Direction.DIRECTION_Forward;
+			default:
+				return Direction.DIRECTION_None;
+		}
+	}
+
+	/// <summary>
+	/// The season's name, as the map and the game over screen show it.
+	/// </summary>
+	public string GetSeasonName()
+	{
+		switch (m_levelTheme)
+		{
+			case LevelType.LEVEL_Spring:
+				return Localize.String("Spring");
+			case LevelType.LEVEL_Summer:
+				return Localize.String("Summer");
+			case LevelType.LEVEL_Fall:
+				return Localize.String("Fall");
+			case LevelType.LEVEL_Winter:
+				return Localize.String("Winter");
+			default:
+				return Localize.String("Astral");
+		}
+	}
+
+	/// <summary>
+	/// Forgets the level: the room the players are in is taken down and no room is current.
 	/// </summary>
 	public void Shutdown()
 	{
+		if (m_currentModule != null)
+		{
+			m_currentModule.Leave();
+		}
 		m_currentModule = null;
 	}
 
@@ -73,6 +290,14 @@ public class LevelManager
 		get
 		{
 			return m_currentModule;
+		}
+	}
+
+	public Module[,] Modules
+	{
+		get
+		{
+			return m_modules;
 		}
 	}
 }

@@ -1,10 +1,12 @@
 /// <summary>
-/// The message box over the play, and the discovery popup that names a new journal entry.
+/// The state of the message box over the play: the discovery popup that names a new journal
+/// entry, and whether a cutscene's line has been shown whole.
 /// </summary>
 public static class MessageHUD
 {
 	private static bool s_discoveryActive;
 	private static JournalPage s_discoveryPage = JournalPage.PAGE_Invalid;
+	private static bool s_cutSceneMessageFinished = true;
 
 	/// <summary>
 	/// Whether a discovery popup is up.
@@ -14,6 +16,10 @@ public static class MessageHUD
 		get
 		{
 			return s_discoveryActive;
+		}
+		set
+		{
+			s_discoveryActive = value;
 		}
 	}
 
@@ -25,6 +31,21 @@ public static class MessageHUD
 		get
 		{
 			return s_discoveryPage;
+		}
+	}
+
+	/// <summary>
+	/// Whether the cutscene line last sent is shown whole.
+	/// </summary>
+	public static bool CutSceneMessageFinished
+	{
+		get
+		{
+			return s_cutSceneMessageFinished;
+		}
+		set
+		{
+			s_cutSceneMessageFinished = value;
 		}
 	}
 }

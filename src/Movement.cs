@@ -1,16 +1,174 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Moves a character through its CharacterController from the input its scripts set: the
-/// forward input, jumps and the move direction.
+/// Moves a character through its CharacterController from the input its scripts set: running,
+/// jumps, gravity and landing, dashes, and one-way platforms that it passes up through and stands
+/// on. It moves its character's state between idle, walking, in the air and jumping.
 /// </summary>
 public class Movement : MonoBehaviour
 {
+	private const float RUN_SPEED = 10.0f;
+	private const float JUMP_SPEED = 18.0f;
+	/// <summary>
+	/// Upward pull while the jump is held early in a jump, for a higher jump.
+	/// </summary>
+	private const float JUMP_BOOST = 40.0f;
+	private const float MAX_FALL_SPEED = 30.0f;
+	private const float DASH_SPEED = 30.0f;
+	private const float DASH_TIME = 0.2f;
+	private const float DASH_COOLDOWN = 0.1f;
+
+	public float m_gravity = 50.0f;
+
 	private float m_forwardInput;
+	private float m_forwardForce;
 	private Vector3 m_moveDirection;
 	private bool m_jumpBoosting;
-	private bool m_canJump = true;
+	private bool m_jumping;
 	private bool m_allowJump = true;
+	private bool m_rooted;
+	private float m_dashTimer;
+	private Character m_character;
+	private List<Collider> m_passingThrough = new List<Collider>();
+
+	void Start()
+	{
+		m_character = GetComponent<Character>();
+	}
+
+	void Update()
+	{
+		CharacterStateMachine stateMachine = m_character.StateMachine;
+		if (stateMachine.CurrentState == CharacterStateMachine.CharacterState.STATE_RoomTransition ||
+			stateMachine.CurrentState == CharacterStateMachine.CharacterState.STATE_Disabled ||
+			stateMachine.CurrentState == CharacterStateMachine.CharacterState.STATE_Death)
+		{
+			return;
+		}
+		Player player = m_character as Player;
+
+		// A new jump: the state was just changed to jumping.
+		if (stateMachine.CurrentState == CharacterStateMachine.CharacterState.STATE_Jumping && !m_jumping && m_allowJump)
+		{
+			m_moveDirection.y = JUMP_SPEED;
+			if (player != null)
+			{
+				player.CurrentJumpNum++;
+			}
+		}
+
+		UpdateOneWayPlatforms();
+
+		bool dashing = stateMachine.CurrentState == CharacterStateMachine.CharacterState.STATE_DashingLeft ||
+			stateMachine.CurrentState == CharacterStateMachine.CharacterState.STATE_DashingRight;
+		if (dashing || stateMachine.CurrentState == CharacterStateMachine.CharacterState.STATE_DashingCooldown)
+		{
+			m_dashTimer += Time.deltaTime;
+		}
+		else
+		{
+			m_dashTimer = 0.0f;
+		}
+
+		if (dashing)
+		{
+			m_moveDirection.x = stateMachine.CurrentState == CharacterStateMachine.CharacterState.STATE_DashingLeft ? -DASH_SPEED : DASH_SPEED;
+			m_moveDirection.y = 0.0f;
+		}
+		else
+		{
+			m_moveDirection.x = m_rooted ? 0.0f : m_forwardInput * RUN_SPEED + m_forwardForce;
+			if (m_jumpBoosting && m_moveDirection.y > 0.0f)
+			{
+				m_moveDirection.y += JUMP_BOOST * Time.deltaTime;
+			}
+			m_moveDirection.y = Mathf.Max(m_moveDirection.y - m_gravity * Time.deltaTime, -MAX_FALL_SPEED);
+		}
+
+		float heightBefore = transform.position.y;
+		Controller.Move(m_moveDirection * Time.deltaTime);
+		// Stopped by the ground or a ceiling.
+		if (Controller.isGrounded || (m_moveDirection.y > 0.0f && transform.position.y == heightBefore))
+		{
+			m_moveDirection.y = 0.0f;
+		}
+
+		UpdateState(stateMachine, player);
+		m_jumping = stateMachine.CurrentState == CharacterStateMachine.CharacterState.STATE_Jumping;
+	}
+
+	/// <summary>
+	/// Idle or walking on the ground, in the air off it, jumping until the jump tops out, and out of
+	/// a dash once it is done. Landing gives back the jumps and dashes.
+	/// </summary>
+	private void UpdateState(CharacterStateMachine a_stateMachine, Player a_player)
+	{
+		bool grounded = Controller.isGrounded;
+		if (grounded && a_player != null)
+		{
+			a_player.CurrentJumpNum = 0;
+			a_player.CurrentDashNum = 0;
+		}
+		switch (a_stateMachine.CurrentState)
+		{
+			case CharacterStateMachine.CharacterState.STATE_Idle:
+			case CharacterStateMachine.CharacterState.STATE_Walking:
+			case CharacterStateMachine.CharacterState.STATE_AirIdle:
+				if (!grounded)
+				{
+					a_stateMachine.ChangeState(CharacterStateMachine.CharacterState.STATE_AirIdle);
+				}
+				else
+				{
+					a_stateMachine.ChangeState(m_forwardInput == 0.0f ? CharacterStateMachine.CharacterState.STATE_Idle : CharacterStateMachine.CharacterState.STATE_Walking);
+				}
+				break;
+			case CharacterStateMachine.CharacterState.STATE_Jumping:
+				if (m_moveDirection.y <= 0.0f)
+				{
+					a_stateMachine.ChangeState(grounded ? CharacterStateMachine.CharacterState.STATE_Idle : CharacterStateMachine.CharacterState.STATE_AirIdle);
+				}
+				break;
+			case CharacterStateMachine.CharacterState.STATE_DashingLeft:
+			case CharacterStateMachine.CharacterState.STATE_DashingRight:
+				if (m_dashTimer >= DASH_TIME)
+				{
+					a_stateMachine.ChangeState(CharacterStateMachine.CharacterState.STATE_DashingCooldown);
+					m_dashTimer = 0.0f;
+				}
+				break;
+			case CharacterStateMachine.CharacterState.STATE_DashingCooldown:
+				if (m_dashTimer >= DASH_COOLDOWN)
+				{
+					a_stateMachine.ChangeState(grounded ? CharacterStateMachine.CharacterState.STATE_Idle : CharacterStateMachine.CharacterState.STATE_AirIdle);
+				}
+				break;
+		}
+	}
+
+	/// <summary>
+	/// A one-way platform lets a character through while any of it is below the platform's top,
+	/// and holds it once it is above.
+	/// </summary>
+	private void UpdateOneWayPlatforms()
+	{
+		foreach (GameObject platform in GameObject.FindGameObjectsWithTag("OneWay"))
+		{
+			Collider platformCollider = platform.GetComponent<Collider>();
+			bool below = Controller.bounds.min.y < platformCollider.bounds.max.y;
+			if (below && !m_passingThrough.Contains(platformCollider))
+			{
+				Physics.IgnoreCollision(Controller, platformCollider, true);
+				m_passingThrough.Add(platformCollider);
+			}
+			else if (!below && m_passingThrough.Contains(platformCollider))
+			{
+				Physics.IgnoreCollision(Controller, platformCollider, false);
+				m_passingThrough.Remove(platformCollider);
+			}
+		}
+	}
 
 	public CharacterController Controller
 	{
@@ -32,6 +190,21 @@ public class Movement : MonoBehaviour
 		set
 		{
 			m_forwardInput = value;
+		}
+	}
+
+	/// <summary>
+	/// A push along x on top of the character's own running, such as a wind.
+	/// </summary>
+	public float ForwardForce
+	{
+		get
+		{
+			return m_forwardForce;
+		}
+		set
+		{
+			m_forwardForce = value;
 		}
 	}
 
@@ -59,11 +232,14 @@ public class Movement : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Whether the character stands on the ground, from where a jump takes off.
+	/// </summary>
 	public bool CanJump
 	{
 		get
 		{
-			return m_canJump;
+			return Controller.isGrounded;
 		}
 	}
 
@@ -72,6 +248,21 @@ public class Movement : MonoBehaviour
 		get
 		{
 			return m_allowJump;
+		}
+	}
+
+	/// <summary>
+	/// A rooted character does not run.
+	/// </summary>
+	public bool Rooted
+	{
+		get
+		{
+			return m_rooted;
+		}
+		set
+		{
+			m_rooted = value;
 		}
 	}
 }

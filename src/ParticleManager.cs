@@ -10,11 +10,12 @@ public static class ParticleManager
 	private const float PARTICLE_LIFETIME = 1.0f;
 
 	/// <summary>
-	/// Readies the effects before a level starts, over several frames.
+	/// Readies the effects before a level starts. Each effect is made where it is spawned, so
+	/// there is no pool to fill: this takes a frame.
 	/// </summary>
 	public static IEnumerator InstantiateAll()
 	{
-		yield break;
+		yield return null;
 	}
 
 	private static GameObject Spawn(string a_name, Vector3 a_position)

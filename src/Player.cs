@@ -26,16 +26,25 @@ public class Player : Character
 	protected int m_knockbackBoost;
 	protected int m_luck;
 	protected int m_totalJumps = 1;
+	protected int m_totalDashes = 1;
 	protected Color m_particleTextureColor = Color.white;
+
+	private static int s_currentInfluence;
+	private static int s_currentKeys;
 
 	private int m_playerNum;
 	private InputType m_controllerType;
 	private int m_currentJumpNum;
+	private int m_currentDashNum;
 	private Breath m_equippedBreath;
 
+	/// <summary>
+	/// A hero lives from level to level until the run ends.
+	/// </summary>
 	protected override void Awake()
 	{
 		base.Awake();
+		DontDestroyOnLoad(gameObject);
 	}
 
 	protected override void Start()
@@ -48,6 +57,38 @@ public class Player : Character
 	/// </summary>
 	public static void ResetResources()
 	{
+		s_currentInfluence = 0;
+		s_currentKeys = 0;
+	}
+
+	/// <summary>
+	/// The influence the heroes hold between them.
+	/// </summary>
+	public static int CurrentInfluence
+	{
+		get
+		{
+			return s_currentInfluence;
+		}
+		set
+		{
+			s_currentInfluence = value;
+		}
+	}
+
+	/// <summary>
+	/// The keys the heroes hold between them.
+	/// </summary>
+	public static int CurrentKeys
+	{
+		get
+		{
+			return s_currentKeys;
+		}
+		set
+		{
+			s_currentKeys = value;
+		}
 	}
 
 	public virtual string GetPlayerDescriptionText()
@@ -98,12 +139,28 @@ public class Player : Character
 	{
 	}
 
+	/// <summary>
+	/// Dashes left, if the hero has a dash left since he last stood on the ground.
+	/// </summary>
 	public void DashLeft()
 	{
+		Dash(ForwardDirection.FORWARD_Left, CharacterStateMachine.CharacterState.STATE_DashingLeft);
 	}
 
 	public void DashRight()
 	{
+		Dash(ForwardDirection.FORWARD_Right, CharacterStateMachine.CharacterState.STATE_DashingRight);
+	}
+
+	private void Dash(ForwardDirection a_direction, CharacterStateMachine.CharacterState a_state)
+	{
+		if (m_currentDashNum >= m_totalDashes)
+		{
+			return;
+		}
+		m_currentDashNum++;
+		Forward = a_direction;
+		StateMachine.ChangeState(a_state);
 	}
 
 	public void UseItem()
@@ -181,11 +238,33 @@ public class Player : Character
 		}
 	}
 
+	/// <summary>
+	/// Jumps taken since the hero last stood on the ground.
+	/// </summary>
 	public int CurrentJumpNum
 	{
 		get
 		{
 			return m_currentJumpNum;
+		}
+		set
+		{
+			m_currentJumpNum = value;
+		}
+	}
+
+	/// <summary>
+	/// Dashes taken since the hero last stood on the ground.
+	/// </summary>
+	public int CurrentDashNum
+	{
+		get
+		{
+			return m_currentDashNum;
+		}
+		set
+		{
+			m_currentDashNum = value;
 		}
 	}
 

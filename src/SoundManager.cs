@@ -77,10 +77,11 @@ public static class SoundManager
 	}
 
 	/// <summary>
-	/// Called once a frame by the game manager.
+	/// Called once a frame by the game manager: the sources are there from the first frame on.
 	/// </summary>
 	public static void UpdateSound()
 	{
+		MakeSpeaker();
 	}
 
 	public static void PauseAudio()

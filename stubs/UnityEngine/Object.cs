@@ -35,6 +35,12 @@ namespace UnityEngine
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name; }
 
+		/// <summary>The live components of a_type in active objects.</summary>
+		public static Object[] FindObjectsOfType(Type a_type)
+		{
+			return Engine.LiveComponents().FindAll(c => a_type.IsInstanceOfType(c)).ToArray();
+		}
+
 		/// <summary>Destroys the object at the end of this frame.</summary>
 		public static void Destroy(Object a_object) { Destroy(a_object, 0f); }
 

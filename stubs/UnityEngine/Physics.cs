@@ -148,9 +148,17 @@ namespace UnityEngine
 			return s_ignored.Contains(new KeyValuePair<Collider, Collider>(a, b)) || s_ignored.Contains(new KeyValuePair<Collider, Collider>(b, a));
 		}
 
-		public static void IgnoreCollision(Collider a_first, Collider a_second)
+		public static void IgnoreCollision(Collider a_first, Collider a_second, bool a_ignore = true)
 		{
-			s_ignored.Add(new KeyValuePair<Collider, Collider>(a_first, a_second));
+			s_ignored.Remove(new KeyValuePair<Collider, Collider>(a_second, a_first));
+			if (a_ignore)
+			{
+				s_ignored.Add(new KeyValuePair<Collider, Collider>(a_first, a_second));
+			}
+			else
+			{
+				s_ignored.Remove(new KeyValuePair<Collider, Collider>(a_first, a_second));
+			}
 		}
 
 		internal static bool Blocked(Collider a_mover)
