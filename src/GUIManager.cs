@@ -713,7 +713,7 @@ public class GUIManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The level the loading screen names.
+	/// The game manager's level count as a level scene loads, before it moves on to that level.
 	/// </summary>
 	public int LevelNum
 	{

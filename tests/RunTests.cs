@@ -138,7 +138,8 @@ public class RunTests
 		Assert.Equal(8, rooms);
 		Assert.Equal(1, exitRooms);
 		Assert.Equal(GameManager.GameState.STATE_Active, gameManager.State);
-		Assert.Equal(new Vector3(-10f, 1f, 0f).x, Hero(gameManager).position.x);
+		Assert.Equal(-10f, Hero(gameManager).position.x);
+		Assert.Equal(-10f, Camera.main.transform.position.x, 1);
 		string screen = Play.Screen();
 		Assert.Contains("P1 Memnon", screen);
 		Assert.Contains("Health 6/6", screen);
@@ -181,6 +182,8 @@ public class RunTests
 		start.ForceLock = true;
 		Walk(gameManager, side);
 		Assert.Equal(start, gameManager.Level.CurrentModule);
+		// The camera keeps its view inside the room's edges, 21 either side of the middle.
+		Assert.True(Math.Abs(Camera.main.transform.position.x) <= 21f - Camera.main.orthographicSize * Screen.width / Screen.height + 0.01f);
 		Assert.Contains("open: none; shut: ", Scenes.Look()[0]);
 
 		start.ForceLock = false;
