@@ -29,6 +29,11 @@ public class Player : Character
 	protected int m_totalDashes = 1;
 	protected Color m_particleTextureColor = Color.white;
 
+	/// <summary>
+	/// A hero takes no hit for this long after one.
+	/// </summary>
+	private const float INVULNERABLE_TIME = 1.0f;
+
 	private static int s_currentInfluence;
 	private static int s_currentKeys;
 
@@ -45,6 +50,17 @@ public class Player : Character
 	{
 		base.Awake();
 		DontDestroyOnLoad(gameObject);
+		m_faction = FactionManager.Faction.FACTION_Friendly;
+		m_invulnerableTime = INVULNERABLE_TIME;
+	}
+
+	/// <summary>
+	/// The game manager hears of a hero's death before he is removed.
+	/// </summary>
+	public override void Killed(Vector3 a_momentum)
+	{
+		GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().PlayerDead(this);
+		base.Killed(a_momentum);
 	}
 
 	protected override void Start()

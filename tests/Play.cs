@@ -50,4 +50,18 @@ public static class Play
 	{
 		return string.Join("\n", Scenes.ScreenText());
 	}
+
+	public static bool Achieved(string a_name)
+	{
+		bool achieved;
+		Steamworks.SteamInterface.Stats.GetAchievement(a_name, out achieved);
+		return achieved;
+	}
+
+	public static int IntStat(string a_name)
+	{
+		int value;
+		Steamworks.SteamInterface.Stats.GetStat(a_name, out value);
+		return value;
+	}
 }

@@ -212,12 +212,8 @@ public class RunTests
 		Assert.Equal(LevelManager.LevelType.LEVEL_Astral, gameManager.Level.LevelTheme);
 		FinishLevel(gameManager);
 		Assert.Equal("GameOver", Application.loadedLevelName);
-		bool winter;
-		Steamworks.SteamInterface.Stats.GetAchievement("ACH_WINTER", out winter);
-		Assert.True(winter);
-		int wins;
-		Steamworks.SteamInterface.Stats.GetStat("TOTAL_WINS", out wins);
-		Assert.Equal(1, wins);
+		Assert.True(Play.Achieved("ACH_WINTER"));
+		Assert.Equal(1, Play.IntStat("TOTAL_WINS"));
 	}
 
 	[Fact]
