@@ -50,4 +50,18 @@ public class DamageTests
 		enemy.Faction = FactionManager.Faction.FACTION_Friendly;
 		Assert.False(FactionManager.IsEnemy(hero, enemy));
 	}
+
+	[Fact]
+	public void AHeroWhoFallsWhileHisPartnerLivesLeavesHisRemainsAndTheRunGoesOn()
+	{
+		GameManager gameManager = Play.Boot();
+		Play.Do("press Space", "wait 3", "pad1 16", "wait 0.5", "pad1 16", "wait 0.3", "press D", "wait 0.3", "press Space", "wait 0.5", "press Space", "wait 8");
+		Assert.Equal(2, gameManager.ActivePlayers.Length);
+		Player fallen = gameManager.ActivePlayers[1].GetComponent<Player>();
+		fallen.TakeDamage(null, DamageType.DAMAGE_Melee, 600, 0, Vector3.zero, 0.0f);
+		Play.Do("wait 12");
+		Assert.Equal("GameLevel", Application.loadedLevelName);
+		Assert.Equal(1, gameManager.LivingPlayers());
+		Assert.NotNull(gameManager.transform.FindChild("Dead " + fallen.CharacterName));
+	}
 }
