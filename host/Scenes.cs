@@ -214,7 +214,7 @@ public static class Scenes
 	/// </summary>
 	static void Exit(GameObject a_room, Direction a_direction, Vector3 a_centre, Vector3 a_size, GameObject a_door)
 	{
-		ModuleExit exit = Box(a_room, "Exit" + a_direction.ToString().Substring("DIRECTION_".Length), a_centre, a_size, true).AddComponent<ModuleExit>();
+		ModuleExit exit = Box(a_room, "Exit" + Module.Name(a_direction), a_centre, a_size, true).AddComponent<ModuleExit>();
 		exit.m_direction = a_direction;
 		exit.m_door = a_door;
 	}
@@ -304,22 +304,21 @@ public static class Scenes
 	public static List<string> Look()
 	{
 		List<string> lines = new List<string>();
-		GameObject manager = GameObject.FindGameObjectWithTag("GameManager");
-		Module room = manager == null ? null : manager.GetComponent<GameManager>().Level.CurrentModule;
+		GameManager gameManager = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
+		Module room = gameManager.Level.CurrentModule;
 		if (room == null || room.Instance == null)
 		{
 			lines.Add("no room");
 			return lines;
 		}
-		LevelManager level = manager.GetComponent<GameManager>().Level;
 		List<string> open = new List<string>();
 		List<string> shut = new List<string>();
 		foreach (ModuleExit exit in room.Instance.GetComponentsInChildren<ModuleExit>())
 		{
-			string side = exit.m_direction == Direction.DIRECTION_None ? "next level" : exit.m_direction.ToString().Substring("DIRECTION_".Length);
+			string side = exit.m_direction == Direction.DIRECTION_None ? "next level" : Module.Name(exit.m_direction);
 			(room.RoomChangeAllowed() ? open : shut).Add(side);
 		}
-		lines.Add(string.Format("level {0} {1}, room {2},{3} ({4}), open: {5}; shut: {6}", manager.GetComponent<GameManager>().LevelNum, level.GetSeasonName(),
+		lines.Add(string.Format("level {0} {1}, room {2},{3} ({4}), open: {5}; shut: {6}", gameManager.LevelNum, gameManager.Level.GetSeasonName(),
 			room.X, room.Z, room.IsExitRoom ? "exit room" : room.Prefab.name, open.Count > 0 ? string.Join(" ", open) : "none", shut.Count > 0 ? string.Join(" ", shut) : "none"));
 		foreach (System.Type kind in new[] { typeof(Character), typeof(Pickup), typeof(RoomEvent) })
 		{

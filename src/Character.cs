@@ -65,7 +65,7 @@ public class Character : MonoBehaviour
 			return;
 		}
 		int toArmor = Mathf.Min(m_currentArmorHealth, a_damageAmount);
-		m_currentArmorHealth -= toArmor;
+		AdjustArmoredHealth(-toArmor);
 		AdjustHealth(toArmor - a_damageAmount);
 		m_invulnerableUntil = Time.time + m_invulnerableTime;
 		if (a_causeFlinch && CharacterMovement != null)

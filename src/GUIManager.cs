@@ -131,14 +131,14 @@ public class GUIManager : MonoBehaviour
 				KillMessageText(true);
 			}
 		}
-		// The open screen waits out the press that opened it before it takes input; a paused game
-		// counts the time all the same.
 		// The map closes on the release of the press that opened it, however short.
 		if (m_activeHUD == HUDType.HUD_Stats)
 		{
 			m_statsHUD.UpdateHUD();
 			return;
 		}
+		// The open screen waits out the press that opened it before it takes input; a paused game
+		// counts the time all the same.
 		if (m_activeHUD == HUDType.HUD_None || Time.realtimeSinceStartup - m_inputOpenedAt < TIME_TILL_RESET_INPUT_ACCEPT)
 		{
 			return;
@@ -338,7 +338,7 @@ public class GUIManager : MonoBehaviour
 			}
 			else
 			{
-				SettingsManager.MinimapState = SettingsManager.MinimapState == MinimapManager.MinimapState.STATE_RoomMap ? MinimapManager.MinimapState.STATE_LevelMap : MinimapManager.MinimapState.STATE_RoomMap;
+				ToggleMinimap();
 			}
 		}
 	}

@@ -163,7 +163,10 @@ public class Module
 		m_exits[(int)a_direction] = a_open;
 	}
 
-	private static string Name(Direction a_direction)
+	/// <summary>
+	/// The side's name in the names of a room's exits and spawn points, such as ExitLeft.
+	/// </summary>
+	public static string Name(Direction a_direction)
 	{
 		return a_direction.ToString().Substring("DIRECTION_".Length);
 	}

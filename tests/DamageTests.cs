@@ -5,9 +5,7 @@ public class DamageTests
 {
 	static Player StartRun()
 	{
-		GameManager gameManager = Play.Boot();
-		Play.Do("press Space", "wait 3", "press Space", "wait 0.5", "press Space", "wait 8");
-		return gameManager.ActivePlayers[0].GetComponent<Player>();
+		return Play.StartRun().ActivePlayers[0].GetComponent<Player>();
 	}
 
 	[Fact]

@@ -38,6 +38,16 @@ public static class Play
 		return GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
 	}
 
+	/// <summary>
+	/// Boots the game and starts a run as Memnon on Normal, from the title as a player does.
+	/// </summary>
+	public static GameManager StartRun()
+	{
+		GameManager gameManager = Boot();
+		Do("press Space", "wait 3", "press Space", "wait 0.5", "press Space", "wait 8");
+		return gameManager;
+	}
+
 	public static void Do(params string[] a_commands)
 	{
 		foreach (string command in a_commands)

@@ -10,14 +10,9 @@ public class RunTests
 		Play.Do(a_commands);
 	}
 
-	/// <summary>
-	/// Boots the game and starts a run as Memnon on Normal, from the title as a player does.
-	/// </summary>
 	static GameManager StartRun()
 	{
-		GameManager gameManager = Play.Boot();
-		Do("press Space", "wait 3", "press Space", "wait 0.5", "press Space", "wait 8");
-		return gameManager;
+		return Play.StartRun();
 	}
 
 	static Transform Hero(GameManager a_gameManager)
