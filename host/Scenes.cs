@@ -6,7 +6,7 @@ using UnityEngine;
 /// the code loads, and the prefabs it instantiates, each with only the objects and inspector
 /// values the code looks up. Art is blank placeholders.
 /// </summary>
-public static class Scenes
+public static partial class Scenes
 {
 	/// <summary>The heroes in the order of the title's hero grid.</summary>
 	static readonly string[] HEROES = { "Memnon", "Theseus", "Gilgamesh", "Chulainn", "Ghat", "Midas", "Hanuman" };
@@ -26,9 +26,11 @@ public static class Scenes
 			string name = hero;
 			Engine.RegisterPrefab("Characters/Players/" + name, () => BuildHero(name));
 		}
-		Engine.RegisterPrefab("Modules/Room", () => BuildRoom("Room", false));
-		Engine.RegisterPrefab("Modules/Exit", () => BuildRoom("Exit", true));
+		Engine.RegisterPrefab("Modules/Room", () => WithSpawners(BuildRoom("Room", false)));
+		Engine.RegisterPrefab("Modules/Exit", () => WithSpawners(BuildRoom("Exit", true)));
 		Engine.RegisterPrefab("Modules/Tutorial", () => BuildRoom("Tutorial", false));
+		Engine.RegisterPrefab("Modules/FightRoom", BuildFightRoom);
+		RegisterEnemies();
 
 		new GameObject("Steamworks").AddComponent<Steamworks>();
 
@@ -55,6 +57,8 @@ public static class Scenes
 		guiManager.m_minimapRoom = Blank("GUI/MinimapRoom");
 		guiManager.m_minimapCurrentRoom = Blank("GUI/MinimapCurrentRoom");
 		guiManager.m_minimapPlayer = Blank("GUI/MinimapPlayer");
+		guiManager.m_minimapEnemy = Blank("GUI/MinimapEnemy");
+		guiManager.m_minimapAlly = Blank("GUI/MinimapAlly");
 		guiManager.m_textStyle = Style();
 		StatsHUD stats = gui.AddComponent<StatsHUD>();
 		stats.m_textStyle = Style();
@@ -206,6 +210,8 @@ public static class Scenes
 		collider.size = a_size;
 		collider.isTrigger = a_trigger;
 		box.tag = a_trigger ? "Untagged" : "Boundary";
+		// Volumes that only notice who enters are not hit by projectiles.
+		box.layer = a_trigger ? Layer.InteractiveObjects : 0;
 		return box;
 	}
 

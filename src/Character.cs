@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -25,18 +26,31 @@ public class Character : MonoBehaviour
 	/// How long no hit lands after one has.
 	/// </summary>
 	protected float m_invulnerableTime;
-	protected FactionManager.Faction m_faction = FactionManager.Faction.FACTION_Enemy;
+	protected int m_faction = FactionManager.Faction.FACTION_Enemy;
 	protected int m_maxMana;
 	protected int m_currentMana;
 	protected int m_meleePower;
 	protected int m_rangedPower;
 	protected Color m_primaryColor = Color.white;
 	protected Color m_secondaryColor = Color.white;
+	/// <summary>
+	/// Stagger a character takes before it is staggered: it stops and can't act for a while.
+	/// </summary>
+	protected int m_maxStagger = 100;
+	protected bool m_resistsFlinching;
+
+	private const float STAGGER_TIME = 1.0f;
 
 	private CharacterStateMachine m_stateMachine;
 	private ForwardDirection m_forward = ForwardDirection.FORWARD_Right;
 	private Spell m_equippedSpell;
 	private float m_invulnerableUntil;
+	private int m_currentStagger;
+	private bool m_isStaggered;
+	private bool m_wasLaunched;
+	private Character m_wasLaunchedBy;
+	private bool m_burning;
+	private float m_slowModifier = 1.0f;
 
 	protected virtual void Awake()
 	{
@@ -50,9 +64,9 @@ public class Character : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A hit: a parry stops what it can, armored health takes the damage before health, the hit
-	/// pushes the character by a_momentum when it flinches, and none lands for a while after. At
-	/// no health left the character is killed.
+	/// A hit: a parry stops what it can, armored health takes the damage before health, stagger
+	/// builds up to a stagger, the hit pushes the character by a_momentum when it flinches (up
+	/// launches it), and none lands for a while after. At no health left the character is killed.
 	/// </summary>
 	public virtual void TakeDamage(object a_damageSource, DamageType a_type, int a_damageAmount, int a_staggerAmount, Vector3 a_momentum, float a_hitTime, bool a_causeFlinch = true, bool a_causeAirFlinch = true)
 	{
@@ -68,13 +82,151 @@ public class Character : MonoBehaviour
 		AdjustArmoredHealth(-toArmor);
 		AdjustHealth(toArmor - a_damageAmount);
 		m_invulnerableUntil = Time.time + m_invulnerableTime;
-		if (a_causeFlinch && CharacterMovement != null)
+		TakeStaggerDamage(a_damageSource as Character, a_staggerAmount);
+		bool grounded = CharacterMovement == null || CharacterMovement.Controller.isGrounded;
+		if (!m_resistsFlinching && CharacterMovement != null && (grounded ? a_causeFlinch : a_causeAirFlinch))
 		{
 			CharacterMovement.MoveDirection = a_momentum;
+			if (a_momentum.y > 0.0f)
+			{
+				m_wasLaunched = true;
+				m_wasLaunchedBy = a_damageSource as Character;
+			}
 		}
 		if (m_currentHealth <= 0)
 		{
 			Killed(a_momentum);
+		}
+	}
+
+	/// <summary>
+	/// Stagger builds up; at the most the character takes, it is staggered.
+	/// </summary>
+	public void TakeStaggerDamage(Character a_source, int a_amount)
+	{
+		if (m_isStaggered)
+		{
+			return;
+		}
+		m_currentStagger = Mathf.Min(m_currentStagger + a_amount, m_maxStagger);
+		if (m_currentStagger >= m_maxStagger)
+		{
+			StartCoroutine(Stagger());
+		}
+	}
+
+	private IEnumerator Stagger()
+	{
+		m_isStaggered = true;
+		yield return StartCoroutine(Disable(STAGGER_TIME));
+		m_currentStagger = 0;
+		m_isStaggered = false;
+	}
+
+	/// <summary>
+	/// The character can't act for a_time seconds.
+	/// </summary>
+	private IEnumerator Disable(float a_time)
+	{
+		m_stateMachine.ChangeState(CharacterStateMachine.CharacterState.STATE_Disabled);
+		yield return new WaitForSeconds(a_time);
+		if (m_stateMachine.CurrentState == CharacterStateMachine.CharacterState.STATE_Disabled)
+		{
+			m_stateMachine.ChangeState(CharacterStateMachine.CharacterState.STATE_Idle);
+		}
+	}
+
+	/// <summary>
+	/// The character burns: a_damage every a_rate seconds for a_time. A burn already going on is
+	/// only started over when a_restart is set.
+	/// </summary>
+	public void GiveFireDOTEffect(bool a_restart, float a_time, float a_rate, int a_damage)
+	{
+		if (m_burning && !a_restart)
+		{
+			return;
+		}
+		StopCoroutine("Burn");
+		StartCoroutine(Burn(a_time, a_rate, a_damage));
+	}
+
+	private IEnumerator Burn(float a_time, float a_rate, int a_damage)
+	{
+		m_burning = true;
+		for (float burnt = 0.0f; burnt < a_time && m_currentHealth > 0; burnt += a_rate)
+		{
+			yield return new WaitForSeconds(a_rate);
+			TakeDamage(null, DamageType.DAMAGE_FireDOT, a_damage, 0, Vector3.zero, 0.0f, false, false);
+		}
+		m_burning = false;
+	}
+
+	/// <summary>
+	/// The character is poisoned: a_damage every a_rate seconds for a_time, on top of any other
+	/// poison.
+	/// </summary>
+	public void GivePoisonDOTEffect(float a_rate, int a_damage, float a_time)
+	{
+		gameObject.AddComponent<PoisonDOT>().Initialize(this, a_rate, a_damage, a_time);
+	}
+
+	/// <summary>
+	/// The character moves at a_modifier of its speed for a_time seconds.
+	/// </summary>
+	public void GiveSlowEffect(float a_modifier, float a_time, bool a_showParticle, bool a_fromBreath)
+	{
+		StopCoroutine("Slow");
+		StartCoroutine(Slow(a_modifier, a_time));
+	}
+
+	private IEnumerator Slow(float a_modifier, float a_time)
+	{
+		m_slowModifier = a_modifier;
+		yield return new WaitForSeconds(a_time);
+		m_slowModifier = 1.0f;
+	}
+
+	/// <summary>
+	/// The character can't act for a_time seconds.
+	/// </summary>
+	public void GiveStunEffect(float a_time, bool a_showParticle)
+	{
+		StartCoroutine(Disable(a_time));
+	}
+
+	/// <summary>
+	/// The character fights on no side for a_time seconds: anyone is its foe and it is everyone's.
+	/// </summary>
+	public void GiveMadEffect(float a_time)
+	{
+		StartCoroutine(Mad(a_time));
+	}
+
+	private IEnumerator Mad(float a_time)
+	{
+		int faction = m_faction;
+		m_faction = FactionManager.Faction.FACTION_Mad;
+		yield return new WaitForSeconds(a_time);
+		m_faction = faction;
+	}
+
+	/// <summary>
+	/// The character is frozen in place: it can't act for a_time seconds.
+	/// </summary>
+	public void FreezeCharacter(float a_time)
+	{
+		StartCoroutine(Disable(a_time));
+	}
+
+	/// <summary>
+	/// Puts the character at a_position and lets it drop onto the ground below.
+	/// </summary>
+	public void MoveToOptimalPosition(Vector3 a_position, Direction a_direction)
+	{
+		transform.position = a_position;
+		if (GetComponent<CharacterController>() != null)
+		{
+			GetComponent<CharacterController>().Move(Vector3.down * a_position.y + Vector3.down);
 		}
 	}
 
@@ -92,12 +244,13 @@ public class Character : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The character dies, thrown by a_momentum, and is removed.
+	/// The character dies, thrown by a_momentum, and is removed; true when it died.
 	/// </summary>
-	public virtual void Killed(Vector3 a_momentum)
+	public virtual bool Killed(Vector3 a_momentum)
 	{
 		m_stateMachine.ChangeState(CharacterStateMachine.CharacterState.STATE_Death);
 		Destroy(gameObject);
+		return true;
 	}
 
 	/// <summary>
@@ -212,7 +365,7 @@ public class Character : MonoBehaviour
 		}
 	}
 
-	public FactionManager.Faction Faction
+	public int Faction
 	{
 		get
 		{
@@ -245,6 +398,96 @@ public class Character : MonoBehaviour
 		set
 		{
 			m_equippedSpell = value;
+		}
+	}
+
+	public int CurrentStagger
+	{
+		get
+		{
+			return m_currentStagger;
+		}
+	}
+
+	public int MaxStagger
+	{
+		get
+		{
+			return m_maxStagger;
+		}
+	}
+
+	public bool IsStaggered
+	{
+		get
+		{
+			return m_isStaggered;
+		}
+	}
+
+	/// <summary>
+	/// Thrown up by a hit and not yet landed.
+	/// </summary>
+	public bool WasLaunched
+	{
+		get
+		{
+			return m_wasLaunched;
+		}
+		set
+		{
+			m_wasLaunched = value;
+		}
+	}
+
+	public Character WasLaunchedBy
+	{
+		get
+		{
+			return m_wasLaunchedBy;
+		}
+		set
+		{
+			m_wasLaunchedBy = value;
+		}
+	}
+
+	public bool EffectedByDOT
+	{
+		get
+		{
+			return m_burning || GetComponent<PoisonDOT>() != null;
+		}
+	}
+
+	public bool IsSlow
+	{
+		get
+		{
+			return m_slowModifier < 1.0f;
+		}
+	}
+
+	/// <summary>
+	/// The share of its speed the character moves at.
+	/// </summary>
+	public float SpeedModifier
+	{
+		get
+		{
+			return m_slowModifier;
+		}
+	}
+
+	/// <summary>
+	/// The character's mark on the minimap.
+	/// </summary>
+	public GameObject MapIcon
+	{
+		get
+		{
+			Transform icon = transform.FindChild("MapIcon");
+			return icon == null ? null : icon.gameObject;
 		}
 	}
 }

@@ -3,10 +3,17 @@
 /// </summary>
 public static class FactionManager
 {
-	public enum Faction
+	/// <summary>
+	/// The sides, as the numbers characters hold.
+	/// </summary>
+	public static class Faction
 	{
-		FACTION_Friendly,
-		FACTION_Enemy,
+		public const int FACTION_Enemy = 0;
+		public const int FACTION_Friendly = 1;
+		/// <summary>
+		/// A maddened character's: it is at odds with both sides.
+		/// </summary>
+		public const int FACTION_Mad = 2;
 	}
 
 	/// <summary>

@@ -70,6 +70,8 @@ public class GUIManager : MonoBehaviour
 	public Texture2D m_minimapRoom;
 	public Texture2D m_minimapCurrentRoom;
 	public Texture2D m_minimapPlayer;
+	public Texture2D m_minimapEnemy;
+	public Texture2D m_minimapAlly;
 	public GUIStyle m_textStyle;
 
 	private GameManager m_gameManager;
@@ -482,10 +484,13 @@ public class GUIManager : MonoBehaviour
 			{
 				if (player != null)
 				{
-					float x = map.x + map.width * (player.transform.position.x - edges.min.x) / edges.size.x;
-					float y = map.y + map.height * (edges.max.y - player.transform.position.y) / edges.size.y;
-					GUI.DrawTexture(new Rect(x, y, 0.01f * Screen.width, 0.01f * Screen.width), m_minimapPlayer, ScaleMode.StretchToFill);
+					DrawOnMinimap(map, edges, player.transform.position, m_minimapPlayer);
 				}
+			}
+			foreach (Object icon in FindObjectsOfType(typeof(MinimapIcon)))
+			{
+				MinimapIcon mark = (MinimapIcon)icon;
+				DrawOnMinimap(map, edges, mark.transform.position, mark.Type == MinimapIcon.IconType.ICON_Ally ? m_minimapAlly : m_minimapEnemy);
 			}
 			return;
 		}
@@ -498,6 +503,16 @@ public class GUIManager : MonoBehaviour
 				GUI.DrawTexture(new Rect(map.x + room.X * width, map.yMax - (room.Z + 1) * height, 0.9f * width, 0.9f * height), room == current ? m_minimapPlayer : m_minimapRoom, ScaleMode.StretchToFill);
 			}
 		}
+	}
+
+	/// <summary>
+	/// A mark at a_position in the room whose edges are a_edges, on the room map a_map.
+	/// </summary>
+	private void DrawOnMinimap(Rect a_map, Bounds a_edges, Vector3 a_position, Texture2D a_mark)
+	{
+		float x = a_map.x + a_map.width * (a_position.x - a_edges.min.x) / a_edges.size.x;
+		float y = a_map.y + a_map.height * (a_edges.max.y - a_position.y) / a_edges.size.y;
+		GUI.DrawTexture(new Rect(x, y, 0.01f * Screen.width, 0.01f * Screen.width), a_mark, ScaleMode.StretchToFill);
 	}
 
 	/// <summary>

@@ -38,6 +38,7 @@ public class LevelManager
 
 	private const string ROOM_PREFAB = "Modules/Room";
 	private const string EXIT_ROOM_PREFAB = "Modules/Exit";
+	private const string FIGHT_ROOM_PREFAB = "Modules/FightRoom";
 	private const string TUTORIAL_PREFAB = "Modules/Tutorial";
 
 	private const float SEASON_MESSAGE_DELAY = 1.5f;
@@ -91,6 +92,14 @@ public class LevelManager
 		Module exitRoom = Farthest(start);
 		exitRoom.IsExitRoom = true;
 		exitRoom.Prefab = Resources.Load(EXIT_ROOM_PREFAB) as GameObject;
+		// One room between the start and the exit room is a fight room.
+		Module fightRoom = exitRoom;
+		while (fightRoom == exitRoom)
+		{
+			fightRoom = rooms[UnityEngine.Random.Range(1, rooms.Count)];
+		}
+		fightRoom.Prefab = Resources.Load(FIGHT_ROOM_PREFAB) as GameObject;
+		fightRoom.IsEventRoom = true;
 
 		EnterModule(start, Direction.DIRECTION_None);
 		m_gameManager.State = GameManager.GameState.STATE_Active;
@@ -124,11 +133,18 @@ public class LevelManager
 	}
 
 	/// <summary>
-	/// Takes the players through the current room's exit on side a_direction into the room there.
+	/// Takes the players through the current room's exit on side a_direction into the room there,
+	/// which fills with enemies the first time.
 	/// </summary>
 	public void ChangeModule(Direction a_direction)
 	{
-		EnterModule(GetNeighbour(m_currentModule, a_direction), Opposite(a_direction));
+		Module next = GetNeighbour(m_currentModule, a_direction);
+		bool firstVisit = !next.PreviouslyVisitedRoom;
+		EnterModule(next, Opposite(a_direction));
+		if (firstVisit)
+		{
+			next.SpawnEnemies(m_level);
+		}
 	}
 
 	/// <summary>

@@ -7,6 +7,13 @@ using UnityEngine;
 /// </summary>
 public class Module
 {
+	/// <summary>
+	/// The enemies a room holds are worth this much, and this much more each level, for a room of
+	/// medium size; spawners' enemies spend it.
+	/// </summary>
+	private const float ENEMY_POINTS = 8.0f;
+	private const float ENEMY_POINTS_PER_LEVEL = 4.0f;
+
 	private static readonly Direction[] EXIT_DIRECTIONS = { Direction.DIRECTION_Left, Direction.DIRECTION_Right, Direction.DIRECTION_Forward, Direction.DIRECTION_Back };
 
 	private LevelManager m_levelManager;
@@ -93,6 +100,24 @@ public class Module
 	}
 
 	/// <summary>
+	/// Fills the room with enemies for level a_level: its spawners, in a random order, each spawn
+	/// one until the room's worth of enemies is spent. A bigger room holds more.
+	/// </summary>
+	public void SpawnEnemies(int a_level)
+	{
+		ModuleInfo info = m_instance.GetComponentInChildren<ModuleInfo>();
+		float scaler = info == null ? 1.0f : info.EnemySpawnPointScaler;
+		float points = (ENEMY_POINTS + ENEMY_POINTS_PER_LEVEL * a_level) * scaler;
+		List<ArchetypeSpawner> spawners = new List<ArchetypeSpawner>(m_instance.GetComponentsInChildren<ArchetypeSpawner>());
+		while (points > 0.0f && spawners.Count > 0)
+		{
+			ArchetypeSpawner spawner = spawners[Random.Range(0, spawners.Count)];
+			spawners.Remove(spawner);
+			points -= spawner.SpawnEnemy(this, a_level, scaler);
+		}
+	}
+
+	/// <summary>
 	/// Adds a_object to the objects kept in this room, or takes it out.
 	/// </summary>
 	public void UpdatePersistentObjectList(GameObject a_object, bool a_add)
@@ -125,8 +150,16 @@ public class Module
 	/// </summary>
 	public bool RoomChangeAllowed()
 	{
+		return !m_forceLock && RoomChangeTheoreticallyAllowed();
+	}
+
+	/// <summary>
+	/// No enemy is left in the room, whether or not it is locked.
+	/// </summary>
+	public bool RoomChangeTheoreticallyAllowed()
+	{
 		m_enemyList.RemoveAll(enemy => enemy == null);
-		return !m_forceLock && m_enemyList.Count == 0;
+		return m_enemyList.Count == 0;
 	}
 
 	/// <summary>
@@ -377,6 +410,10 @@ public class Module
 		get
 		{
 			return m_isEventRoom;
+		}
+		set
+		{
+			m_isEventRoom = value;
 		}
 	}
 

@@ -78,7 +78,7 @@ public class Movement : MonoBehaviour
 		}
 		else
 		{
-			m_moveDirection.x = m_rooted ? 0.0f : m_forwardInput * RUN_SPEED + m_forwardForce;
+			m_moveDirection.x = m_rooted ? 0.0f : m_forwardInput * RUN_SPEED * m_character.SpeedModifier + m_forwardForce;
 			if (m_jumpBoosting && m_moveDirection.y > 0.0f)
 			{
 				m_moveDirection.y += JUMP_BOOST * Time.deltaTime;
@@ -105,6 +105,10 @@ public class Movement : MonoBehaviour
 	private void UpdateState(CharacterStateMachine a_stateMachine, Player a_player)
 	{
 		bool grounded = Controller.isGrounded;
+		if (grounded)
+		{
+			m_character.WasLaunched = false;
+		}
 		if (grounded && a_player != null)
 		{
 			a_player.CurrentJumpNum = 0;

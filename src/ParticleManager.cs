@@ -50,4 +50,43 @@ public static class ParticleManager
 	{
 		Spawn("SpitHitParticle", a_position);
 	}
+
+	public static void SpawnEnemyPoofParticle(Vector3 a_position)
+	{
+		Spawn("EnemyPoofParticle", a_position);
+	}
+
+	public static void SpawnItemPoofParticle(Vector3 a_position)
+	{
+		Spawn("ItemPoofParticle", a_position);
+	}
+
+	public static void SpawnAgniExplosionParticle(Vector3 a_position)
+	{
+		Spawn("AgniExplosionParticle", a_position);
+	}
+
+	public static void SpawnPotBreakParticle(Vector3 a_position)
+	{
+		Spawn("PotBreakParticle", a_position);
+	}
+
+	/// <summary>
+	/// The spit's trail, which follows a_spit until it is let go.
+	/// </summary>
+	public static GameObject SpawnSpitParticle(GameObject a_spit)
+	{
+		GameObject trail = new GameObject("FX_SpitParticle");
+		trail.transform.position = a_spit.transform.position;
+		trail.transform.parent = a_spit.transform;
+		return trail;
+	}
+
+	/// <summary>
+	/// A trail let go of its object fades out.
+	/// </summary>
+	public static void KillParticleTrail(GameObject a_trail)
+	{
+		Object.Destroy(a_trail, PARTICLE_LIFETIME);
+	}
 }

@@ -54,6 +54,14 @@ public static class PersistentManager
 			Achievements.SetAchievementUnlocked(AchievementType.ACHIEVEMENT_ACH_BEAT_GAME_HAN);
 	}
 
+	/// <summary>
+	/// A run has come upon an event room of a_type.
+	/// </summary>
+	public static void SetEventRoomVisited(EventType a_type)
+	{
+		GameStats.SetEventRoomsVisited();
+	}
+
 	public static void SetDefeatedGameWith(PlayerType a_player)
 	{
 		PlayerPrefs.SetInt(DEFEATED_KEY + a_player, 1);

@@ -57,10 +57,10 @@ public class Player : Character
 	/// <summary>
 	/// The game manager hears of a hero's death before he is removed.
 	/// </summary>
-	public override void Killed(Vector3 a_momentum)
+	public override bool Killed(Vector3 a_momentum)
 	{
 		GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().PlayerDead(this);
-		base.Killed(a_momentum);
+		return base.Killed(a_momentum);
 	}
 
 	protected override void Start()
@@ -128,6 +128,11 @@ public class Player : Character
 	public virtual bool GetSlowedSpellStanceDescent()
 	{
 		return false;
+	}
+
+	public int GetTotalLuck()
+	{
+		return m_luck;
 	}
 
 	public int GetTotalJumps()

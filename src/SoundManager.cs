@@ -36,11 +36,15 @@ public static class SoundManager
 	}
 
 	/// <summary>
-	/// Replaces the music with a_type.
+	/// Replaces the music with a_type; without a_restart, music of a_type already playing plays on.
 	/// </summary>
-	public static void PlayBGMAudio(SoundType a_type, bool a_loop)
+	public static void PlayBGMAudio(SoundType a_type, bool a_loop, bool a_restart = true)
 	{
 		MakeSpeaker();
+		if (!a_restart && s_bgmSource.isPlaying && s_bgmSource.clip == Clip(a_type))
+		{
+			return;
+		}
 		s_bgmSource.clip = Clip(a_type);
 		s_bgmSource.loop = a_loop;
 		s_bgmSource.Play();

@@ -74,4 +74,21 @@ public static class Play
 		Steamworks.SteamInterface.Stats.GetStat(a_name, out value);
 		return value;
 	}
+
+	/// <summary>
+	/// Beats the current room's enemies, wave after wave, until its exits open; the hero's own
+	/// blows come with his fights.
+	/// </summary>
+	public static void ClearRoom(GameManager a_gameManager)
+	{
+		Module room = a_gameManager.Level.CurrentModule;
+		for (int i = 0; i < 40 && (Object.FindObjectsOfType(typeof(Enemy)).Length > 0 || room.ForceLock && room.Instance.GetComponentInChildren<FightRoom>() != null); i++)
+		{
+			foreach (Object found in Object.FindObjectsOfType(typeof(Enemy)))
+			{
+				((Enemy)found).TakeDamage(a_gameManager.ActivePlayers[0].GetComponent<Player>(), DamageType.DAMAGE_None, 100000, 0, Vector3.zero, 0f);
+			}
+			Do("wait 0.5");
+		}
+	}
 }

@@ -25,9 +25,10 @@ public class RunTests
 	/// running left or right, climbing the platforms under the ceiling's hole, or dropping through
 	/// the floor's one-way piece; it stops once the room has changed, or gives up.
 	/// </summary>
-	static void Walk(GameManager a_gameManager, Direction a_side)
+	internal static void Walk(GameManager a_gameManager, Direction a_side)
 	{
 		Module from = a_gameManager.Level.CurrentModule;
+		Play.ClearRoom(a_gameManager);
 		if (a_side == Direction.DIRECTION_Forward || a_side == Direction.DIRECTION_Back)
 		{
 			for (int i = 0; i < 100 && Math.Abs(Hero(a_gameManager).position.x) > 1.5f; i++)
@@ -58,7 +59,7 @@ public class RunTests
 	/// <summary>
 	/// The sides to walk out of, room by room, from the current room to a_goal.
 	/// </summary>
-	static List<Direction> PathTo(LevelManager a_level, Module a_goal)
+	internal static List<Direction> PathTo(LevelManager a_level, Module a_goal)
 	{
 		Dictionary<Module, List<Direction>> paths = new Dictionary<Module, List<Direction>>();
 		Queue<Module> open = new Queue<Module>();
@@ -102,6 +103,7 @@ public class RunTests
 		{
 			Walk(a_gameManager, side);
 		}
+		Play.ClearRoom(a_gameManager);
 		Player hero = a_gameManager.ActivePlayers[0].GetComponent<Player>();
 		for (int i = 0; i < 100 && hero.StateMachine.CurrentState != CharacterStateMachine.CharacterState.STATE_RoomTransition; i++)
 		{

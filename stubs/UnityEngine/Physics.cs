@@ -83,6 +83,8 @@ namespace UnityEngine
 	{
 		public Vector3 velocity = Vector3.zero;
 		public float mass = 1f;
+		public bool useGravity = true;
+		public bool isKinematic;
 		bool m_sleeping;
 
 		public void AddForce(Vector3 a_force) { AddForce(a_force, ForceMode.Force); }
@@ -104,6 +106,20 @@ namespace UnityEngine
 			}
 			float falloff = a_radius > 0f ? 1f - distance / a_radius : 1f;
 			AddForce((away.normalized + Vector3.up * a_upwardsModifier * 0.1f).normalized * a_force * falloff, a_mode);
+		}
+
+		/// <summary>Falls under gravity and moves by its velocity; a kinematic body is moved by its scripts.</summary>
+		internal void Move()
+		{
+			if (isKinematic)
+			{
+				return;
+			}
+			if (useGravity)
+			{
+				velocity += Physics.gravity * Time.deltaTime;
+			}
+			transform.position += velocity * Time.deltaTime;
 		}
 
 		public bool IsSleeping() { return m_sleeping; }
@@ -263,9 +279,18 @@ namespace UnityEngine
 			return a_collider is CharacterController || a_collider.GetComponent<Rigidbody>() != null;
 		}
 
-		/// <summary>Sends OnTriggerEnter, Stay and Exit for this frame's overlaps.</summary>
+		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+
+		/// <summary>Moves the bodies, then sends OnTriggerEnter, Stay and Exit for this frame's overlaps.</summary>
 		internal static void SendTriggers()
 		{
+			foreach (Component c in Engine.LiveComponents())
+			{
+				if (c is Rigidbody)
+				{
+					((Rigidbody)c).Move();
+				}
+			}
 			List<Collider> all = All();
 			HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
 			for (int i = 0; i < all.Count; i++)
