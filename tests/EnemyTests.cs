@@ -16,6 +16,11 @@ public class EnemyTests
 		}
 	}
 
+	static GUITexture Meter(string a_name)
+	{
+		return System.Array.Find(Object.FindObjectsOfType(typeof(GUITexture)), found => found.name == a_name) as GUITexture;
+	}
+
 	[Fact]
 	public void AFightRoomLocksItsWavesHurtTheHeroAndItOpensWhenTheLastIsBeaten()
 	{
@@ -123,5 +128,22 @@ public class EnemyTests
 		grunt.TakeDamage(hero, DamageType.DAMAGE_Melee, 500, 0, Vector3.zero, 0f);
 		Play.Do("wait 0.1");
 		Assert.Equal("1", GameStats.GetKills(0));
+	}
+
+	[Fact]
+	public void AnEnemysBarsShowItsHealthAndStaggerAndGoWithIt()
+	{
+		Play.StartRun();
+		Enemy grunt = EnemyType.ENEMY_Grunt.Spawn(new Vector3(10f, 1.1f, 0f));
+		grunt.GetComponent<EnemyAI>().enabled = false;
+		Play.Do("wait 0.1");
+		grunt.TakeDamage(null, DamageType.DAMAGE_Melee, 50, 50, Vector3.zero, 0f);
+		Play.Do("wait 0.1");
+		Assert.Equal(96f, Meter("MeterForegroundHealth").pixelInset.width);
+		Assert.Equal(64f, Meter("MeterForegroundStagger").pixelInset.width);
+
+		grunt.TakeDamage(null, DamageType.DAMAGE_Melee, 500, 0, Vector3.zero, 0f);
+		Play.Do("wait 0.1");
+		Assert.Null(Meter("MeterForegroundHealth"));
 	}
 }
