@@ -50,7 +50,9 @@ public class Character : MonoBehaviour
 	private bool m_wasLaunched;
 	private Character m_wasLaunchedBy;
 	private bool m_burning;
+	private IEnumerator m_burn;
 	private float m_slowModifier = 1.0f;
+	private IEnumerator m_slow;
 
 	protected virtual void Awake()
 	{
@@ -83,10 +85,10 @@ public class Character : MonoBehaviour
 		AdjustHealth(toArmor - a_damageAmount);
 		m_invulnerableUntil = Time.time + m_invulnerableTime;
 		TakeStaggerDamage(a_damageSource as Character, a_staggerAmount);
-		bool grounded = CharacterMovement == null || CharacterMovement.Controller.isGrounded;
-		if (!m_resistsFlinching && CharacterMovement != null && (grounded ? a_causeFlinch : a_causeAirFlinch))
+		Movement movement = CharacterMovement;
+		if (!m_resistsFlinching && movement != null && (movement.Controller.isGrounded ? a_causeFlinch : a_causeAirFlinch))
 		{
-			CharacterMovement.MoveDirection = a_momentum;
+			movement.MoveDirection = a_momentum;
 			if (a_momentum.y > 0.0f)
 			{
 				m_wasLaunched = true;
@@ -146,8 +148,12 @@ public class Character : MonoBehaviour
 		{
 			return;
 		}
-		StopCoroutine("Burn");
-		StartCoroutine(Burn(a_time, a_rate, a_damage));
+		if (m_burn != null)
+		{
+			StopCoroutine(m_burn);
+		}
+		m_burn = Burn(a_time, a_rate, a_damage);
+		StartCoroutine(m_burn);
 	}
 
 	private IEnumerator Burn(float a_time, float a_rate, int a_damage)
@@ -175,8 +181,12 @@ public class Character : MonoBehaviour
 	/// </summary>
 	public void GiveSlowEffect(float a_modifier, float a_time, bool a_showParticle, bool a_fromBreath)
 	{
-		StopCoroutine("Slow");
-		StartCoroutine(Slow(a_modifier, a_time));
+		if (m_slow != null)
+		{
+			StopCoroutine(m_slow);
+		}
+		m_slow = Slow(a_modifier, a_time);
+		StartCoroutine(m_slow);
 	}
 
 	private IEnumerator Slow(float a_modifier, float a_time)
