@@ -7,6 +7,7 @@ using UnityEngine;
 public class Worm : Enemy
 {
 	private WormTerritory m_territory;
+	private Renderer m_body;
 
 	protected override void Start()
 	{
@@ -15,11 +16,12 @@ public class Worm : Enemy
 		m_territory.Worm = this;
 		// The territory stays where the worm was put.
 		m_territory.transform.parent = null;
+		m_body = GetComponentInChildren<SkinnedMeshRenderer>();
 	}
 
 	void Update()
 	{
-		GetComponentInChildren<SkinnedMeshRenderer>().enabled = m_territory.Intruders.Count > 0;
+		m_body.enabled = m_territory.Intruders.Count > 0;
 	}
 
 	void OnDestroy()

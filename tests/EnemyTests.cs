@@ -8,14 +8,6 @@ public class EnemyTests
 		return System.Array.ConvertAll(Object.FindObjectsOfType(typeof(Enemy)), found => (Enemy)found);
 	}
 
-	static void Beat(Enemy[] a_enemies)
-	{
-		foreach (Enemy enemy in a_enemies)
-		{
-			enemy.TakeDamage(null, DamageType.DAMAGE_None, 100000, 0, Vector3.zero, 0f);
-		}
-	}
-
 	static GUITexture Meter(string a_name)
 	{
 		return System.Array.Find(Object.FindObjectsOfType(typeof(GUITexture)), found => found.name == a_name) as GUITexture;
@@ -45,11 +37,11 @@ public class EnemyTests
 		Play.Do("wait 8");
 		Assert.True(hero.CurrentHealth < 600);
 
-		Beat(Enemies());
+		Play.BeatEnemies();
 		Play.Do("wait 0.5");
 		Assert.Equal(3, Enemies().Length);
 		Assert.True(fightRoom.ForceLock);
-		Beat(Enemies());
+		Play.BeatEnemies();
 		Play.Do("wait 0.5");
 		Assert.Empty(Enemies());
 		Assert.True(fightRoom.RoomChangeAllowed());

@@ -84,11 +84,19 @@ public static class Play
 		Module room = a_gameManager.Level.CurrentModule;
 		for (int i = 0; i < 40 && (Object.FindObjectsOfType(typeof(Enemy)).Length > 0 || room.ForceLock && room.Instance.GetComponentInChildren<FightRoom>() != null); i++)
 		{
-			foreach (Object found in Object.FindObjectsOfType(typeof(Enemy)))
-			{
-				((Enemy)found).TakeDamage(a_gameManager.ActivePlayers[0].GetComponent<Player>(), DamageType.DAMAGE_None, 100000, 0, Vector3.zero, 0f);
-			}
+			BeatEnemies();
 			Do("wait 0.5");
+		}
+	}
+
+	/// <summary>
+	/// Deals every enemy there is a blow it can't live through.
+	/// </summary>
+	public static void BeatEnemies()
+	{
+		foreach (Object found in Object.FindObjectsOfType(typeof(Enemy)))
+		{
+			((Enemy)found).TakeDamage(null, DamageType.DAMAGE_None, 100000, 0, Vector3.zero, 0f);
 		}
 	}
 }
