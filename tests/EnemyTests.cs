@@ -138,4 +138,20 @@ public class EnemyTests
 		Play.Do("wait 0.1");
 		Assert.Null(Meter("MeterForegroundHealth"));
 	}
+
+	[Fact]
+	public void ASpawnersWeightedPickDrawsAnotherKindWhileTheDrawnOneCantComeYet()
+	{
+		GameManager gameManager = Play.StartRun();
+		ArchetypeSpawner spawner = new GameObject("Spawner").AddComponent<ArchetypeSpawner>();
+		spawner.SpawnTypes = new ArchetypeSpawner.Archetype[] { ArchetypeSpawner.Archetype.FlyingEnemy };
+		// At level 1 spit flies, alchemists and mama flies cost nothing and can't come: every pick is a small fly.
+		for (int i = 0; i < 20; ++i)
+		{
+			Assert.Equal(6, spawner.SpawnEnemy(gameManager.Level.CurrentModule, 1, 1f));
+		}
+		Assert.Equal(20, Enemies().Length);
+		spawner.SpawnTypes = new ArchetypeSpawner.Archetype[0];
+		Assert.Equal(0, spawner.SpawnEnemy(gameManager.Level.CurrentModule, 1, 1f));
+	}
 }
