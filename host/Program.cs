@@ -67,6 +67,11 @@ public static class HostProgram
 				Key(words[1], false);
 				Frames(1);
 				break;
+			case "down":
+			case "up":
+				Key(words[1], words[0] == "down");
+				Frames(1);
+				break;
 			case "pad1":
 			case "pad2":
 				int pad = words[0] == "pad1" ? 1 : 2;

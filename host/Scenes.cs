@@ -31,6 +31,7 @@ public static partial class Scenes
 		Engine.RegisterPrefab("Modules/Tutorial", () => BuildRoom("Tutorial", false));
 		Engine.RegisterPrefab("Modules/FightRoom", BuildFightRoom);
 		RegisterEnemies();
+		RegisterWeapons();
 
 		new GameObject("Steamworks").AddComponent<Steamworks>();
 
@@ -133,7 +134,10 @@ public static partial class Scenes
 		return camera.GetComponent<Camera>();
 	}
 
-	/// <summary>A hero: his class, input, movement, a body with a renderer, and a spell hand.</summary>
+	/// <summary>
+	/// A hero: his class, input, movement, a body with a renderer, a spell hand, a weapon hand
+	/// with his own weapon, and the ring of mana orbs shown while he holds a spell.
+	/// </summary>
 	static GameObject BuildHero(string a_name)
 	{
 		GameObject hero = new GameObject(a_name);
@@ -153,7 +157,13 @@ public static partial class Scenes
 			case "Midas": hero.AddComponent<Midas>(); break;
 			default: hero.AddComponent<Hanuman>(); break;
 		}
-		hero.GetComponent<Player>().m_spellCastPoint = hand.transform;
+		Player player = hero.GetComponent<Player>();
+		player.m_spellCastPoint = hand.transform;
+		player.m_weaponEquipPoint = Child(hero, "WeaponEquipPoint", new Vector3(1f, 1f, 0f)).transform;
+		player.m_startingWeapon = HERO_WEAPONS[System.Array.IndexOf(HEROES, a_name)];
+		GameObject ammo = Child(hero, "Ammo", new Vector3(0f, 3f, 0f));
+		ammo.SetActive(false);
+		ammo.AddComponent<Ammo>().m_ammoObject = Resources.Load("Spells/AmmoOrb") as GameObject;
 		InputManager input = hero.AddComponent<InputManager>();
 		input.m_castDirectionArrow = arrow;
 		input.m_spellCastPoint = hand;
@@ -334,7 +344,8 @@ public static partial class Scenes
 				Vector3 place = thing.transform.position;
 				Character character = thing as Character;
 				lines.Add(string.Format(System.Globalization.CultureInfo.InvariantCulture, "  {0} at ({1:0.0}, {2:0.0}){3}", thing.name, place.x, place.y,
-					character == null ? string.Empty : string.Format(" health {0}/{1}", character.CurrentHealth, character.GetTotalMaxHealth())));
+					character == null ? string.Empty : string.Format(" health {0}/{1}", character.CurrentHealth, character.GetTotalMaxHealth()) +
+					(character is Player && character.EquippedMeleeWeapon != null ? ", holding " + character.EquippedMeleeWeapon.GetWeaponName() : string.Empty)));
 			}
 		}
 		return lines;

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -17,6 +18,16 @@ public class Character : MonoBehaviour
 	/// Health is counted in hundredths of a heart.
 	/// </summary>
 	protected const int HEALTH_PER_HEART = 100;
+
+	/// <summary>
+	/// How long a parry stops what it can.
+	/// </summary>
+	public const float PARRY_TIME = 0.3f;
+
+	/// <summary>
+	/// Where the character holds its melee weapon.
+	/// </summary>
+	public Transform m_weaponEquipPoint;
 
 	protected string m_name;
 	protected int m_maxHealth = 6 * HEALTH_PER_HEART;
@@ -44,6 +55,10 @@ public class Character : MonoBehaviour
 	private CharacterStateMachine m_stateMachine;
 	private ForwardDirection m_forward = ForwardDirection.FORWARD_Right;
 	private Spell m_equippedSpell;
+	private Weapon m_equippedMeleeWeapon;
+	private List<Spirit> m_consumedSpirits = new List<Spirit>();
+	private bool m_spiritBuffsEnabled = true;
+	private float m_powerChargeAmount;
 	private float m_invulnerableUntil;
 	private int m_currentStagger;
 	private bool m_isStaggered;
@@ -78,6 +93,7 @@ public class Character : MonoBehaviour
 		}
 		if (m_stateMachine.CurrentState == CharacterStateMachine.CharacterState.STATE_Parry && a_type.CanParry())
 		{
+			Parried(a_damageSource);
 			return;
 		}
 		int toArmor = Mathf.Min(m_currentArmorHealth, a_damageAmount);
@@ -99,6 +115,27 @@ public class Character : MonoBehaviour
 		{
 			Killed(a_momentum);
 		}
+	}
+
+	/// <summary>
+	/// A parried blow staggers whoever struck it.
+	/// </summary>
+	protected void Parried(object a_damageSource)
+	{
+		Character attacker = a_damageSource as Character;
+		if (attacker != null)
+		{
+			attacker.TakeStaggerDamage(this, attacker.MaxStagger);
+		}
+	}
+
+	/// <summary>
+	/// Takes up a new weapon of a_type, from "Weapons/" and its type's name.
+	/// </summary>
+	public void EquipMeleeWeapon(Weapon.WeaponType a_type)
+	{
+		GameObject weapon = Instantiate(Resources.Load("Weapons/" + a_type)) as GameObject;
+		weapon.GetComponentInChildren<Weapon>().EquipWeapon(this, false);
 	}
 
 	/// <summary>
@@ -408,6 +445,55 @@ public class Character : MonoBehaviour
 		set
 		{
 			m_equippedSpell = value;
+		}
+	}
+
+	public Weapon EquippedMeleeWeapon
+	{
+		get
+		{
+			return m_equippedMeleeWeapon;
+		}
+		set
+		{
+			m_equippedMeleeWeapon = value;
+		}
+	}
+
+	/// <summary>
+	/// The spirits the character has taken in; each lends it its attachment's effects.
+	/// </summary>
+	public List<Spirit> ConsumedSpirits
+	{
+		get
+		{
+			return m_consumedSpirits;
+		}
+	}
+
+	/// <summary>
+	/// Whether the attachments of the weapon and the spirits take effect.
+	/// </summary>
+	public bool SpiritBuffsEnabled
+	{
+		get
+		{
+			return m_spiritBuffsEnabled;
+		}
+	}
+
+	/// <summary>
+	/// How far a power attack is charged: from half at the start to full.
+	/// </summary>
+	public float PowerChargeAmount
+	{
+		get
+		{
+			return m_powerChargeAmount;
+		}
+		set
+		{
+			m_powerChargeAmount = value;
 		}
 	}
 

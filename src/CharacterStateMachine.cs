@@ -93,6 +93,39 @@ public class CharacterStateMachine
 	}
 
 	/// <summary>
+	/// True while the character swings in an air combo.
+	/// </summary>
+	public bool IsAirAttacking
+	{
+		get
+		{
+			return m_currentState >= CharacterState.STATE_MeleeAirComboOne && m_currentState <= CharacterState.STATE_MeleeAirComboFive;
+		}
+	}
+
+	/// <summary>
+	/// True while a power attack is charged up.
+	/// </summary>
+	public bool IsPowerCharging
+	{
+		get
+		{
+			return m_currentState == CharacterState.STATE_MeleePowerChargeMandatory || m_currentState == CharacterState.STATE_MeleePowerChargeInterupt;
+		}
+	}
+
+	/// <summary>
+	/// True while a power attack swings.
+	/// </summary>
+	public bool IsPowerAttacking
+	{
+		get
+		{
+			return m_currentState == CharacterState.STATE_MeleePowerSwingUp || m_currentState == CharacterState.STATE_MeleePowerSwingDown;
+		}
+	}
+
+	/// <summary>
 	/// Whether the character's pad rumbles.
 	/// </summary>
 	public bool Rumble

@@ -76,10 +76,31 @@ public static class ParticleManager
 	/// </summary>
 	public static GameObject SpawnSpitParticle(GameObject a_spit)
 	{
-		GameObject trail = new GameObject("FX_SpitParticle");
-		trail.transform.position = a_spit.transform.position;
-		trail.transform.parent = a_spit.transform;
-		return trail;
+		return Attach("FX_SpitParticle", a_spit);
+	}
+
+	/// <summary>
+	/// The glow of a power attack charging, on a_point until it is destroyed.
+	/// </summary>
+	public static GameObject SpawnWeaponChargeUpParticle(GameObject a_point)
+	{
+		return Attach("WeaponChargeUpParticle", a_point);
+	}
+
+	/// <summary>
+	/// The glow of a fully charged power attack, on a_point until it is destroyed.
+	/// </summary>
+	public static GameObject SpawnWeaponChargeFullParticle(GameObject a_point)
+	{
+		return Attach("WeaponChargeFullParticle", a_point);
+	}
+
+	private static GameObject Attach(string a_name, GameObject a_parent)
+	{
+		GameObject effect = new GameObject(a_name);
+		effect.transform.position = a_parent.transform.position;
+		effect.transform.parent = a_parent.transform;
+		return effect;
 	}
 
 	/// <summary>

@@ -1,3 +1,5 @@
+using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -14,9 +16,50 @@ public class Player : Character
 	}
 
 	/// <summary>
+	/// Which swing of a combo to swing, and which way: 1 forward, -1 behind. A swing not from the
+	/// hero (an aspect's echo) only hits.
+	/// </summary>
+	public class SwingMeleeParam
+	{
+		public int swingNum;
+		public int swingForward = 1;
+		public bool swungFromPlayer = true;
+	}
+
+	/// <summary>
+	/// A cast: the way the spell goes, where its projectiles start, whether it is a copy cast by
+	/// something else (the Eye of Balor) and whether a copy also flies the other way.
+	/// </summary>
+	public class SpawnProjectileParameter
+	{
+		public Vector3 direction;
+		public Vector3 position;
+		public bool isCopy;
+		public bool mirror;
+
+		public SpawnProjectileParameter(Vector3 a_direction, Vector3 a_position, bool a_isCopy, bool a_mirror)
+		{
+			direction = a_direction;
+			position = a_position;
+			isCopy = a_isCopy;
+			mirror = a_mirror;
+		}
+	}
+
+	/// <summary>
 	/// Where spells leave the hero's hand.
 	/// </summary>
 	public Transform m_spellCastPoint;
+
+	/// <summary>
+	/// The weapon the hero starts a run with.
+	/// </summary>
+	public Weapon.WeaponType m_startingWeapon = Weapon.WeaponType.TYPE_Generic;
+
+	/// <summary>
+	/// What the hero's weapon trails are drawn with.
+	/// </summary>
+	public Texture2D m_particleTexture;
 
 	protected PlayerType m_playerType;
 	protected Texture2D m_characterPortrait;
@@ -34,6 +77,18 @@ public class Player : Character
 	/// </summary>
 	private const float INVULNERABLE_TIME = 1.0f;
 
+	private const int BASE_MANA = 100;
+	private const float MANA_PER_SECOND = 10.0f;
+	private const float KNOCKBACK = 10.0f;
+	private const float LAUNCH_SPEED = 20.0f;
+	private const float HIT_TIME = 0.25f;
+	private const float SPELL_CAST_TIME = 0.15f;
+	private const float SPELL_RECOVER_TIME = 0.2f;
+	/// <summary>
+	/// How far ahead of him a dashing hero finds what he passes through.
+	/// </summary>
+	private const float DASH_REACH = 1.0f;
+
 	private static int s_currentInfluence;
 	private static int s_currentKeys;
 
@@ -42,6 +97,13 @@ public class Player : Character
 	private int m_currentJumpNum;
 	private int m_currentDashNum;
 	private Breath m_equippedBreath;
+	private List<Renderer> m_playerRenderers;
+	private PendingAttackType? m_pendingAttack;
+	private int m_nextSwing;
+	private float m_stateTimer;
+	private CharacterStateMachine.CharacterState m_timedState;
+	private float m_manaRegen;
+	private List<Character> m_dashedThrough = new List<Character>();
 
 	/// <summary>
 	/// A hero lives from level to level until the run ends.
@@ -52,6 +114,8 @@ public class Player : Character
 		DontDestroyOnLoad(gameObject);
 		m_faction = FactionManager.Faction.FACTION_Friendly;
 		m_invulnerableTime = INVULNERABLE_TIME;
+		m_maxMana = BASE_MANA;
+		m_playerRenderers = new List<Renderer>(GetComponentsInChildren<Renderer>());
 	}
 
 	/// <summary>
@@ -66,6 +130,69 @@ public class Player : Character
 	protected override void Start()
 	{
 		base.Start();
+		if (EquippedMeleeWeapon == null)
+		{
+			EquipMeleeWeapon(m_startingWeapon);
+		}
+	}
+
+	/// <summary>
+	/// Ends a parry and a cast when their time is up, regenerates mana, and lets a dash pass
+	/// through the characters in its way.
+	/// </summary>
+	void Update()
+	{
+		CharacterStateMachine.CharacterState state = StateMachine.CurrentState;
+		m_stateTimer = state == m_timedState ? m_stateTimer + Time.deltaTime : 0.0f;
+		m_timedState = state;
+		if (state == CharacterStateMachine.CharacterState.STATE_Parry)
+		{
+			CharacterMovement.ForwardInput = 0.0f;
+			if (m_stateTimer >= PARRY_TIME + ParryWindowBonus())
+			{
+				EndAttack();
+			}
+		}
+		else if (state == CharacterStateMachine.CharacterState.STATE_SpellCast && m_stateTimer >= SPELL_CAST_TIME)
+		{
+			StateMachine.ChangeState(CharacterStateMachine.CharacterState.STATE_SpellCastRecover);
+		}
+		else if (state == CharacterStateMachine.CharacterState.STATE_SpellCastRecover && m_stateTimer >= SPELL_RECOVER_TIME)
+		{
+			StateMachine.ChangeState(CharacterStateMachine.CharacterState.STATE_SpellStance);
+		}
+
+		if (CurrentMana < GetTotalMaxMana())
+		{
+			m_manaRegen += MANA_PER_SECOND / ManaRegenModifier() * Time.deltaTime;
+			int regained = Mathf.FloorToInt(m_manaRegen);
+			m_manaRegen -= regained;
+			CurrentMana = Mathf.Min(CurrentMana + regained, GetTotalMaxMana());
+		}
+		UpdateDashThrough();
+		Transform ammo = transform.FindChild("Ammo");
+		if (ammo != null && ammo.gameObject.activeSelf != (EquippedSpell != null))
+		{
+			ammo.gameObject.SetActive(EquippedSpell != null);
+		}
+	}
+
+	/// <summary>
+	/// A dashing hero takes no hit; a blow he could parry may be turned by his weapon's
+	/// proficiency.
+	/// </summary>
+	public override void TakeDamage(object a_damageSource, DamageType a_type, int a_damageAmount, int a_staggerAmount, Vector3 a_momentum, float a_hitTime, bool a_causeFlinch = true, bool a_causeAirFlinch = true)
+	{
+		if (IsDashing)
+		{
+			return;
+		}
+		if (a_type.CanParry() && EquippedMeleeWeapon != null && Random.Range(0.0f, 1.0f) < EquippedMeleeWeapon.GetChanceToAutoParry(this))
+		{
+			Parried(a_damageSource);
+			return;
+		}
+		base.TakeDamage(a_damageSource, a_type, a_damageAmount, a_staggerAmount, a_momentum, a_hitTime, a_causeFlinch, a_causeAirFlinch);
 	}
 
 	/// <summary>
@@ -141,23 +268,417 @@ public class Player : Character
 	}
 
 	/// <summary>
-	/// The mana the equipped spell costs to cast; nothing without a spell.
+	/// The mana the equipped spell costs to cast, less what the weapon's proficiency takes off;
+	/// nothing without a spell.
 	/// </summary>
 	public int GetTotalSpellCost()
 	{
-		return EquippedSpell == null ? 0 : EquippedSpell.ManaCost;
+		if (EquippedSpell == null)
+		{
+			return 0;
+		}
+		float reduction = EquippedMeleeWeapon == null ? 0.0f : EquippedMeleeWeapon.GetSpellCostReduction(this);
+		return Mathf.RoundToInt(EquippedSpell.ManaCost * (1.0f - reduction));
 	}
 
+	/// <summary>
+	/// Spends the spell's cost and sends its projectiles off along a_direction.
+	/// </summary>
 	public void CastSpell(Vector3 a_direction)
 	{
+		CurrentMana -= GetTotalSpellCost();
+		StartCoroutine("SpawnSpellProjectiles", new SpawnProjectileParameter(a_direction, SpellCastPoint.position, false, false));
 	}
 
+	/// <summary>
+	/// The spell's projectiles: a shotgun's fan out by its angle, a burst's follow each other by
+	/// its time, the rest fly together.
+	/// </summary>
+	private IEnumerator SpawnSpellProjectiles(SpawnProjectileParameter a_param)
+	{
+		Spell spell = EquippedSpell;
+		float spread = spell is Spell_Shotgun ? (spell as Spell_Shotgun).OffsetAngle :
+			spell is Spell_Shotgunerang ? (spell as Spell_Shotgunerang).OffsetAngle :
+			spell is Spell_Totgun ? (spell as Spell_Totgun).OffsetAngle : 0.0f;
+		float interval = spell is Spell_Burst ? (spell as Spell_Burst).BurstTime :
+			spell is Spell_Bursterang ? (spell as Spell_Bursterang).BurstTime :
+			spell is Spell_Turst ? (spell as Spell_Turst).BurstTime : 0.0f;
+		for (int i = 0; i < spell.NumProjectiles; ++i)
+		{
+			Vector3 direction = Quaternion.AngleAxis(spread * (i - (spell.NumProjectiles - 1) * 0.5f), Vector3.forward) * a_param.direction;
+			SpawnProjectile(spell, a_param.position, direction);
+			if (a_param.mirror)
+			{
+				SpawnProjectile(spell, a_param.position, -direction);
+			}
+			if (interval > 0.0f)
+			{
+				yield return new WaitForSeconds(interval);
+			}
+		}
+	}
+
+	private void SpawnProjectile(Spell a_spell, Vector3 a_position, Vector3 a_direction)
+	{
+		GameObject projectile = Instantiate(a_spell.Projectile, a_position, Quaternion.identity) as GameObject;
+		projectile.GetComponent<SpellMovement>().InitializeProjectile(this, a_spell.Type, a_direction, a_spell.Projectile, a_spell, null);
+	}
+
+	/// <summary>
+	/// An attack the hero asks for: it starts at once when he is free or recovering from a
+	/// swing (carrying on the combo), and is queued while he swings.
+	/// </summary>
 	public void UpdatePendingAttack(PendingAttackType a_type)
 	{
+		if (EquippedMeleeWeapon == null)
+		{
+			return;
+		}
+		CharacterStateMachine.CharacterState state = StateMachine.CurrentState;
+		bool recovering = (state >= CharacterStateMachine.CharacterState.STATE_MeleeInteruptRecoveryOne && state <= CharacterStateMachine.CharacterState.STATE_MeleePowerSwingInterruptRecovery) ||
+			(state >= CharacterStateMachine.CharacterState.STATE_MeleeAirInteruptRecoveryOne && state <= CharacterStateMachine.CharacterState.STATE_MeleeAirInteruptRecoveryFive);
+		if (recovering || state == CharacterStateMachine.CharacterState.STATE_Idle || state == CharacterStateMachine.CharacterState.STATE_Walking ||
+			state == CharacterStateMachine.CharacterState.STATE_AirIdle || state == CharacterStateMachine.CharacterState.STATE_Jumping)
+		{
+			int swing = recovering ? m_nextSwing : 0;
+			StopAttacks();
+			StartAttack(a_type, swing);
+		}
+		else
+		{
+			m_pendingAttack = a_type;
+		}
 	}
 
+	private void StartAttack(PendingAttackType a_type, int a_swingNum)
+	{
+		m_pendingAttack = null;
+		SwingMeleeParam param = new SwingMeleeParam();
+		param.swingNum = a_swingNum < EquippedMeleeWeapon.MaxComboSwings ? a_swingNum : 0;
+		if (a_type == PendingAttackType.ATTACK_Special)
+		{
+			StartCoroutine("PowerAttack");
+		}
+		else
+		{
+			StartCoroutine(a_type == PendingAttackType.ATTACK_AirMelee ? "SwingAirMelee" : "SwingMelee", param);
+		}
+	}
+
+	/// <summary>
+	/// Carries on with the attack queued during a swing, if any: the next swing of the combo
+	/// while the combo has one left, or a power attack.
+	/// </summary>
+	private bool StartPendingAttack(int a_nextSwing)
+	{
+		if (m_pendingAttack == null || (m_pendingAttack != PendingAttackType.ATTACK_Special && a_nextSwing >= EquippedMeleeWeapon.MaxComboSwings))
+		{
+			return false;
+		}
+		StartAttack(m_pendingAttack.Value, a_nextSwing);
+		return true;
+	}
+
+	private IEnumerator SwingMelee(SwingMeleeParam a_param)
+	{
+		return Swing(a_param, false);
+	}
+
+	private IEnumerator SwingAirMelee(SwingMeleeParam a_param)
+	{
+		return Swing(a_param, true);
+	}
+
+	/// <summary>
+	/// One swing of a combo: wind-up, the swing that hits each foe in reach once, follow-up, then
+	/// the next swing if one is queued, else recovery: a part nothing cuts short (longer after the
+	/// combo's last swing), then a part another attack may.
+	/// </summary>
+	private IEnumerator Swing(SwingMeleeParam a_param, bool a_air)
+	{
+		Weapon weapon = EquippedMeleeWeapon;
+		int swing = a_param.swingNum;
+		if (a_param.swungFromPlayer)
+		{
+			StateMachine.ChangeState((a_air ? CharacterStateMachine.CharacterState.STATE_MeleeAirComboOne : CharacterStateMachine.CharacterState.STATE_MeleeComboOne) + swing);
+			weapon.WeaponSwung(this);
+			SoundManager.PlayOneShotAudioClip(SoundType.SOUND_PlayerMeleeSwing);
+		}
+		yield return new WaitForSeconds(weapon.WindUpTime);
+		weapon.EnableParticleTrailEmission(true);
+		List<Character> hit = new List<Character>();
+		for (float time = 0.0f; time < weapon.SwingTime; time += Time.deltaTime)
+		{
+			foreach (Character target in FoesInReach(a_param.swingForward, hit))
+			{
+				MeleeDamage(target, swing, a_param.swingForward);
+			}
+			yield return null;
+		}
+		weapon.EnableParticleTrailEmission(false);
+		if (!a_param.swungFromPlayer)
+		{
+			yield break;
+		}
+		yield return new WaitForSeconds(weapon.FollowUpTime);
+		if (StartPendingAttack(swing + 1))
+		{
+			yield break;
+		}
+		bool finished = swing + 1 >= weapon.MaxComboSwings;
+		StateMachine.ChangeState(a_air ? CharacterStateMachine.CharacterState.STATE_MeleeAirMandatoryRecoveryOne + swing :
+			CharacterStateMachine.CharacterState.STATE_MeleeMandatoryRecoveryOne + Mathf.Min(swing, 3));
+		yield return new WaitForSeconds(finished ? weapon.ComboFinishRecoverTime : weapon.MandatoryRecoveryTime);
+		if (StartPendingAttack(finished ? 0 : swing + 1))
+		{
+			yield break;
+		}
+		m_nextSwing = finished ? 0 : swing + 1;
+		StateMachine.ChangeState((a_air ? CharacterStateMachine.CharacterState.STATE_MeleeAirInteruptRecoveryOne : CharacterStateMachine.CharacterState.STATE_MeleeInteruptRecoveryOne) + swing);
+		yield return new WaitForSeconds(weapon.InteruptRecoveryTime);
+		EndAttack();
+	}
+
+	/// <summary>
+	/// On the ground: charges from half power while the launch control is held (a part of it
+	/// that nothing cuts short first), then swings up and launches what it hits, harder the more
+	/// it was charged. In the air: swings down at once.
+	/// </summary>
+	private IEnumerator PowerAttack()
+	{
+		Weapon weapon = EquippedMeleeWeapon;
+		bool grounded = CharacterMovement.Controller.isGrounded;
+		PowerChargeAmount = Weapon.BASE_CHARGE_AMOUNT;
+		if (grounded)
+		{
+			WeaponParticles particles = weapon.GetComponent<WeaponParticles>();
+			if (particles != null)
+			{
+				particles.Initialize(this);
+				particles.StartChargeEffect();
+			}
+			StateMachine.ChangeState(CharacterStateMachine.CharacterState.STATE_MeleePowerChargeMandatory);
+			for (float time = 0.0f; time < weapon.WindUpTime || HoldingLaunch(); time += Time.deltaTime)
+			{
+				if (time >= weapon.WindUpTime)
+				{
+					StateMachine.ChangeState(CharacterStateMachine.CharacterState.STATE_MeleePowerChargeInterupt);
+				}
+				PowerChargeAmount = Mathf.Min(PowerChargeAmount + Weapon.BASE_CHARGE_RATE * Time.deltaTime, 1.0f);
+				yield return null;
+			}
+		}
+		StateMachine.ChangeState(grounded ? CharacterStateMachine.CharacterState.STATE_MeleePowerSwingUp : CharacterStateMachine.CharacterState.STATE_MeleePowerSwingDown);
+		weapon.WeaponSwung(this);
+		SoundManager.PlayOneShotAudioClip(SoundType.SOUND_PlayerMeleeSwing);
+		float swingTime = weapon.Swing == Weapon.WeaponSwingType.TYPE_Heavy ? Weapon.HEAVY_WEAPON_POWER_SWING_TIME : Weapon.LIGHT_WEAPON_POWER_SWING_TIME;
+		Vector3 momentum = (grounded ? Vector3.up : Vector3.down) * LAUNCH_SPEED * weapon.LaunchFactor;
+		List<Character> hit = new List<Character>();
+		for (float time = 0.0f; time < swingTime; time += Time.deltaTime)
+		{
+			foreach (Character target in FoesInReach(1, hit))
+			{
+				WeaponHit(target, PowerChargeAmount * 2.0f, momentum);
+			}
+			yield return null;
+		}
+		PowerChargeAmount = 0.0f;
+		StateMachine.ChangeState(CharacterStateMachine.CharacterState.STATE_MeleePowerSwingMandatoryRecovery);
+		yield return new WaitForSeconds(weapon.MandatoryRecoveryTime);
+		if (StartPendingAttack(0))
+		{
+			yield break;
+		}
+		m_nextSwing = 0;
+		StateMachine.ChangeState(CharacterStateMachine.CharacterState.STATE_MeleePowerSwingInterruptRecovery);
+		yield return new WaitForSeconds(weapon.InteruptRecoveryTime);
+		EndAttack();
+	}
+
+	/// <summary>
+	/// The foes within the weapon's reach on the side a_forward of the way the hero faces (1
+	/// ahead, -1 behind) not yet in a_hit, added to it.
+	/// </summary>
+	private List<Character> FoesInReach(int a_forward, List<Character> a_hit)
+	{
+		List<Character> found = new List<Character>();
+		Vector3 center = collider.bounds.center;
+		float side = (Forward == ForwardDirection.FORWARD_Right ? 1.0f : -1.0f) * a_forward;
+		foreach (Collider other in Physics.OverlapSphere(center, EquippedMeleeWeapon.Range))
+		{
+			Character target = other.transform.root.GetComponent<Character>();
+			if (target != null && !a_hit.Contains(target) && FactionManager.IsEnemy(this, target) && target.CurrentHealth > 0 &&
+				(other.bounds.center.x - center.x) * side >= 0.0f)
+			{
+				a_hit.Add(target);
+				found.Add(target);
+			}
+		}
+		return found;
+	}
+
+	/// <summary>
+	/// A blow of swing a_swingNum of a combo, struck a_swingForward (1 ahead, -1 behind): it
+	/// knocks a_target back, the combo's last swing harder.
+	/// </summary>
+	public void MeleeDamage(Character a_target, int a_swingNum, int a_swingForward)
+	{
+		float force = (a_swingNum + 1 >= EquippedMeleeWeapon.MaxComboSwings ? Weapon.MIN_COMBO_FINISH_KNOCKBACK_FORCE : KNOCKBACK) + m_knockbackBoost;
+		WeaponHit(a_target, 1.0f, Vector3.right * (Forward == ForwardDirection.FORWARD_Right ? 1.0f : -1.0f) * a_swingForward * force);
+	}
+
+	/// <summary>
+	/// The weapon's damage and stagger, times a_power and raised by the hero's melee power, a
+	/// critical blow twice as hard; then the weapon's and the attachments' hit effects.
+	/// </summary>
+	private void WeaponHit(Character a_target, float a_power, Vector3 a_momentum)
+	{
+		Weapon weapon = EquippedMeleeWeapon;
+		int damage = Mathf.RoundToInt(weapon.Damage * a_power * (100 + GetTotalMeleePower()) / 100.0f);
+		if (Random.Range(0.0f, 1.0f) < weapon.GetCritChance(this))
+		{
+			damage *= 2;
+		}
+		a_target.TakeDamage(this, DamageType.DAMAGE_Melee, damage, Mathf.RoundToInt(weapon.StaggerDamage * a_power), a_momentum, HIT_TIME);
+		weapon.WeaponHit(this, a_target);
+		weapon.MakeEnemyBleed(this, a_target);
+		foreach (WeaponAttachment attachment in Attachments())
+		{
+			attachment.OnWeaponHit(this, a_target);
+			CurrentMana = Mathf.Min(CurrentMana + attachment.ManaRestoration(), GetTotalMaxMana());
+		}
+	}
+
+	/// <summary>
+	/// The attachments in effect: the weapon's and the spirits'.
+	/// </summary>
+	private List<WeaponAttachment> Attachments()
+	{
+		List<WeaponAttachment> attachments = new List<WeaponAttachment>();
+		if (SpiritBuffsEnabled)
+		{
+			if (EquippedMeleeWeapon != null)
+			{
+				attachments.AddRange(EquippedMeleeWeapon.Attachments);
+			}
+			foreach (Spirit spirit in ConsumedSpirits)
+			{
+				attachments.Add(spirit.Attachment);
+			}
+		}
+		return attachments;
+	}
+
+	private float ParryWindowBonus()
+	{
+		float bonus = 0.0f;
+		foreach (WeaponAttachment attachment in Attachments())
+		{
+			bonus += attachment.ParryWindowModifier();
+		}
+		return bonus;
+	}
+
+	private float ManaRegenModifier()
+	{
+		float modifier = 1.0f;
+		foreach (WeaponAttachment attachment in Attachments())
+		{
+			modifier *= attachment.ManaRegenModifier();
+		}
+		return modifier;
+	}
+
+	/// <summary>
+	/// Whether the hero's launch control is held down.
+	/// </summary>
+	private bool HoldingLaunch()
+	{
+		switch (ControllerType)
+		{
+			case InputType.INPUT_Keyboard:
+				return Input.GetKey(ButtonTypeExtensions.ToKeyCode(ControlsManager.KeyboardControls[ControlsType.CONTROLS_LaunchAttack]));
+			case InputType.INPUT_JoystickOne:
+				return Input.GetButton("Joystick_1_Button_19");
+			case InputType.INPUT_JoystickTwo:
+				return Input.GetButton("Joystick_2_Button_19");
+			default:
+				return false;
+		}
+	}
+
+	/// <summary>
+	/// Stops a swing, a power attack and what was queued.
+	/// </summary>
 	public void StopAttacks()
 	{
+		StopCoroutine("SwingMelee");
+		StopCoroutine("SwingAirMelee");
+		StopCoroutine("PowerAttack");
+		m_pendingAttack = null;
+		PowerChargeAmount = 0.0f;
+		if (EquippedMeleeWeapon != null)
+		{
+			EquippedMeleeWeapon.EnableParticleTrailEmission(false);
+		}
+	}
+
+	/// <summary>
+	/// Back to idle, on the ground or in the air.
+	/// </summary>
+	private void EndAttack()
+	{
+		StateMachine.ChangeState(CharacterMovement.Controller.isGrounded ? CharacterStateMachine.CharacterState.STATE_Idle : CharacterStateMachine.CharacterState.STATE_AirIdle);
+	}
+
+	private bool IsDashing
+	{
+		get
+		{
+			return StateMachine.CurrentState == CharacterStateMachine.CharacterState.STATE_DashingLeft || StateMachine.CurrentState == CharacterStateMachine.CharacterState.STATE_DashingRight;
+		}
+	}
+
+	/// <summary>
+	/// A dashing hero passes through the characters just ahead of him, and the attachments hear
+	/// of each foe he dashes through; each is solid to him again once they no longer overlap.
+	/// </summary>
+	private void UpdateDashThrough()
+	{
+		for (int i = m_dashedThrough.Count - 1; i >= 0; --i)
+		{
+			Character other = m_dashedThrough[i];
+			if (other == null || (!IsDashing && !other.collider.bounds.Intersects(collider.bounds)))
+			{
+				if (other != null)
+				{
+					Physics.IgnoreCollision(collider, other.collider, false);
+				}
+				m_dashedThrough.RemoveAt(i);
+			}
+		}
+		if (!IsDashing)
+		{
+			return;
+		}
+		float side = Forward == ForwardDirection.FORWARD_Right ? 1.0f : -1.0f;
+		foreach (Collider found in Physics.OverlapSphere(collider.bounds.center, collider.bounds.extents.x + DASH_REACH))
+		{
+			Character other = found.GetComponent<Character>();
+			if (other == null || other == this || m_dashedThrough.Contains(other) || (found.bounds.center.x - collider.bounds.center.x) * side < 0.0f)
+			{
+				continue;
+			}
+			m_dashedThrough.Add(other);
+			Physics.IgnoreCollision(collider, found, true);
+			if (FactionManager.IsEnemy(this, other))
+			{
+				foreach (WeaponAttachment attachment in Attachments())
+				{
+					attachment.OnDashHit(this, other);
+				}
+			}
+		}
 	}
 
 	/// <summary>
@@ -248,6 +769,25 @@ public class Player : Character
 		get
 		{
 			return m_spellAspectSlots;
+		}
+	}
+
+	public Texture2D ParticleTexture
+	{
+		get
+		{
+			return m_particleTexture;
+		}
+	}
+
+	/// <summary>
+	/// The renderers that draw the hero, his weapon's among them.
+	/// </summary>
+	public List<Renderer> PlayerRenderers
+	{
+		get
+		{
+			return m_playerRenderers;
 		}
 	}
 

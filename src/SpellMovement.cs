@@ -2,8 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// Flies a spell's projectile: along its direction at the spell's speed, falling where the spell
-/// has gravity, until its lifetime is up. The first foe it touches takes the spell's damage and
-/// stagger, and a wall stops it.
+/// has gravity, turning back as often as a boomerang spell turns, until its lifetime is up. The
+/// first foe it touches takes the spell's damage, raised by its caster's spell power, and stagger,
+/// and a wall stops it.
 /// </summary>
 public class SpellMovement : MonoBehaviour
 {
@@ -19,6 +20,9 @@ public class SpellMovement : MonoBehaviour
 	private Character m_ignoredCharacter;
 	private float m_timeAtStart;
 	private bool m_hit;
+	private float m_boomerangTime;
+	private float m_turnsLeft;
+	private float m_lastTurn;
 
 	/// <summary>
 	/// Sends the projectile off from a_caster along a_direction; a_ignoredCharacter, if any, is
@@ -34,6 +38,15 @@ public class SpellMovement : MonoBehaviour
 		m_spell = a_spell;
 		m_ignoredCharacter = a_ignoredCharacter;
 		m_timeAtStart = Time.time;
+		m_lastTurn = Time.time;
+		m_boomerangTime = a_spell is Spell_Boomerang ? (a_spell as Spell_Boomerang).BoomerangTime :
+			a_spell is Spell_Bursterang ? (a_spell as Spell_Bursterang).BoomerangTime :
+			a_spell is Spell_Shotgunerang ? (a_spell as Spell_Shotgunerang).BoomerangTime :
+			a_spell is Spell_Turreterang ? (a_spell as Spell_Turreterang).BoomerangTime : 0.0f;
+		m_turnsLeft = a_spell is Spell_Boomerang ? (a_spell as Spell_Boomerang).BoomerangTurns :
+			a_spell is Spell_Bursterang ? (a_spell as Spell_Bursterang).BoomerangTurns :
+			a_spell is Spell_Shotgunerang ? (a_spell as Spell_Shotgunerang).BoomerangTurns :
+			a_spell is Spell_Turreterang ? (a_spell as Spell_Turreterang).BoomerangTurns : 0.0f;
 		Destroy(gameObject, a_spell.Lifetime);
 	}
 
@@ -46,6 +59,12 @@ public class SpellMovement : MonoBehaviour
 		if (m_spell.m_hasGravity)
 		{
 			m_velocity.y -= GRAVITY * Time.deltaTime;
+		}
+		if (m_turnsLeft > 0.0f && Time.time - m_lastTurn >= m_boomerangTime)
+		{
+			m_velocity = -m_velocity;
+			m_lastTurn = Time.time;
+			m_turnsLeft--;
 		}
 		transform.position += m_velocity * Time.deltaTime;
 	}
@@ -66,7 +85,8 @@ public class SpellMovement : MonoBehaviour
 				return;
 			}
 			m_hit = true;
-			character.TakeDamage(m_caster, DamageType.DAMAGE_Spell, m_spell.SpellDamage, m_spell.StaggerDamage, m_direction * KNOCKBACK, 0.25f);
+			int damage = m_caster == null ? m_spell.SpellDamage : Mathf.RoundToInt(m_spell.SpellDamage * (100 + m_caster.GetTotalSpellPower()) / 100.0f);
+			character.TakeDamage(m_caster, DamageType.DAMAGE_Spell, damage, m_spell.StaggerDamage, m_direction * KNOCKBACK, 0.25f);
 			m_spell.SpawnHitParticle(transform.position, m_caster as Player, m_direction);
 			Destroy(gameObject);
 		}

@@ -17,15 +17,7 @@ public class EnemyTests
 	public void AFightRoomLocksItsWavesHurtTheHeroAndItOpensWhenTheLastIsBeaten()
 	{
 		GameManager gameManager = Play.StartRun();
-		Module fightRoom = null;
-		foreach (Module room in gameManager.Level.Modules)
-		{
-			fightRoom = room.IsEventRoom ? room : fightRoom;
-		}
-		foreach (Direction side in RunTests.PathTo(gameManager.Level, fightRoom))
-		{
-			RunTests.Walk(gameManager, side);
-		}
+		Module fightRoom = RunTests.WalkToFightRoom(gameManager);
 		Assert.Equal(fightRoom, gameManager.Level.CurrentModule);
 		Play.Do("wait 0.5");
 		Assert.Contains("Prove your strength to Hachiman", Play.Screen());

@@ -39,11 +39,12 @@ public static class Play
 	}
 
 	/// <summary>
-	/// Boots the game and starts a run as Memnon on Normal, from the title as a player does.
+	/// Boots the game on a save holding a_save and starts a run as Memnon on Normal, from the title
+	/// as a player does.
 	/// </summary>
-	public static GameManager StartRun()
+	public static GameManager StartRun(params object[] a_save)
 	{
-		GameManager gameManager = Boot();
+		GameManager gameManager = Boot(a_save);
 		Do("press Space", "wait 3", "press Space", "wait 0.5", "press Space", "wait 8");
 		return gameManager;
 	}

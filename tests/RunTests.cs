@@ -57,6 +57,23 @@ public class RunTests
 	}
 
 	/// <summary>
+	/// Walks into the level's fight room, clearing the rooms on the way.
+	/// </summary>
+	internal static Module WalkToFightRoom(GameManager a_gameManager)
+	{
+		Module fightRoom = null;
+		foreach (Module room in a_gameManager.Level.Modules)
+		{
+			fightRoom = room.IsEventRoom ? room : fightRoom;
+		}
+		foreach (Direction side in PathTo(a_gameManager.Level, fightRoom))
+		{
+			Walk(a_gameManager, side);
+		}
+		return fightRoom;
+	}
+
+	/// <summary>
 	/// The sides to walk out of, room by room, from the current room to a_goal.
 	/// </summary>
 	internal static List<Direction> PathTo(LevelManager a_level, Module a_goal)

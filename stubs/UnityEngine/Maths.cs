@@ -89,7 +89,7 @@ namespace UnityEngine
 
 		public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
 
-		static Quaternion AngleAxis(float a_degrees, Vector3 a_axis)
+		public static Quaternion AngleAxis(float a_degrees, Vector3 a_axis)
 		{
 			float half = a_degrees * Mathf.Deg2Rad * 0.5f;
 			Vector3 n = a_axis.normalized * (float)Math.Sin(half);

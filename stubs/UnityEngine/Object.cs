@@ -363,7 +363,16 @@ namespace UnityEngine
 
 		public void Rotate(float a_x, float a_y, float a_z, Space a_relativeTo)
 		{
-			Quaternion turn = Quaternion.Euler(a_x, a_y, a_z);
+			Rotate(Quaternion.Euler(a_x, a_y, a_z), a_relativeTo);
+		}
+
+		public void Rotate(Vector3 a_axis, float a_degrees, Space a_relativeTo)
+		{
+			Rotate(Quaternion.AngleAxis(a_degrees, a_axis), a_relativeTo);
+		}
+
+		void Rotate(Quaternion turn, Space a_relativeTo)
+		{
 			if (a_relativeTo == Space.Self)
 			{
 				localRotation = localRotation * turn;

@@ -1,0 +1,108 @@
+using UnityEngine;
+
+/// <summary>
+/// The heroes' weapons and the spell scrolls, with only the values the code reads; damage is in
+/// hundredths of a heart, times in seconds.
+/// </summary>
+public static partial class Scenes
+{
+	/// <summary>
+	/// Each hero's own weapon: type, swing, damage, stagger, combo length, wind-up, swing,
+	/// follow-up.
+	/// </summary>
+	static readonly object[][] WEAPONS =
+	{
+		new object[] { Weapon.WeaponType.TYPE_Memnon, Weapon.WeaponSwingType.TYPE_Light, 50, 25, 3, 0.05f, 0.15f, 0.1f },
+		new object[] { Weapon.WeaponType.TYPE_Theseus, Weapon.WeaponSwingType.TYPE_Light, 45, 20, 4, 0.05f, 0.15f, 0.1f },
+		new object[] { Weapon.WeaponType.TYPE_Gil, Weapon.WeaponSwingType.TYPE_Heavy, 70, 35, 2, 0.15f, 0.1f, 0.15f },
+		new object[] { Weapon.WeaponType.TYPE_Chulainn, Weapon.WeaponSwingType.TYPE_Light, 50, 25, 3, 0.05f, 0.15f, 0.1f },
+		new object[] { Weapon.WeaponType.TYPE_Ghat, Weapon.WeaponSwingType.TYPE_Heavy, 60, 30, 2, 0.15f, 0.1f, 0.15f },
+		new object[] { Weapon.WeaponType.TYPE_Midas, Weapon.WeaponSwingType.TYPE_Heavy, 55, 30, 3, 0.1f, 0.1f, 0.15f },
+		new object[] { Weapon.WeaponType.TYPE_Hanuman, Weapon.WeaponSwingType.TYPE_Heavy, 65, 35, 3, 0.15f, 0.1f, 0.15f },
+	};
+
+	/// <summary>The heroes' weapons, in the order of HEROES.</summary>
+	static readonly Weapon.WeaponType[] HERO_WEAPONS =
+	{
+		Weapon.WeaponType.TYPE_Memnon, Weapon.WeaponType.TYPE_Theseus, Weapon.WeaponType.TYPE_Gil, Weapon.WeaponType.TYPE_Chulainn,
+		Weapon.WeaponType.TYPE_Ghat, Weapon.WeaponType.TYPE_Midas, Weapon.WeaponType.TYPE_Hanuman,
+	};
+
+	static void RegisterWeapons()
+	{
+		foreach (object[] weapon in WEAPONS)
+		{
+			object[] values = weapon;
+			Engine.RegisterPrefab("Weapons/" + values[0], () => BuildWeapon(values));
+		}
+		Engine.RegisterPrefab("Spells/Spell_Bullet", () => BuildScroll<Spell_Bullet>(1));
+		Engine.RegisterPrefab("Spells/Spell_Shotgun", () => BuildScroll<Spell_Shotgun>(3));
+		Engine.RegisterPrefab("Spells/Spell_Burst", () => BuildScroll<Spell_Burst>(3));
+		Engine.RegisterPrefab("Spells/Spell_Boomerang", () => BuildScroll<Spell_Boomerang>(1));
+		Engine.RegisterPrefab("Spells/Projectiles/PlayerBolt", BuildPlayerBolt);
+		Engine.RegisterPrefab("Spells/AmmoOrb", BuildAmmoOrb);
+	}
+
+	/// <summary>
+	/// A weapon as it lies in a room: the weapon with its blade, trail socket and charge point,
+	/// beside the collider it is picked up by.
+	/// </summary>
+	static GameObject BuildWeapon(object[] a_values)
+	{
+		GameObject root = new GameObject("Weapon_" + a_values[0]);
+		Child(root, "PickupCollider", Vector3.zero).AddComponent<Pickup>().m_pickupType = Pickup.PickupType.PICKUP_Weapon;
+		GameObject body = Child(root, "Weapon", Vector3.zero);
+		Child(body, "Blade", Vector3.zero).AddComponent<Renderer>();
+		GameObject trail = Child(Child(body, "Trail_Socket", Vector3.zero), "Trail", Vector3.zero);
+		trail.AddComponent<ParticleSystem>();
+		trail.AddComponent<Renderer>();
+		Child(body, "ChargePoint", Vector3.zero).tag = "WeaponParticlePoint";
+		Weapon weapon = body.AddComponent<Weapon>();
+		weapon.m_weaponType = (Weapon.WeaponType)a_values[0];
+		weapon.m_weaponSwingType = (Weapon.WeaponSwingType)a_values[1];
+		weapon.m_damage = (int)a_values[2];
+		weapon.m_staggerDamage = (int)a_values[3];
+		weapon.m_maxComboSwings = (int)a_values[4];
+		weapon.m_windUpTime = (float)a_values[5];
+		weapon.m_swingTime = (float)a_values[6];
+		weapon.m_followUpTime = (float)a_values[7];
+		body.AddComponent<WeaponParticles>();
+		return root;
+	}
+
+	/// <summary>A spell scroll of a_projectiles projectiles, as it lies in a room.</summary>
+	static GameObject BuildScroll<T>(int a_projectiles) where T : Spell, new()
+	{
+		GameObject root = new GameObject(typeof(T).Name);
+		GameObject scroll = Child(root, "SPELL_Scroll", Vector3.zero);
+		scroll.AddComponent<Renderer>();
+		scroll.AddComponent<Pickup>().m_pickupType = Pickup.PickupType.PICKUP_Spell;
+		T spell = root.AddComponent<T>();
+		spell.m_tier = Spell.SpellTier.TIER_I;
+		spell.m_manaCost = 25;
+		spell.m_spellDamage = 60;
+		spell.m_staggerDamage = 20;
+		spell.m_speed = 30f;
+		spell.m_lifetime = 1.5f;
+		spell.m_numProjectiles = a_projectiles;
+		spell.m_spellProjectile = Resources.Load("Spells/Projectiles/PlayerBolt") as GameObject;
+		return root;
+	}
+
+	static GameObject BuildAmmoOrb()
+	{
+		GameObject orb = new GameObject("AmmoOrb");
+		orb.AddComponent<Renderer>();
+		return orb;
+	}
+
+	static GameObject BuildPlayerBolt()
+	{
+		GameObject bolt = new GameObject("PlayerBolt");
+		bolt.AddComponent<BoxCollider>().isTrigger = true;
+		bolt.AddComponent<Rigidbody>().isKinematic = true;
+		bolt.AddComponent<Renderer>();
+		bolt.AddComponent<SpellMovement>();
+		return bolt;
+	}
+}
