@@ -2,14 +2,18 @@ using UnityEngine;
 
 /// <summary>
 /// Flies a spell's projectile: along its direction at the spell's speed, falling where the spell
-/// has gravity, turning back as often as a boomerang spell turns, until its lifetime is up. The
-/// first foe it touches takes the spell's damage, raised by its caster's spell power, and stagger,
-/// and a wall stops it.
+/// has gravity, until its lifetime is up. What its kind does on the way: a boomerang turns back
+/// as often as it turns, a mine stops after its stop time, a turret now and then fires projectiles
+/// of its own. The first foe it touches takes the spell's damage, raised by its caster's spell
+/// power, and stagger, and a wall stops it; a grenade's blast hurts every foe around, a pillar's
+/// or living spit's object stays where it struck, and an exploding spell bursts into projectiles.
 /// </summary>
 public class SpellMovement : MonoBehaviour
 {
 	private const float GRAVITY = 50.0f;
 	private const float KNOCKBACK = 5.0f;
+	private const float HIT_TIME = 0.25f;
+	private const float BLAST_RADIUS = 4.0f;
 
 	private Character m_caster;
 	private Spell.SpellType m_type;
@@ -23,6 +27,13 @@ public class SpellMovement : MonoBehaviour
 	private float m_boomerangTime;
 	private float m_turnsLeft;
 	private float m_lastTurn;
+	private float m_stopTime;
+	private float m_spawnChance;
+	private float m_spawnRate;
+	private float m_spawnAngle;
+	private int m_spawnCount;
+	private GameObject m_spawnedProjectile;
+	private float m_lastSpawn;
 
 	/// <summary>
 	/// Sends the projectile off from a_caster along a_direction; a_ignoredCharacter, if any, is
@@ -39,15 +50,53 @@ public class SpellMovement : MonoBehaviour
 		m_ignoredCharacter = a_ignoredCharacter;
 		m_timeAtStart = Time.time;
 		m_lastTurn = Time.time;
-		m_boomerangTime = a_spell is Spell_Boomerang ? (a_spell as Spell_Boomerang).BoomerangTime :
-			a_spell is Spell_Bursterang ? (a_spell as Spell_Bursterang).BoomerangTime :
-			a_spell is Spell_Shotgunerang ? (a_spell as Spell_Shotgunerang).BoomerangTime :
-			a_spell is Spell_Turreterang ? (a_spell as Spell_Turreterang).BoomerangTime : 0.0f;
-		m_turnsLeft = a_spell is Spell_Boomerang ? (a_spell as Spell_Boomerang).BoomerangTurns :
-			a_spell is Spell_Bursterang ? (a_spell as Spell_Bursterang).BoomerangTurns :
-			a_spell is Spell_Shotgunerang ? (a_spell as Spell_Shotgunerang).BoomerangTurns :
-			a_spell is Spell_Turreterang ? (a_spell as Spell_Turreterang).BoomerangTurns : 0.0f;
+		m_lastSpawn = Time.time;
+		switch (a_type)
+		{
+			case Spell.SpellType.SPELL_Boomerang:
+				Boomerang((a_spell as Spell_Boomerang).BoomerangTime, (a_spell as Spell_Boomerang).BoomerangTurns);
+				break;
+			case Spell.SpellType.SPELL_Bursterang:
+				Boomerang((a_spell as Spell_Bursterang).BoomerangTime, (a_spell as Spell_Bursterang).BoomerangTurns);
+				break;
+			case Spell.SpellType.SPELL_Shotgunerang:
+				Boomerang((a_spell as Spell_Shotgunerang).BoomerangTime, (a_spell as Spell_Shotgunerang).BoomerangTurns);
+				break;
+			case Spell.SpellType.SPELL_Turreterang:
+				Spell_Turreterang turreterang = a_spell as Spell_Turreterang;
+				Boomerang(turreterang.BoomerangTime, turreterang.BoomerangTurns);
+				Turret(turreterang.SpawnChance, turreterang.SpawnRate, turreterang.SpawnedProjectile, 1, 0.0f);
+				break;
+			case Spell.SpellType.SPELL_Turret:
+				Turret((a_spell as Spell_Turret).SpawnChance, (a_spell as Spell_Turret).SpawnRate, a_projectilePrefab, 1, 0.0f);
+				break;
+			case Spell.SpellType.SPELL_Totgun:
+				Spell_Totgun totgun = a_spell as Spell_Totgun;
+				Turret(totgun.SpawnChance, totgun.SpawnRate, totgun.SpawnedProjectile, a_spell.NumProjectiles, totgun.OffsetAngle);
+				break;
+			case Spell.SpellType.SPELL_Turst:
+				Turret((a_spell as Spell_Turst).SpawnChance, (a_spell as Spell_Turst).SpawnRate, (a_spell as Spell_Turst).SpawnedProjectile, a_spell.NumProjectiles, 0.0f);
+				break;
+			case Spell.SpellType.SPELL_Stopper:
+				m_stopTime = (a_spell as Spell_Stopper).m_stopTime;
+				break;
+		}
 		Destroy(gameObject, a_spell.Lifetime);
+	}
+
+	private void Boomerang(float a_time, float a_turns)
+	{
+		m_boomerangTime = a_time;
+		m_turnsLeft = a_turns;
+	}
+
+	private void Turret(float a_chance, float a_rate, GameObject a_projectile, int a_count, float a_angle)
+	{
+		m_spawnChance = a_chance;
+		m_spawnRate = a_rate;
+		m_spawnedProjectile = a_projectile;
+		m_spawnCount = a_count;
+		m_spawnAngle = a_angle;
 	}
 
 	void Update()
@@ -66,7 +115,33 @@ public class SpellMovement : MonoBehaviour
 			m_lastTurn = Time.time;
 			m_turnsLeft--;
 		}
+		if (m_stopTime > 0.0f && Time.time - m_timeAtStart >= m_stopTime)
+		{
+			m_velocity = Vector3.zero;
+		}
+		if (m_spawnRate > 0.0f && Time.time - m_lastSpawn >= m_spawnRate)
+		{
+			m_lastSpawn = Time.time;
+			if (Random.Range(0.0f, 1.0f) < m_spawnChance)
+			{
+				Spawn(m_spawnedProjectile, m_spawnCount, Quaternion.AngleAxis(Random.Range(0.0f, 360.0f), Vector3.forward) * Vector3.right, m_spawnAngle);
+			}
+		}
 		transform.position += m_velocity * Time.deltaTime;
+	}
+
+	/// <summary>
+	/// a_count projectiles of a_prefab from here, fanned out by a_angle around a_direction, flying
+	/// as plain bullets of the same spell.
+	/// </summary>
+	private void Spawn(GameObject a_prefab, int a_count, Vector3 a_direction, float a_angle)
+	{
+		for (int i = 0; i < a_count; ++i)
+		{
+			GameObject projectile = Instantiate(a_prefab, transform.position, Quaternion.identity) as GameObject;
+			Vector3 direction = Quaternion.AngleAxis(a_angle * (i - (a_count - 1) * 0.5f), Vector3.forward) * a_direction;
+			projectile.GetComponent<SpellMovement>().InitializeProjectile(m_caster, Spell.SpellType.SPELL_SpawnedBullet, direction, a_prefab, m_spell, null);
+		}
 	}
 
 	void OnTriggerEnter(Collider a_other)
@@ -78,23 +153,63 @@ public class SpellMovement : MonoBehaviour
 		Character character = a_other.transform.root.GetComponent<Character>();
 		if (character != null)
 		{
-			// Without a caster the spell is the enemies'.
-			bool foe = m_caster != null ? FactionManager.IsEnemy(m_caster, character) : character.Faction != FactionManager.Faction.FACTION_Enemy;
-			if (character == m_ignoredCharacter || !foe || character.CurrentHealth <= 0)
+			if (character == m_ignoredCharacter || !IsFoe(character))
 			{
 				return;
 			}
 			m_hit = true;
-			int damage = m_caster == null ? m_spell.SpellDamage : Mathf.RoundToInt(m_spell.SpellDamage * (100 + m_caster.GetTotalSpellPower()) / 100.0f);
-			character.TakeDamage(m_caster, DamageType.DAMAGE_Spell, damage, m_spell.StaggerDamage, m_direction * KNOCKBACK, 0.25f);
-			m_spell.SpawnHitParticle(transform.position, m_caster as Player, m_direction);
-			Destroy(gameObject);
+			if (m_type == Spell.SpellType.SPELL_Grenade)
+			{
+				foreach (Collider near in Physics.OverlapSphere(transform.position, BLAST_RADIUS))
+				{
+					Character blasted = near.transform.root.GetComponent<Character>();
+					if (blasted != null && blasted != character && IsFoe(blasted))
+					{
+						Hit(blasted);
+					}
+				}
+			}
+			Hit(character);
+			Impact();
 		}
 		else if (a_other.tag.Contains("Boundary") || a_other.CompareTag("Seasonal"))
 		{
 			m_hit = true;
-			Destroy(gameObject);
+			Impact();
 		}
+	}
+
+	/// <summary>
+	/// Without a caster the spell is the enemies'.
+	/// </summary>
+	private bool IsFoe(Character a_character)
+	{
+		bool foe = m_caster != null ? FactionManager.IsEnemy(m_caster, a_character) : a_character.Faction != FactionManager.Faction.FACTION_Enemy;
+		return foe && a_character.CurrentHealth > 0;
+	}
+
+	private void Hit(Character a_character)
+	{
+		int damage = m_caster == null ? m_spell.SpellDamage : Mathf.RoundToInt(m_spell.SpellDamage * (100 + m_caster.GetTotalSpellPower()) / 100.0f);
+		a_character.TakeDamage(m_caster, DamageType.DAMAGE_Spell, damage, m_spell.StaggerDamage, m_direction * KNOCKBACK, HIT_TIME);
+	}
+
+	/// <summary>
+	/// Where the projectile strikes: its hit effect, what its kind leaves there, and it is gone.
+	/// </summary>
+	private void Impact()
+	{
+		m_spell.SpawnHitParticle(transform.position, m_caster as Player, m_direction);
+		if (m_type == Spell.SpellType.SPELL_Spawner || m_type == Spell.SpellType.SPELL_LivingSpit)
+		{
+			Instantiate(m_type == Spell.SpellType.SPELL_Spawner ? (m_spell as Spell_Spawner).SpawnObject : (m_spell as Spell_LivingSpit).SpawnObject, transform.position, Quaternion.identity);
+		}
+		else if (m_type == Spell.SpellType.SPELL_Explode)
+		{
+			Spell_Explode explode = m_spell as Spell_Explode;
+			Spawn(explode.SpawnedProjectilePrefab, explode.m_numSpawnedProjectiles, Vector3.right, 360.0f / Mathf.Max(explode.m_numSpawnedProjectiles, 1));
+		}
+		Destroy(gameObject);
 	}
 
 	public Character Caster

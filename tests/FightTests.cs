@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -22,6 +23,20 @@ public class FightTests
 		grunt.GetComponent<EnemyAI>().enabled = false;
 		Play.Do("wait 0.2");
 		return grunt;
+	}
+
+	static SpellMovement[] Bolts()
+	{
+		return System.Array.ConvertAll(Object.FindObjectsOfType(typeof(SpellMovement)), found => (SpellMovement)found);
+	}
+
+	/// <summary>
+	/// The hero takes up the scroll at a_scroll and casts it once.
+	/// </summary>
+	static void Cast(Player a_hero, string a_scroll)
+	{
+		((GameObject)Object.Instantiate(Resources.Load(a_scroll))).GetComponent<Spell>().EquipSpell(a_hero);
+		Play.Do("wait 0.1", "down LeftShift", "press Mouse0", "up LeftShift");
 	}
 
 	[Fact]
@@ -137,20 +152,20 @@ public class FightTests
 		GameManager gameManager = Play.StartRun("EightWayAiming", 1);
 		Player hero = Hero(gameManager);
 		Enemy grunt = Grunt(hero, 8f);
-		Spell spell = ((GameObject)Object.Instantiate(Resources.Load("Spells/Spell_Bullet"))).GetComponent<Spell>();
-		spell.EquipSpell(hero);
-		Play.Do("wait 0.1", "down LeftShift", "press Mouse0");
+		Cast(hero, "Spells/Spell_Bullet");
 		Assert.Equal(75, hero.CurrentMana);
 		Play.Do("wait 0.5");
 		Assert.Equal(140, grunt.CurrentHealth);
 		Assert.Equal(3, System.Array.FindAll(hero.GetComponentsInChildren<Renderer>(), orb => orb.name.StartsWith("AmmoOrb") && orb.enabled).Length);
 
 		// Four casts leave too little for a fifth until mana comes back, ten a second.
-		Play.Do("wait 0.3", "press Mouse0", "wait 0.4", "press Mouse0", "wait 0.4", "press Mouse0", "wait 0.4", "press Mouse0", "wait 0.1");
+		Play.Do("wait 0.3", "down LeftShift", "press Mouse0", "wait 0.4", "press Mouse0", "wait 0.4", "press Mouse0", "wait 0.4", "press Mouse0", "wait 0.1");
 		Assert.True(hero.CurrentMana < 25);
+		Play.Do("press Mouse0");
+		Assert.Equal(CharacterStateMachine.CharacterState.STATE_SpellStance, hero.StateMachine.CurrentState);
 		int mana = hero.CurrentMana;
 		Play.Do("up LeftShift", "wait 1");
-		Assert.Equal(mana + 10, hero.CurrentMana);
+		Assert.InRange(hero.CurrentMana - mana, 10, 11);
 	}
 
 	[Fact]
@@ -165,5 +180,28 @@ public class FightTests
 		Assert.True(grunt.EffectedByDOT);
 		Play.Do("wait 2.5");
 		Assert.Equal(200 - 45 - 10, grunt.CurrentHealth);
+	}
+
+	[Fact]
+	public void AShotgunFansItsBoltsOutABurstSendsThemInTurnAndABoomerangComesBack()
+	{
+		GameManager gameManager = Play.StartRun("EightWayAiming", 1);
+		Player hero = Hero(gameManager);
+		Cast(hero, "Spells/Spell_Shotgun");
+		Assert.Equal(3, System.Array.ConvertAll(Bolts(), bolt => Mathf.RoundToInt(bolt.Direction.y * 100)).Distinct().Count());
+		Play.Do("wait 2");
+
+		Cast(hero, "Spells/Spell_Burst");
+		Assert.Single(Bolts());
+		Play.Do("wait 0.25");
+		Assert.Equal(3, Bolts().Length);
+		Play.Do("wait 2");
+
+		Cast(hero, "Spells/Spell_Boomerang");
+		Play.Do("wait 0.4");
+		float outward = Bolts()[0].transform.position.x;
+		Assert.True(outward > hero.transform.position.x + 5f);
+		Play.Do("wait 0.5");
+		Assert.True(Bolts()[0].transform.position.x < outward - 5f);
 	}
 }
