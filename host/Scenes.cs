@@ -136,7 +136,8 @@ public static partial class Scenes
 
 	/// <summary>
 	/// A hero: his class, input, movement, a body with a renderer, a spell hand, a weapon hand
-	/// with his own weapon, and the ring of mana orbs shown while he holds a spell.
+	/// with his own weapon, the marker over his head and the ring of mana orbs shown while he
+	/// holds a spell.
 	/// </summary>
 	static GameObject BuildHero(string a_name)
 	{
@@ -161,6 +162,9 @@ public static partial class Scenes
 		player.m_spellCastPoint = hand.transform;
 		player.m_weaponEquipPoint = Child(hero, "WeaponEquipPoint", new Vector3(1f, 1f, 0f)).transform;
 		player.m_startingWeapon = HERO_WEAPONS[System.Array.IndexOf(HEROES, a_name)];
+		GameObject indicator = Child(hero, "Indicator", new Vector3(0f, 3f, 0f));
+		indicator.AddComponent<Renderer>();
+		indicator.SetActive(false);
 		GameObject ammo = Child(hero, "Ammo", new Vector3(0f, 3f, 0f));
 		ammo.SetActive(false);
 		ammo.AddComponent<Ammo>().m_ammoObject = Resources.Load("Spells/AmmoOrb") as GameObject;

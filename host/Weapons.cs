@@ -1,17 +1,24 @@
 using UnityEngine;
 
 /// <summary>
-/// The heroes' weapons and the spell scrolls, with only the values the code reads; damage is in
-/// hundredths of a heart, times in seconds.
+/// The weapons, the spell scrolls and the other items a run drops, with only the values the code
+/// reads; damage is in hundredths of a heart, times in seconds.
 /// </summary>
 public static partial class Scenes
 {
 	/// <summary>
-	/// Each hero's own weapon: type, swing, damage, stagger, combo length, wind-up, swing,
-	/// follow-up.
+	/// Each hero's own weapon, and the kinds loot gives (tier two rolls its own stats): type,
+	/// swing, damage, stagger, combo length, wind-up, swing, follow-up.
 	/// </summary>
 	static readonly object[][] WEAPONS =
 	{
+		new object[] { Weapon.WeaponType.TYPE_Razor, Weapon.WeaponSwingType.TYPE_Light, 55, 25, 3, 0.05f, 0.15f, 0.1f },
+		new object[] { Weapon.WeaponType.TYPE_NotchedSword, Weapon.WeaponSwingType.TYPE_Light, 60, 25, 3, 0.05f, 0.15f, 0.1f },
+		new object[] { Weapon.WeaponType.TYPE_HeavyAxe, Weapon.WeaponSwingType.TYPE_Heavy, 90, 25, 2, 0.15f, 0.1f, 0.15f },
+		new object[] { Weapon.WeaponType.TYPE_Mace, Weapon.WeaponSwingType.TYPE_Heavy, 55, 35, 3, 0.15f, 0.1f, 0.15f },
+		new object[] { Weapon.WeaponType.TYPE_Finger, Weapon.WeaponSwingType.TYPE_Heavy, 65, 25, 3, 0.1f, 0.1f, 0.15f },
+		new object[] { Weapon.WeaponType.TYPE_CurvedBlade, Weapon.WeaponSwingType.TYPE_Light, 80, 30, 3, 0.05f, 0.15f, 0.1f },
+		new object[] { Weapon.WeaponType.TYPE_Gada, Weapon.WeaponSwingType.TYPE_Heavy, 80, 20, 3, 0.15f, 0.1f, 0.15f },
 		new object[] { Weapon.WeaponType.TYPE_Memnon, Weapon.WeaponSwingType.TYPE_Light, 50, 25, 3, 0.05f, 0.15f, 0.1f },
 		new object[] { Weapon.WeaponType.TYPE_Theseus, Weapon.WeaponSwingType.TYPE_Light, 45, 20, 4, 0.05f, 0.15f, 0.1f },
 		new object[] { Weapon.WeaponType.TYPE_Gil, Weapon.WeaponSwingType.TYPE_Heavy, 70, 35, 2, 0.15f, 0.1f, 0.15f },
@@ -33,8 +40,15 @@ public static partial class Scenes
 		foreach (object[] weapon in WEAPONS)
 		{
 			object[] values = weapon;
-			Engine.RegisterPrefab("Weapons/" + values[0], () => BuildWeapon(values));
+			Engine.RegisterPrefab("Weapons/" + values[0], () => BuildWeapon(values, false));
+			Engine.RegisterPrefab("Weapons/TierII/" + values[0], () => BuildWeapon(values, true));
 		}
+		Engine.RegisterPrefab("Pickups/Heart", () => BuildPickup("Heart", Pickup.PickupType.PICKUP_Health));
+		Engine.RegisterPrefab("Pickups/ArmorHeart", () => BuildPickup("ArmorHeart", Pickup.PickupType.PICKUP_Armor));
+		Engine.RegisterPrefab("Pickups/Influence", () => BuildPickup("Influence", Pickup.PickupType.PICKUP_Influence));
+		Engine.RegisterPrefab("Pickups/Key", () => BuildPickup("Key", Pickup.PickupType.PICKUP_Key));
+		Engine.RegisterPrefab("Pickups/Spirit", () => BuildPickup("Spirit", Pickup.PickupType.PICKUP_Spirit));
+		Engine.RegisterPrefab("Pickups/StatBoost", () => BuildPickup("StatBoost", Pickup.PickupType.PICKUP_StatBoost));
 		Engine.RegisterPrefab("Spells/Spell_Bullet", () => BuildScroll<Spell_Bullet>(1));
 		Engine.RegisterPrefab("Spells/Spell_Shotgun", () => BuildScroll<Spell_Shotgun>(3));
 		Engine.RegisterPrefab("Spells/Spell_Burst", () => BuildScroll<Spell_Burst>(3));
@@ -45,19 +59,20 @@ public static partial class Scenes
 
 	/// <summary>
 	/// A weapon as it lies in a room: the weapon with its blade, trail socket and charge point,
-	/// beside the collider it is picked up by.
+	/// beside the collider it is picked up by; a tier-two one rolls its stats and spirit.
 	/// </summary>
-	static GameObject BuildWeapon(object[] a_values)
+	static GameObject BuildWeapon(object[] a_values, bool a_tierTwo)
 	{
 		GameObject root = new GameObject("Weapon_" + a_values[0]);
-		Child(root, "PickupCollider", Vector3.zero).AddComponent<Pickup>().m_pickupType = Pickup.PickupType.PICKUP_Weapon;
+		Box(root, "PickupCollider", Vector3.zero, new Vector3(2f, 2f, 2f), true).AddComponent<Pickup>().m_pickupType = Pickup.PickupType.PICKUP_Weapon;
 		GameObject body = Child(root, "Weapon", Vector3.zero);
+		body.AddComponent<Renderer>();
 		Child(body, "Blade", Vector3.zero).AddComponent<Renderer>();
 		GameObject trail = Child(Child(body, "Trail_Socket", Vector3.zero), "Trail", Vector3.zero);
 		trail.AddComponent<ParticleSystem>();
 		trail.AddComponent<Renderer>();
 		Child(body, "ChargePoint", Vector3.zero).tag = "WeaponParticlePoint";
-		Weapon weapon = body.AddComponent<Weapon>();
+		Weapon weapon = a_tierTwo ? body.AddComponent<Weapon_TierII>() : body.AddComponent<Weapon>();
 		weapon.m_weaponType = (Weapon.WeaponType)a_values[0];
 		weapon.m_weaponSwingType = (Weapon.WeaponSwingType)a_values[1];
 		weapon.m_damage = (int)a_values[2];
@@ -74,7 +89,7 @@ public static partial class Scenes
 	static GameObject BuildScroll<T>(int a_projectiles) where T : Spell, new()
 	{
 		GameObject root = new GameObject(typeof(T).Name);
-		GameObject scroll = Child(root, "SPELL_Scroll", Vector3.zero);
+		GameObject scroll = Box(root, "SPELL_Scroll", Vector3.zero, new Vector3(2f, 2f, 2f), true);
 		scroll.AddComponent<Renderer>();
 		scroll.AddComponent<Pickup>().m_pickupType = Pickup.PickupType.PICKUP_Spell;
 		T spell = root.AddComponent<T>();
@@ -87,6 +102,19 @@ public static partial class Scenes
 		spell.m_numProjectiles = a_projectiles;
 		spell.m_spellProjectile = Resources.Load("Spells/Projectiles/PlayerBolt") as GameObject;
 		return root;
+	}
+
+	/// <summary>An item taken as it is, of a_type.</summary>
+	static GameObject BuildPickup(string a_name, Pickup.PickupType a_type)
+	{
+		GameObject item = new GameObject(a_name);
+		item.AddComponent<Renderer>();
+		BoxCollider collider = item.AddComponent<BoxCollider>();
+		collider.size = new Vector3(1.5f, 1.5f, 1.5f);
+		collider.isTrigger = true;
+		item.layer = Layer.InteractiveObjects;
+		item.AddComponent<Pickup>().m_pickupType = a_type;
+		return item;
 	}
 
 	static GameObject BuildAmmoOrb()

@@ -49,8 +49,13 @@ public class Character : MonoBehaviour
 	/// </summary>
 	protected int m_maxStagger = 100;
 	protected bool m_resistsFlinching;
+	protected bool m_isBoss;
 
 	private const float STAGGER_TIME = 1.0f;
+	/// <summary>
+	/// The mana one max-mana boost adds.
+	/// </summary>
+	private const int MANA_PER_BOOST = 10;
 
 	private CharacterStateMachine m_stateMachine;
 	private ForwardDirection m_forward = ForwardDirection.FORWARD_Right;
@@ -59,6 +64,7 @@ public class Character : MonoBehaviour
 	private List<Spirit> m_consumedSpirits = new List<Spirit>();
 	private bool m_spiritBuffsEnabled = true;
 	private float m_powerChargeAmount;
+	private List<StatBoost> m_statBoosts = new List<StatBoost>();
 	private float m_invulnerableUntil;
 	private int m_currentStagger;
 	private bool m_isStaggered;
@@ -318,12 +324,41 @@ public class Character : MonoBehaviour
 
 	public int GetTotalMaxHealth()
 	{
-		return m_maxHealth;
+		return m_maxHealth + GetStatBoost(boost => boost.MaxHealthStatBoost()) * HEALTH_PER_HEART;
 	}
 
 	public int GetTotalMaxMana()
 	{
-		return m_maxMana;
+		return m_maxMana + GetStatBoost(boost => boost.MaxManaStatBoost()) * MANA_PER_BOOST;
+	}
+
+	/// <summary>
+	/// Raises max health by a_amount, a heart's worth for a heart that does.
+	/// </summary>
+	public void RaiseMaxHealth(int a_amount)
+	{
+		m_maxHealth += a_amount;
+	}
+
+	/// <summary>
+	/// A stat boost taken up, kept for the run.
+	/// </summary>
+	public void AddStatBoost(StatBoost a_boost)
+	{
+		m_statBoosts.Add(a_boost);
+	}
+
+	/// <summary>
+	/// What the stat boosts taken add up to for the stat a_boost reads.
+	/// </summary>
+	public int GetStatBoost(System.Converter<StatBoost, int> a_boost)
+	{
+		int total = 0;
+		foreach (StatBoost boost in m_statBoosts)
+		{
+			total += a_boost(boost);
+		}
+		return total;
 	}
 
 	public int GetBaseMeleePower()
@@ -338,12 +373,12 @@ public class Character : MonoBehaviour
 
 	public virtual int GetTotalMeleePower()
 	{
-		return GetBaseMeleePower();
+		return GetBaseMeleePower() + GetStatBoost(boost => boost.MeleePowerStatBoost());
 	}
 
 	public virtual int GetTotalSpellPower()
 	{
-		return GetBaseSpellPower();
+		return GetBaseSpellPower() + GetStatBoost(boost => boost.RangedPowerStatBoost());
 	}
 
 	public string CharacterName
@@ -572,6 +607,26 @@ public class Character : MonoBehaviour
 		get
 		{
 			return m_slowModifier;
+		}
+	}
+
+	public bool IsBoss
+	{
+		get
+		{
+			return m_isBoss;
+		}
+	}
+
+	/// <summary>
+	/// Where effects on the character show: its AilmentParticleSpawnPoint child, or itself.
+	/// </summary>
+	public Transform AilmentParticleSpawnPoint
+	{
+		get
+		{
+			Transform point = transform.FindChild("AilmentParticleSpawnPoint");
+			return point == null ? transform : point;
 		}
 	}
 

@@ -131,6 +131,7 @@ public class GUIManager : MonoBehaviour
 			if (m_messageTimer <= 0.0f)
 			{
 				KillMessageText(true);
+				KillDiscoveyText(true);
 			}
 		}
 		// The map closes on the release of the press that opened it, however short.

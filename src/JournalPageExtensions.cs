@@ -19,6 +19,22 @@ public static class JournalPageExtensions
 		return PlayerPrefs.GetInt(VIEWED_KEY + a_page, 0) == 1;
 	}
 
+	/// <summary>
+	/// The first time: the page is discovered, and the message box names it while the pause
+	/// control opens the journal on it.
+	/// </summary>
+	public static void Discover(this JournalPage a_page, GUIManager a_gui)
+	{
+		if (a_page == JournalPage.PAGE_Invalid || a_page.Discovered())
+		{
+			return;
+		}
+		PlayerPrefs.SetInt(DISCOVERED_KEY + a_page, 1);
+		MessageHUD.DiscoveryActive = true;
+		MessageHUD.DiscoveryPage = a_page;
+		a_gui.SendMessageText(Localize.String("New discovery:") + " " + a_page.GetName(), true);
+	}
+
 	public static void SetViewed(this JournalPage a_page)
 	{
 		PlayerPrefs.SetInt(VIEWED_KEY + a_page, 1);

@@ -1,27 +1,107 @@
 using UnityEngine;
 
 /// <summary>
-/// Makes the loot that rooms and events give: weapons, hearts, spirits and the gods' aspects.
+/// Makes the loot that rooms and events give: weapons, hearts, spirits, influence and the gods'
+/// aspects. An item that is persistent stays in its room when the heroes leave; the rest goes with
+/// the room.
 /// </summary>
 public static class LootManager
 {
+	/// <summary>
+	/// From this level on a weapon is a tier-two one, with rolled stats and a spirit.
+	/// </summary>
+	private const int TIER_TWO_LEVEL = 3;
+
+	private static readonly Weapon.WeaponType[] s_lootWeapons =
+	{
+		Weapon.WeaponType.TYPE_Razor, Weapon.WeaponType.TYPE_NotchedSword, Weapon.WeaponType.TYPE_HeavyAxe, Weapon.WeaponType.TYPE_Mace,
+		Weapon.WeaponType.TYPE_Finger, Weapon.WeaponType.TYPE_CurvedBlade, Weapon.WeaponType.TYPE_Gada,
+	};
+
+	/// <summary>
+	/// A weapon of a kind the heroes' proficiencies know, fit for level a_level.
+	/// </summary>
 	public static void GetWeapon(int a_level, Vector3 a_position, bool a_dissolveIn, bool a_persistent)
 	{
+		Place((a_level >= TIER_TWO_LEVEL ? "Weapons/TierII/" : "Weapons/") + s_lootWeapons[Random.Range(0, s_lootWeapons.Length)], a_position, a_dissolveIn, a_persistent);
 	}
 
+	public static Pickup GetQuarterHeart(Vector3 a_position, bool a_dissolveIn, bool a_persistent)
+	{
+		Pickup heart = Place("Pickups/Heart", a_position, a_dissolveIn, a_persistent);
+		heart.m_amount = HeartPiece.MAX_PLAYER_HEART / 4;
+		return heart;
+	}
+
+	/// <summary>
+	/// A heart that raises max health by a heart and fills it.
+	/// </summary>
 	public static void GetMaxHealthUpHeart(Vector3 a_position, bool a_dissolveIn, bool a_persistent)
 	{
+		Pickup heart = Place("Pickups/Heart", a_position, a_dissolveIn, a_persistent);
+		heart.m_amount = HeartPiece.MAX_PLAYER_HEART;
+		heart.m_raisesMaxHealth = true;
 	}
 
 	public static void GetFullArmoredHeart(Vector3 a_position, bool a_dissolveIn, bool a_persistent)
 	{
+		Place("Pickups/ArmorHeart", a_position, a_dissolveIn, a_persistent).m_amount = ArmorHeartPiece.ARMORED_HEART_AMOUNT;
 	}
 
+	public static void GetInfluence(Vector3 a_position, int a_amount)
+	{
+		Place("Pickups/Influence", a_position, false, false).m_amount = a_amount;
+	}
+
+	/// <summary>
+	/// A spirit of a kind that can turn up, as a tier-two weapon's is chosen.
+	/// </summary>
 	public static void GetSpirit(Vector3 a_position, bool a_dissolveIn, bool a_persistent)
 	{
+		WeaponAttachment.AttachmentType type;
+		do
+		{
+			type = (WeaponAttachment.AttachmentType)Random.Range((int)WeaponAttachment.AttachmentType.ATTACHMENT_None + 1, (int)WeaponAttachment.AttachmentType.ATTACHMENT_UnlockableEnd);
+		}
+		while (type == WeaponAttachment.AttachmentType.ATTACHMENT_UnlockableStart || !PersistentManager.GetSpiritUnlocked(type));
+		Place("Pickups/Spirit", a_position, a_dissolveIn, a_persistent).Attachment =
+			(WeaponAttachment)System.Activator.CreateInstance(System.Type.GetType("Of" + type.ToString().Substring("ATTACHMENT_".Length)));
+	}
+
+	/// <summary>
+	/// A boost to a stat, of a kind chosen at random.
+	/// </summary>
+	public static void GetStatBoost(Vector3 a_position, bool a_dissolveIn, bool a_persistent)
+	{
+		StatBoost[] boosts =
+		{
+			new StatBoost_Mana(), new StatBoost_ManaRegen(), new StatBoost_MeleePower(), new StatBoost_MeleeSpeed(), new StatBoost_Milk(),
+			new StatBoost_SpellLifetime(), new StatBoost_SpellPower(), new StatBoost_SpellSpeed(), new StatBoost_StaggerDamage(),
+		};
+		Place("Pickups/StatBoost", a_position, a_dissolveIn, a_persistent).Boost = boosts[Random.Range(0, boosts.Length)];
 	}
 
 	public static void GetHachiman(Vector3 a_position, bool a_dissolveIn, bool a_persistent)
 	{
+	}
+
+	/// <summary>
+	/// The item at a_path, at a_position in the current room.
+	/// </summary>
+	private static Pickup Place(string a_path, Vector3 a_position, bool a_dissolveIn, bool a_persistent)
+	{
+		GameObject item = Object.Instantiate(Resources.Load(a_path), a_position, Quaternion.identity) as GameObject;
+		Pickup pickup = item.GetComponentInChildren<Pickup>();
+		pickup.DissolveIn = a_dissolveIn;
+		Module room = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().Level.CurrentModule;
+		if (a_persistent)
+		{
+			room.UpdatePersistentObjectList(item, true);
+		}
+		else
+		{
+			item.transform.parent = room.Instance.transform;
+		}
+		return pickup;
 	}
 }

@@ -32,6 +32,10 @@ public static class MessageHUD
 		{
 			return s_discoveryPage;
 		}
+		set
+		{
+			s_discoveryPage = value;
+		}
 	}
 
 	/// <summary>

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -9,6 +10,9 @@ public static class PersistentManager
 {
 	private const string UNLOCKED_KEY = "Unlocked_";
 	private const string DEFEATED_KEY = "DefeatedGameWith_";
+	private const string SPIRIT_KEY = "SpiritUnlocked_";
+
+	private static List<WeaponAttachment.AttachmentType> s_weaponTierTwoUsedAttachments = new List<WeaponAttachment.AttachmentType>();
 
 	/// <summary>
 	/// The save is read from PlayerPrefs as it is asked for, so there is nothing to read ahead; a
@@ -23,6 +27,7 @@ public static class PersistentManager
 	/// </summary>
 	public static void ResetGame()
 	{
+		s_weaponTierTwoUsedAttachments.Clear();
 	}
 
 	/// <summary>
@@ -125,6 +130,31 @@ public static class PersistentManager
 	public static bool GetHanumanUnlocked()
 	{
 		return GetUnlocked(PlayerType.PLAYER_Hanuman, false);
+	}
+
+	/// <summary>
+	/// Whether a spirit of a_type can turn up: those before the unlockable ones always can, an
+	/// unlockable one once it has been earned.
+	/// </summary>
+	public static bool GetSpiritUnlocked(WeaponAttachment.AttachmentType a_type)
+	{
+		return a_type < WeaponAttachment.AttachmentType.ATTACHMENT_UnlockableStart || PlayerPrefs.GetInt(SPIRIT_KEY + a_type, 0) == 1;
+	}
+
+	/// <summary>
+	/// The spirits the run's tier-two weapons have been given, so no two carry the same.
+	/// </summary>
+	public static List<WeaponAttachment.AttachmentType> WeaponTierTwoUsedAttachments
+	{
+		get
+		{
+			return s_weaponTierTwoUsedAttachments;
+		}
+	}
+
+	public static void AddTypeToTierTwoUsedAttachments(WeaponAttachment.AttachmentType a_type)
+	{
+		s_weaponTierTwoUsedAttachments.Add(a_type);
 	}
 
 	public static int GetTotalJournalAspectDiscoveries()

@@ -1,7 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// Something lying in a room that a hero can take.
+/// Something lying in a room that a hero can take. Hearts, influence and keys are taken as a
+/// hero touches them; the rest (weapons, scrolls, spirits, stat boosts) when he stands on it, its
+/// name in the message box and the marker over his head, and presses melee. The first of a kind
+/// taken is a journal discovery.
 /// </summary>
 public class Pickup : MonoBehaviour
 {
@@ -19,12 +22,227 @@ public class Pickup : MonoBehaviour
 		PICKUP_Spell,
 	}
 
+	/// <summary>
+	/// The most influence the heroes can hold.
+	/// </summary>
+	public const int MAX_INFLUENCE = 999;
+
 	public PickupType m_pickupType;
+	/// <summary>
+	/// A heart's health or armored health in hundredths of a heart, or the influence or keys.
+	/// </summary>
+	public int m_amount = 1;
+	/// <summary>
+	/// A heart that raises max health by its amount before it heals.
+	/// </summary>
+	public bool m_raisesMaxHealth;
+
+	private WeaponAttachment m_attachment;
+	private StatBoost m_statBoost;
+	private bool m_dissolveIn;
+
+	void OnTriggerEnter(Collider a_other)
+	{
+		Player hero = a_other.GetComponent<Player>();
+		if (hero == null || hero.CurrentHealth <= 0)
+		{
+			return;
+		}
+		if (m_pickupType == PickupType.PICKUP_Health || m_pickupType == PickupType.PICKUP_Armor ||
+			m_pickupType == PickupType.PICKUP_Influence || m_pickupType == PickupType.PICKUP_Key)
+		{
+			Take(hero);
+			return;
+		}
+		hero.NearPickup = this;
+		GameManager().GUI.SendMessageText(GetName() + "\n" + GetShortText(), true);
+	}
+
+	void OnTriggerExit(Collider a_other)
+	{
+		Player hero = a_other.GetComponent<Player>();
+		if (hero != null && hero.NearPickup == this)
+		{
+			hero.NearPickup = null;
+		}
+	}
 
 	/// <summary>
-	/// Makes a pickup that came out of a container or was dropped ready to be taken.
+	/// a_hero takes the item: a scroll or weapon in hand is dropped here for the new one, a spirit
+	/// or stat boost stays with him for the run, a heart heals (armors) him, influence and keys go
+	/// to the heroes' store.
+	/// </summary>
+	public void Take(Player a_hero)
+	{
+		GameManager gameManager = GameManager();
+		JournalPage page = JournalPage.PAGE_Invalid;
+		switch (m_pickupType)
+		{
+			case PickupType.PICKUP_Spell:
+				Spell spell = transform.parent.GetComponent<Spell>();
+				if (a_hero.EquippedSpell != null)
+				{
+					a_hero.EquippedSpell.UnequipSpell();
+				}
+				spell.EquipSpell(a_hero);
+				gameManager.EquippedSpellThisRun = true;
+				page = Page("PAGE_" + Spell.GetName(spell.Type).Replace(" ", string.Empty));
+				break;
+			case PickupType.PICKUP_Weapon:
+				Weapon weapon = transform.parent.GetComponentInChildren<Weapon>();
+				if (a_hero.EquippedMeleeWeapon != null)
+				{
+					a_hero.EquippedMeleeWeapon.UnequipWeapon();
+				}
+				weapon.EquipWeapon(a_hero);
+				gameManager.EquippedWeaponThisRun = true;
+				page = Page("PAGE_" + weapon.Type.ToString().Substring("TYPE_".Length).Replace("Unique", string.Empty));
+				break;
+			case PickupType.PICKUP_Spirit:
+				a_hero.ConsumedSpirits.Add(new Spirit(m_attachment));
+				gameManager.GUI.SendMessageText(m_attachment.GetShortDescription(), true);
+				page = Page("PAGE_SpiritOf" + m_attachment.Type.ToString().Substring("ATTACHMENT_".Length));
+				break;
+			case PickupType.PICKUP_StatBoost:
+				a_hero.AddStatBoost(m_statBoost);
+				gameManager.GUI.SendMessageText(StatBoost.GetItemText(m_statBoost.Type), true);
+				foreach (WeaponAttachment attachment in a_hero.Attachments())
+				{
+					attachment.OnPickupStatBoost(a_hero);
+				}
+				break;
+			case PickupType.PICKUP_Health:
+				if (m_raisesMaxHealth)
+				{
+					a_hero.RaiseMaxHealth(m_amount);
+				}
+				a_hero.AdjustHealth(m_amount);
+				SoundManager.PlayOneShotAudioClip(m_amount >= HeartPiece.MAX_PLAYER_HEART ? SoundType.SOUND_WholeHealthPickup : SoundType.SOUND_HalfHealthPickup);
+				break;
+			case PickupType.PICKUP_Armor:
+				a_hero.AdjustArmoredHealth(m_amount);
+				SoundManager.PlayOneShotAudioClip(SoundType.SOUND_ArmorHearts);
+				break;
+			case PickupType.PICKUP_Influence:
+				int influence = m_amount;
+				foreach (WeaponAttachment attachment in a_hero.Attachments())
+				{
+					attachment.OnInfluencePickup(ref influence);
+				}
+				Player.CurrentInfluence = Mathf.Min(Player.CurrentInfluence + influence, MAX_INFLUENCE);
+				SoundManager.PlayOneShotAudioClip(SoundType.SOUND_InfluencePickup);
+				break;
+			case PickupType.PICKUP_Key:
+				Player.CurrentKeys += m_amount;
+				foreach (WeaponAttachment attachment in a_hero.Attachments())
+				{
+					attachment.OnPickupKey(a_hero);
+				}
+				break;
+		}
+		a_hero.NearPickup = null;
+		page.Discover(gameManager.GUI);
+		if (m_pickupType != PickupType.PICKUP_Spell && m_pickupType != PickupType.PICKUP_Weapon)
+		{
+			if (gameManager.Level.CurrentModule != null)
+			{
+				gameManager.Level.CurrentModule.UpdatePersistentObjectList(gameObject, false);
+			}
+			Destroy(gameObject);
+		}
+	}
+
+	/// <summary>
+	/// The name shown while a hero stands on the item.
+	/// </summary>
+	public string GetName()
+	{
+		switch (m_pickupType)
+		{
+			case PickupType.PICKUP_Spell:
+				return transform.parent.GetComponent<Spell>().GetSpellName();
+			case PickupType.PICKUP_Weapon:
+				return transform.parent.GetComponentInChildren<Weapon>().GetWeaponName();
+			case PickupType.PICKUP_Spirit:
+				return Localize.String("Spirit") + m_attachment.GetSuffix();
+			default:
+				return Localize.String("Stat Boost");
+		}
+	}
+
+	/// <summary>
+	/// The short text shown under the name.
+	/// </summary>
+	public string GetShortText()
+	{
+		switch (m_pickupType)
+		{
+			case PickupType.PICKUP_Spell:
+				return transform.parent.GetComponent<Spell>().GetSpellDescription();
+			case PickupType.PICKUP_Weapon:
+				return transform.parent.GetComponentInChildren<Weapon>().GetWeaponDecription();
+			case PickupType.PICKUP_Spirit:
+				return m_attachment.GetShortDescription();
+			default:
+				return StatBoost.GetItemText(m_statBoost.Type);
+		}
+	}
+
+	/// <summary>
+	/// Makes a pickup that came out of a container or was dropped ready to be taken: it is kept in
+	/// the room it lies in.
 	/// </summary>
 	public void AwakeFromContainer()
 	{
+		GameManager gameManager = GameManager();
+		if (gameManager.Level.CurrentModule != null && m_pickupType != PickupType.PICKUP_Spell && m_pickupType != PickupType.PICKUP_Weapon)
+		{
+			gameManager.Level.CurrentModule.UpdatePersistentObjectList(gameObject, true);
+		}
+	}
+
+	private static JournalPage Page(string a_name)
+	{
+		JournalPage page;
+		return System.Enum.TryParse(a_name, out page) ? page : JournalPage.PAGE_Invalid;
+	}
+
+	private static GameManager GameManager()
+	{
+		return GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
+	}
+
+	/// <summary>
+	/// The spirit's attachment, for a spirit.
+	/// </summary>
+	public WeaponAttachment Attachment
+	{
+		set
+		{
+			m_attachment = value;
+		}
+	}
+
+	public StatBoost Boost
+	{
+		set
+		{
+			m_statBoost = value;
+		}
+	}
+
+	/// <summary>
+	/// Whether the item fades in where it appears.
+	/// </summary>
+	public bool DissolveIn
+	{
+		get
+		{
+			return m_dissolveIn;
+		}
+		set
+		{
+			m_dissolveIn = value;
+		}
 	}
 }

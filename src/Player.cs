@@ -104,6 +104,7 @@ public class Player : Character
 	private CharacterStateMachine.CharacterState m_timedState;
 	private float m_manaRegen;
 	private List<Character> m_dashedThrough = new List<Character>();
+	private Pickup m_nearPickup;
 
 	/// <summary>
 	/// A hero lives from level to level until the run ends.
@@ -164,7 +165,7 @@ public class Player : Character
 
 		if (CurrentMana < GetTotalMaxMana())
 		{
-			m_manaRegen += MANA_PER_SECOND / ManaRegenModifier() * Time.deltaTime;
+			m_manaRegen += (MANA_PER_SECOND + GetStatBoost(boost => boost.ManaRegenBoost())) / ManaRegenModifier() * Time.deltaTime;
 			int regained = Mathf.FloorToInt(m_manaRegen);
 			m_manaRegen -= regained;
 			CurrentMana = Mathf.Min(CurrentMana + regained, GetTotalMaxMana());
@@ -330,6 +331,11 @@ public class Player : Character
 	/// </summary>
 	public void UpdatePendingAttack(PendingAttackType a_type)
 	{
+		if (a_type == PendingAttackType.ATTACK_Melee && NearPickup != null)
+		{
+			NearPickup.Take(this);
+			return;
+		}
 		if (EquippedMeleeWeapon == null)
 		{
 			return;
@@ -404,10 +410,10 @@ public class Player : Character
 			weapon.WeaponSwung(this);
 			SoundManager.PlayOneShotAudioClip(SoundType.SOUND_PlayerMeleeSwing);
 		}
-		yield return new WaitForSeconds(weapon.WindUpTime);
+		yield return new WaitForSeconds(SwingTime(weapon.WindUpTime));
 		weapon.EnableParticleTrailEmission(true);
 		List<Character> hit = new List<Character>();
-		for (float time = 0.0f; time < weapon.SwingTime; time += Time.deltaTime)
+		for (float time = 0.0f; time < SwingTime(weapon.SwingTime); time += Time.deltaTime)
 		{
 			foreach (Character target in FoesInReach(a_param.swingForward, hit))
 			{
@@ -420,7 +426,7 @@ public class Player : Character
 		{
 			yield break;
 		}
-		yield return new WaitForSeconds(weapon.FollowUpTime);
+		yield return new WaitForSeconds(SwingTime(weapon.FollowUpTime));
 		if (StartPendingAttack(swing + 1))
 		{
 			yield break;
@@ -428,7 +434,7 @@ public class Player : Character
 		bool finished = swing + 1 >= weapon.MaxComboSwings;
 		StateMachine.ChangeState(a_air ? CharacterStateMachine.CharacterState.STATE_MeleeAirMandatoryRecoveryOne + swing :
 			CharacterStateMachine.CharacterState.STATE_MeleeMandatoryRecoveryOne + Mathf.Min(swing, 3));
-		yield return new WaitForSeconds(finished ? weapon.ComboFinishRecoverTime : weapon.MandatoryRecoveryTime);
+		yield return new WaitForSeconds(SwingTime(finished ? weapon.ComboFinishRecoverTime : weapon.MandatoryRecoveryTime));
 		if (StartPendingAttack(finished ? 0 : swing + 1))
 		{
 			yield break;
@@ -496,6 +502,14 @@ public class Player : Character
 	}
 
 	/// <summary>
+	/// a_time shortened by the melee speed the hero's boosts give, a hundredth each.
+	/// </summary>
+	private float SwingTime(float a_time)
+	{
+		return a_time * 100.0f / (100 + GetStatBoost(boost => boost.MeleeSpeedStatBoost()));
+	}
+
+	/// <summary>
 	/// The foes within the weapon's reach on the side a_forward of the way the hero faces (1
 	/// ahead, -1 behind) not yet in a_hit, added to it.
 	/// </summary>
@@ -535,11 +549,12 @@ public class Player : Character
 	{
 		Weapon weapon = EquippedMeleeWeapon;
 		int damage = Mathf.RoundToInt(weapon.Damage * a_power * (100 + GetTotalMeleePower()) / 100.0f);
+		int stagger = Mathf.RoundToInt(weapon.StaggerDamage * a_power * (100 + GetStatBoost(boost => boost.StaggerStatBoost())) / 100.0f);
 		if (Random.Range(0.0f, 1.0f) < weapon.GetCritChance(this))
 		{
 			damage *= 2;
 		}
-		a_target.TakeDamage(this, DamageType.DAMAGE_Melee, damage, Mathf.RoundToInt(weapon.StaggerDamage * a_power), a_momentum, HIT_TIME);
+		a_target.TakeDamage(this, DamageType.DAMAGE_Melee, damage, stagger, a_momentum, HIT_TIME);
 		weapon.WeaponHit(this, a_target);
 		weapon.MakeEnemyBleed(this, a_target);
 		foreach (WeaponAttachment attachment in Attachments())
@@ -552,7 +567,7 @@ public class Player : Character
 	/// <summary>
 	/// The attachments in effect: the weapon's and the spirits'.
 	/// </summary>
-	private List<WeaponAttachment> Attachments()
+	public List<WeaponAttachment> Attachments()
 	{
 		List<WeaponAttachment> attachments = new List<WeaponAttachment>();
 		if (SpiritBuffsEnabled)
@@ -710,10 +725,36 @@ public class Player : Character
 	}
 
 	/// <summary>
-	/// Shows or hides the marker over the hero that tells the players apart.
+	/// Shows or hides the marker over the hero's head that says melee takes what he stands on.
 	/// </summary>
 	public void Indicator(bool a_show)
 	{
+		Transform marker = transform.FindChild("Indicator");
+		if (marker != null)
+		{
+			marker.gameObject.SetActive(a_show);
+		}
+	}
+
+	/// <summary>
+	/// The item the hero stands on that melee takes, while it lies there; the marker shows over
+	/// his head meanwhile.
+	/// </summary>
+	public Pickup NearPickup
+	{
+		get
+		{
+			if (m_nearPickup != null && !m_nearPickup.gameObject.activeInHierarchy)
+			{
+				NearPickup = null;
+			}
+			return m_nearPickup;
+		}
+		set
+		{
+			m_nearPickup = value;
+			Indicator(value != null);
+		}
 	}
 
 	public int PlayerNum

@@ -44,7 +44,10 @@ public class SpellMovement : MonoBehaviour
 		m_caster = a_caster;
 		m_type = a_type;
 		m_direction = a_direction.normalized;
-		m_velocity = m_direction * a_spell.Speed;
+		// A hero's boosts make his spells a tenth faster and longer lived each.
+		float speed = a_caster == null ? 1.0f : 1.0f + 0.1f * a_caster.GetStatBoost(boost => boost.RangedSpeedStatBoost());
+		float lifetime = a_caster == null ? 1.0f : 1.0f + 0.1f * a_caster.GetStatBoost(boost => boost.SpellLifetimeStatBoost());
+		m_velocity = m_direction * a_spell.Speed * speed;
 		m_projectilePrefab = a_projectilePrefab;
 		m_spell = a_spell;
 		m_ignoredCharacter = a_ignoredCharacter;
@@ -81,7 +84,7 @@ public class SpellMovement : MonoBehaviour
 				m_stopTime = (a_spell as Spell_Stopper).m_stopTime;
 				break;
 		}
-		Destroy(gameObject, a_spell.Lifetime);
+		Destroy(gameObject, a_spell.Lifetime * lifetime);
 	}
 
 	private void Boomerang(float a_time, float a_turns)

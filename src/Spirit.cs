@@ -5,6 +5,11 @@ public class Spirit
 {
 	private WeaponAttachment m_attachment;
 
+	public Spirit(WeaponAttachment a_attachment)
+	{
+		m_attachment = a_attachment;
+	}
+
 	public WeaponAttachment Attachment
 	{
 		get

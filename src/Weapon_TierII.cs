@@ -97,9 +97,9 @@ public class Weapon_TierII : Weapon
 		WeaponAttachment.AttachmentType attachmentType = WeaponAttachment.AttachmentType.ATTACHMENT_None;
 
 		Array attachmentTypes = (System.Enum.GetValues(typeof(WeaponAttachment.AttachmentType)) as WeaponAttachment.AttachmentType[]);
-		// The inner loop rejects the None and Max markers; the outer one rejects the Nemean..Bao
-		// range, spirits not unlocked and types already given to a tier-two weapon. If no type
-		// passes, this loops forever.
+		// The inner loop rejects the None and Max markers; the outer one rejects the unlockable
+		// range's markers, spirits not unlocked and types already given to a tier-two weapon. If
+		// no type passes, this loops forever.
 		do
 		{
 			do
@@ -109,8 +109,8 @@ public class Weapon_TierII : Weapon
 			while( attachmentType == WeaponAttachment.AttachmentType.ATTACHMENT_None ||
 				   attachmentType == WeaponAttachment.AttachmentType.ATTACHMENT_Max );
 		}
-		while( attachmentType >= WeaponAttachment.AttachmentType.ATTACHMENT_Nemean &&
-			   attachmentType <= WeaponAttachment.AttachmentType.ATTACHMENT_Bao ||
+		while( attachmentType == WeaponAttachment.AttachmentType.ATTACHMENT_UnlockableStart ||
+			   attachmentType == WeaponAttachment.AttachmentType.ATTACHMENT_UnlockableEnd ||
 			   !PersistentManager.GetSpiritUnlocked( attachmentType ) || PersistentManager.WeaponTierTwoUsedAttachments.Contains( attachmentType ) );
 
 		// Create Attachment Based On ENUM, Then Set It To A Random Fix
@@ -119,7 +119,7 @@ public class Weapon_TierII : Weapon
 		{
 			// The class name is "Of" plus the enum name without its ATTACHMENT_ prefix; a type
 			// that can't be found or created is logged and no attachment is added.
-			Type attachmentTypeType = Type.GetType( "Of" + attachmentType.ToString().Substring( "ATTACHMENT_".Length ) );
+			Type attachmentTypeType = System.Type.GetType( "Of" + attachmentType.ToString().Substring( "ATTACHMENT_".Length ) );
 			attachment = (WeaponAttachment)Activator.CreateInstance( attachmentTypeType );
 			// Marked as used only after it is created, so a failed creation does not use up the
 			// type.

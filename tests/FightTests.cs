@@ -58,6 +58,8 @@ public class FightTests
 			Play.Do("press Mouse0", "wait 0.3");
 		}
 		Assert.True(fightRoom.RoomChangeAllowed());
+		// The room's reward: a weapon for the next level lies at its loot point.
+		Assert.Contains(Object.FindObjectsOfType(typeof(Weapon)), found => ((Weapon)found).transform.root.GetComponent<Player>() == null);
 		// A suicide grunt that reaches the hero blows itself up: the hero's kills are the rest.
 		Assert.InRange(int.Parse(GameStats.GetKills(0)), 5, 6);
 	}

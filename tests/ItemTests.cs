@@ -1,0 +1,131 @@
+using UnityEngine;
+using Xunit;
+
+public class ItemTests
+{
+	static Player Hero(GameManager a_gameManager)
+	{
+		return a_gameManager.ActivePlayers[0].GetComponent<Player>();
+	}
+
+	/// <summary>
+	/// The prefab at a_path laid a_distance to the hero's right.
+	/// </summary>
+	static GameObject Lay(Player a_hero, string a_path, float a_distance)
+	{
+		return (GameObject)Object.Instantiate(Resources.Load(a_path), a_hero.transform.position + new Vector3(a_distance, 0f, 0f), Quaternion.identity);
+	}
+
+	[Fact]
+	public void AScrollIsTakenWithMeleeAndSwappedForAnotherDroppingItInItsPlace()
+	{
+		GameManager gameManager = Play.StartRun();
+		Player hero = Hero(gameManager);
+		Lay(hero, "Spells/Spell_Bullet", 2f);
+		Play.Do("hold D 0.2", "wait 0.1");
+		Assert.Contains("Soul Shard / A simple quick moving spell", Play.Screen());
+		Assert.True(hero.transform.FindChild("Indicator").gameObject.activeSelf);
+		Play.Do("press Mouse0");
+		Assert.True(hero.EquippedSpell is Spell_Bullet);
+		Assert.Contains("New discovery: Soul Shard", Play.Screen());
+		Assert.True(JournalPage.PAGE_SoulShard.Discovered());
+		Assert.False(hero.transform.FindChild("Indicator").gameObject.activeSelf);
+
+		Lay(hero, "Spells/Spell_Shotgun", 4f);
+		Play.Do("hold D 0.4", "wait 0.1", "press Mouse0");
+		Assert.True(hero.EquippedSpell is Spell_Shotgun);
+		Spell dropped = (Spell)Object.FindObjectsOfType(typeof(Spell_Bullet))[0];
+		Assert.Null(dropped.transform.parent);
+		Assert.True(dropped.transform.FindChild("SPELL_Scroll").gameObject.activeSelf);
+		Assert.InRange(hero.transform.position.x - dropped.transform.position.x, -1f, 1f);
+	}
+
+	[Fact]
+	public void ATierTwoWeaponGetsASpiritNoneUsedYetItsHookFiresOnAHitAndTheOldWeaponIsLeft()
+	{
+		GameManager gameManager = Play.StartRun();
+		Player hero = Hero(gameManager);
+		// Every spirit but the Conduit's has gone to a weapon this run; the unlockable ones are locked.
+		for (WeaponAttachment.AttachmentType type = WeaponAttachment.AttachmentType.ATTACHMENT_TheSwift; type < WeaponAttachment.AttachmentType.ATTACHMENT_UnlockableStart; ++type)
+		{
+			if (type != WeaponAttachment.AttachmentType.ATTACHMENT_TheConduit)
+			{
+				PersistentManager.AddTypeToTierTwoUsedAttachments(type);
+			}
+		}
+		LootManager.GetWeapon(4, hero.transform.position + new Vector3(2f, 0f, 0f), false, true);
+		Play.Do("hold D 0.2", "wait 0.1", "press Mouse0");
+		Weapon weapon = hero.EquippedMeleeWeapon;
+		Assert.True(weapon is Weapon_TierII);
+		Assert.IsType<OfTheConduit>(Assert.Single(weapon.Attachments));
+		Assert.Matches("Conductive|Conduit", weapon.GetWeaponName());
+		Weapon razor = System.Array.Find(Object.FindObjectsOfType(typeof(Weapon)), found => ((Weapon)found).Type == Weapon.WeaponType.TYPE_Memnon) as Weapon;
+		Assert.Null(razor.transform.root.GetComponent<Player>());
+
+		Play.Do("hold A 0.5");
+		Enemy grunt = EnemyType.ENEMY_Grunt.Spawn(hero.transform.position + new Vector3(-3f, 0.1f, 0f));
+		grunt.GetComponent<EnemyAI>().enabled = false;
+		Play.Do("wait 0.2");
+		hero.CurrentMana = 50;
+		Play.Do("press Mouse0", "wait 0.2");
+		Assert.True(grunt.CurrentHealth < 200);
+		Assert.True(hero.CurrentMana >= 60);
+	}
+
+	[Fact]
+	public void ATakenSpiritLendsTheHeroItsHook()
+	{
+		GameManager gameManager = Play.StartRun();
+		Player hero = Hero(gameManager);
+		Lay(hero, "Pickups/Spirit", 2f).GetComponent<Pickup>().Attachment = new OfFencing();
+		Play.Do("hold D 0.2", "wait 0.1");
+		Assert.Contains("Spirit of Fencing / Longer Parry window", Play.Screen());
+		Play.Do("press Mouse0");
+		Assert.IsType<OfFencing>(Assert.Single(hero.ConsumedSpirits).Attachment);
+		Play.Do("hold D 0.3", "press F", "wait 0.4");
+		Assert.Equal(CharacterStateMachine.CharacterState.STATE_Parry, hero.StateMachine.CurrentState);
+	}
+
+	[Fact]
+	public void AStatBoostRaisesItsStat()
+	{
+		GameManager gameManager = Play.StartRun();
+		Player hero = Hero(gameManager);
+		Lay(hero, "Pickups/StatBoost", 2f).GetComponent<Pickup>().Boost = new StatBoost_Mana();
+		Play.Do("hold D 0.2", "wait 0.1", "press Mouse0");
+		Assert.Contains("+1 to Max Mana!", Play.Screen());
+		Assert.Equal(110, hero.GetTotalMaxMana());
+	}
+
+	[Fact]
+	public void HeartsHealUpToMaxHealthOrRaiseItArmorAddsAndInfluenceGathersUpTo999()
+	{
+		GameManager gameManager = Play.StartRun();
+		Player hero = Hero(gameManager);
+		hero.TakeDamage(null, DamageType.DAMAGE_Melee, 150, 0, Vector3.zero, 0f);
+		LootManager.GetQuarterHeart(hero.transform.position + new Vector3(2f, 0f, 0f), false, false);
+		Play.Do("hold D 0.3");
+		Assert.Equal(475, hero.CurrentHealth);
+
+		LootManager.GetMaxHealthUpHeart(hero.transform.position + new Vector3(2f, 0f, 0f), false, false);
+		Play.Do("hold D 0.3");
+		Assert.Equal(700, hero.GetTotalMaxHealth());
+		Assert.Equal(575, hero.CurrentHealth);
+		hero.CurrentHealth = 690;
+		LootManager.GetQuarterHeart(hero.transform.position + new Vector3(2f, 0f, 0f), false, false);
+		Play.Do("hold D 0.3");
+		Assert.Equal(700, hero.CurrentHealth);
+
+		LootManager.GetFullArmoredHeart(hero.transform.position + new Vector3(2f, 0f, 0f), false, false);
+		Play.Do("hold D 0.3");
+		Assert.Equal(100, hero.CurrentArmorHealth);
+
+		Player.CurrentInfluence = 990;
+		LootManager.GetInfluence(hero.transform.position + new Vector3(-2f, 0f, 0f), 5);
+		Play.Do("hold A 0.3");
+		Assert.Equal(995, Player.CurrentInfluence);
+		LootManager.GetInfluence(hero.transform.position + new Vector3(-2f, 0f, 0f), 5);
+		Play.Do("hold A 0.3");
+		Assert.Equal(999, Player.CurrentInfluence);
+	}
+}
