@@ -97,7 +97,9 @@ public class Enemy : Character
 	public override void TakeDamage(object a_damageSource, DamageType a_type, int a_damageAmount, int a_staggerAmount, Vector3 a_momentum, float a_hitTime, bool a_causeFlinch = true, bool a_causeAirFlinch = true)
 	{
 		Component source = a_damageSource as Component;
-		if (m_isShielded && source != null && a_type.CanParry() && (source.transform.position.x < transform.position.x) == (Forward == ForwardDirection.FORWARD_Left))
+		Player hero = a_damageSource as Player;
+		bool pierces = hero != null && a_type == DamageType.DAMAGE_Spell && hero.AttachmentsTotal(attachment => attachment.PiercesShields() ? 1.0f : 0.0f) > 0.0f;
+		if (m_isShielded && !pierces && source != null && a_type.CanParry() && (source.transform.position.x < transform.position.x) == (Forward == ForwardDirection.FORWARD_Left))
 		{
 			return;
 		}
@@ -113,6 +115,16 @@ public class Enemy : Character
 		if (m_lastAttacker != null)
 		{
 			GameStats.SetKills(m_lastAttacker.PlayerNum - 1);
+			// The killer's weapon proficiency may drop influence, and his attachments a heart.
+			Weapon weapon = m_lastAttacker.EquippedMeleeWeapon;
+			if (weapon != null && Random.Range(0.0f, 1.0f) < weapon.GetChanceToDropLoot(m_lastAttacker))
+			{
+				LootManager.GetInfluence(collider.bounds.center, DifficultyLevel);
+			}
+			if (Random.Range(0.0f, 1.0f) < m_lastAttacker.AttachmentsTotal(attachment => attachment.HeartRateBuff()))
+			{
+				LootManager.GetQuarterHeart(collider.bounds.center, false, false);
+			}
 		}
 		ParticleManager.SpawnEnemyPoofParticle(transform.position);
 		return base.Killed(a_momentum);

@@ -51,7 +51,7 @@ public class Movement : MonoBehaviour
 		// A new jump: the state was just changed to jumping.
 		if (stateMachine.CurrentState == CharacterStateMachine.CharacterState.STATE_Jumping && !m_jumping && m_allowJump)
 		{
-			m_moveDirection.y = JUMP_SPEED;
+			m_moveDirection.y = JUMP_SPEED * Modifier(attachment => attachment.JumpModifier());
 			if (player != null)
 			{
 				player.CurrentJumpNum++;
@@ -73,17 +73,18 @@ public class Movement : MonoBehaviour
 
 		if (dashing)
 		{
-			m_moveDirection.x = stateMachine.CurrentState == CharacterStateMachine.CharacterState.STATE_DashingLeft ? -DASH_SPEED : DASH_SPEED;
+			float dashSpeed = DASH_SPEED * (player == null ? 1.0f : player.AttachmentsProduct(attachment => attachment.DashSpeedModifier()));
+			m_moveDirection.x = stateMachine.CurrentState == CharacterStateMachine.CharacterState.STATE_DashingLeft ? -dashSpeed : dashSpeed;
 			m_moveDirection.y = 0.0f;
 		}
 		else
 		{
-			m_moveDirection.x = m_rooted ? 0.0f : m_forwardInput * RUN_SPEED * m_character.SpeedModifier + m_forwardForce;
+			m_moveDirection.x = m_rooted ? 0.0f : m_forwardInput * RUN_SPEED * Modifier(attachment => attachment.MovementModifier()) * m_character.SpeedModifier + m_forwardForce;
 			if (m_jumpBoosting && m_moveDirection.y > 0.0f)
 			{
 				m_moveDirection.y += JUMP_BOOST * Time.deltaTime;
 			}
-			m_moveDirection.y = Mathf.Max(m_moveDirection.y - m_gravity * Time.deltaTime, -MAX_FALL_SPEED);
+			m_moveDirection.y = Mathf.Max(m_moveDirection.y - m_gravity * Modifier(attachment => attachment.GravityModifier()) * Time.deltaTime, -MAX_FALL_SPEED);
 		}
 
 		float heightBefore = transform.position.y;
@@ -136,7 +137,7 @@ public class Movement : MonoBehaviour
 				break;
 			case CharacterStateMachine.CharacterState.STATE_DashingLeft:
 			case CharacterStateMachine.CharacterState.STATE_DashingRight:
-				if (m_dashTimer >= DASH_TIME)
+				if (m_dashTimer >= DASH_TIME * (a_player == null ? 1.0f : a_player.AttachmentsProduct(attachment => attachment.DashTimeModifier())))
 				{
 					a_stateMachine.ChangeState(CharacterStateMachine.CharacterState.STATE_DashingCooldown);
 					m_dashTimer = 0.0f;
@@ -149,6 +150,15 @@ public class Movement : MonoBehaviour
 				}
 				break;
 		}
+	}
+
+	/// <summary>
+	/// A hero's attachments change his run, jump and gravity by the percent they add up to.
+	/// </summary>
+	private float Modifier(System.Converter<WeaponAttachment, float> a_hook)
+	{
+		Player player = m_character as Player;
+		return player == null ? 1.0f : 1.0f + player.AttachmentsTotal(a_hook) / 100.0f;
 	}
 
 	/// <summary>

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -96,10 +97,12 @@ public class Pickup : MonoBehaviour
 				}
 				weapon.EquipWeapon(a_hero);
 				gameManager.EquippedWeaponThisRun = true;
+				GrantArmoredHeart(a_hero, weapon.Attachments);
 				page = Page("PAGE_" + weapon.Type.ToString().Substring("TYPE_".Length).Replace("Unique", string.Empty));
 				break;
 			case PickupType.PICKUP_Spirit:
 				a_hero.ConsumedSpirits.Add(new Spirit(m_attachment));
+				GrantArmoredHeart(a_hero, new List<WeaponAttachment> { m_attachment });
 				gameManager.GUI.SendMessageText(m_attachment.GetShortDescription(), true);
 				page = Page("PAGE_SpiritOf" + m_attachment.Type.ToString().Substring("ATTACHMENT_".Length));
 				break;
@@ -112,6 +115,13 @@ public class Pickup : MonoBehaviour
 				}
 				break;
 			case PickupType.PICKUP_Health:
+				// An attachment may turn a heart that only heals into an armored one.
+				if (!m_raisesMaxHealth && Random.Range(0.0f, 1.0f) < a_hero.AttachmentsTotal(attachment => attachment.ChanceToTurnArmored()))
+				{
+					a_hero.AdjustArmoredHealth(m_amount);
+					SoundManager.PlayOneShotAudioClip(SoundType.SOUND_ArmorHearts);
+					break;
+				}
 				if (m_raisesMaxHealth)
 				{
 					a_hero.RaiseMaxHealth(m_amount);
@@ -198,6 +208,20 @@ public class Pickup : MonoBehaviour
 		if (gameManager.Level.CurrentModule != null && m_pickupType != PickupType.PICKUP_Spell && m_pickupType != PickupType.PICKUP_Weapon)
 		{
 			gameManager.Level.CurrentModule.UpdatePersistentObjectList(gameObject, true);
+		}
+	}
+
+	/// <summary>
+	/// An attachment that grants an armored heart gives it as it is taken up.
+	/// </summary>
+	private static void GrantArmoredHeart(Player a_hero, List<WeaponAttachment> a_attachments)
+	{
+		foreach (WeaponAttachment attachment in a_attachments)
+		{
+			if (attachment.GrantsArmoredHeart())
+			{
+				a_hero.AdjustArmoredHealth(ArmorHeartPiece.ARMORED_HEART_AMOUNT);
+			}
 		}
 	}
 

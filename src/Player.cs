@@ -88,6 +88,10 @@ public class Player : Character
 	/// How far ahead of him a dashing hero finds what he passes through.
 	/// </summary>
 	private const float DASH_REACH = 1.0f;
+	/// <summary>
+	/// The size of a hero an attachment shrinks.
+	/// </summary>
+	private const float SHRUNK_SCALE = 0.6f;
 
 	private static int s_currentInfluence;
 	private static int s_currentKeys;
@@ -171,6 +175,7 @@ public class Player : Character
 			CurrentMana = Mathf.Min(CurrentMana + regained, GetTotalMaxMana());
 		}
 		UpdateDashThrough();
+		transform.localScale = Vector3.one * (AttachmentsTotal(attachment => attachment.ShrinkPlayer() ? 1.0f : 0.0f) > 0.0f ? SHRUNK_SCALE : 1.0f);
 		Transform ammo = transform.FindChild("Ammo");
 		if (ammo != null && ammo.gameObject.activeSelf != (EquippedSpell != null))
 		{
@@ -179,12 +184,13 @@ public class Player : Character
 	}
 
 	/// <summary>
-	/// A dashing hero takes no hit; a blow he could parry may be turned by his weapon's
-	/// proficiency.
+	/// A dashing hero takes no hit, nor one in the spell stance from a projectile an attachment
+	/// evades; a blow he could parry may be turned by his weapon's proficiency. The attachments
+	/// lengthen the untouchable time after a hit, can keep him from flinching and hear of the hit.
 	/// </summary>
 	public override void TakeDamage(object a_damageSource, DamageType a_type, int a_damageAmount, int a_staggerAmount, Vector3 a_momentum, float a_hitTime, bool a_causeFlinch = true, bool a_causeAirFlinch = true)
 	{
-		if (IsDashing)
+		if (IsDashing || (StateMachine.InSpellState && a_type.CanParryProjectile() && AttachmentsTotal(attachment => attachment.EvadeProjectiles() ? 1.0f : 0.0f) > 0.0f))
 		{
 			return;
 		}
@@ -193,7 +199,17 @@ public class Player : Character
 			Parried(a_damageSource);
 			return;
 		}
-		base.TakeDamage(a_damageSource, a_type, a_damageAmount, a_staggerAmount, a_momentum, a_hitTime, a_causeFlinch, a_causeAirFlinch);
+		bool flinches = AttachmentsTotal(attachment => attachment.RemoveInvulnerableFlinch() ? 1.0f : 0.0f) == 0.0f;
+		m_invulnerableTime = INVULNERABLE_TIME + AttachmentsTotal(attachment => attachment.InvulnerableTimeModifier());
+		int health = CurrentHealth + CurrentArmorHealth;
+		base.TakeDamage(a_damageSource, a_type, a_damageAmount, a_staggerAmount, a_momentum, a_hitTime, a_causeFlinch && flinches, a_causeAirFlinch && flinches);
+		if (CurrentHealth + CurrentArmorHealth < health)
+		{
+			foreach (WeaponAttachment attachment in Attachments())
+			{
+				attachment.OnDamaged(this, health - CurrentHealth - CurrentArmorHealth, collider.bounds.center);
+			}
+		}
 	}
 
 	/// <summary>
@@ -260,12 +276,20 @@ public class Player : Character
 
 	public int GetTotalLuck()
 	{
-		return m_luck;
+		return m_luck + Mathf.RoundToInt(AttachmentsTotal(attachment => attachment.LuckIncrease()));
 	}
 
 	public int GetTotalJumps()
 	{
-		return m_totalJumps;
+		return m_totalJumps + Mathf.RoundToInt(AttachmentsTotal(attachment => attachment.AdditionalJumps()));
+	}
+
+	/// <summary>
+	/// Whether the map shows the hero every room of the level.
+	/// </summary>
+	public override bool RevealMap()
+	{
+		return AttachmentsTotal(attachment => attachment.RevealMap() ? 1.0f : 0.0f) > 0.0f;
 	}
 
 	/// <summary>
@@ -409,11 +433,12 @@ public class Player : Character
 			StateMachine.ChangeState((a_air ? CharacterStateMachine.CharacterState.STATE_MeleeAirComboOne : CharacterStateMachine.CharacterState.STATE_MeleeComboOne) + swing);
 			weapon.WeaponSwung(this);
 			SoundManager.PlayOneShotAudioClip(SoundType.SOUND_PlayerMeleeSwing);
+			Blink(weapon);
 		}
 		yield return new WaitForSeconds(SwingTime(weapon.WindUpTime));
 		weapon.EnableParticleTrailEmission(true);
 		List<Character> hit = new List<Character>();
-		for (float time = 0.0f; time < SwingTime(weapon.SwingTime); time += Time.deltaTime)
+		for (float time = 0.0f; time < SwingingTime(weapon); time += Time.deltaTime)
 		{
 			foreach (Character target in FoesInReach(a_param.swingForward, hit))
 			{
@@ -510,6 +535,38 @@ public class Player : Character
 	}
 
 	/// <summary>
+	/// The swing itself, shortened by what the attachments take off it too.
+	/// </summary>
+	private float SwingingTime(Weapon a_weapon)
+	{
+		return Mathf.Max(SwingTime(a_weapon.SwingTime) - AttachmentsTotal(attachment => attachment.MeleeSpeedBuff()), 0.0f);
+	}
+
+	/// <summary>
+	/// A swing blinks the hero up to the nearest foe ahead beyond the weapon's reach but within the
+	/// blink range his weapon's proficiency and his attachments give.
+	/// </summary>
+	private void Blink(Weapon a_weapon)
+	{
+		float range = AttachmentsTotal(attachment => attachment.MagnetModifier()) + a_weapon.GetMagnetRangeBoost(this);
+		float side = Forward == ForwardDirection.FORWARD_Right ? 1.0f : -1.0f;
+		float nearest = a_weapon.Range + range;
+		foreach (Collider other in Physics.OverlapSphere(collider.bounds.center, a_weapon.Range + range))
+		{
+			Character target = other.transform.root.GetComponent<Character>();
+			float distance = (other.bounds.center.x - collider.bounds.center.x) * side;
+			if (target != null && FactionManager.IsEnemy(this, target) && target.CurrentHealth > 0 && distance > 0.0f && distance < nearest)
+			{
+				nearest = distance;
+			}
+		}
+		if (range > 0.0f && nearest > a_weapon.Range && nearest < a_weapon.Range + range)
+		{
+			CharacterMovement.Controller.Move(Vector3.right * side * (nearest - a_weapon.Range * 0.5f));
+		}
+	}
+
+	/// <summary>
 	/// The foes within the weapon's reach on the side a_forward of the way the hero faces (1
 	/// ahead, -1 behind) not yet in a_hit, added to it.
 	/// </summary>
@@ -548,7 +605,13 @@ public class Player : Character
 	private void WeaponHit(Character a_target, float a_power, Vector3 a_momentum)
 	{
 		Weapon weapon = EquippedMeleeWeapon;
-		int damage = Mathf.RoundToInt(weapon.Damage * a_power * (100 + GetTotalMeleePower()) / 100.0f);
+		// Boosts: the hoard's influence, the target staggered, a boss, struck from behind.
+		float boost = 1.0f + AttachmentsTotal(attachment => attachment.HoardingBoost()) * CurrentInfluence +
+			(a_target.IsStaggered ? AttachmentsTotal(attachment => attachment.StaggerBonusDamage()) : 0.0f) +
+			(a_target.IsBoss ? AttachmentsTotal(attachment => attachment.BossDamageBoost()) : 0.0f) +
+			(a_target.Forward == Forward ? AttachmentsTotal(attachment => attachment.DamageBoostFromBehind()) : 0.0f);
+		int damage = Mathf.RoundToInt((weapon.Damage * a_power * (100 + GetTotalMeleePower()) / 100.0f +
+			AttachmentsTotal(attachment => attachment.GetDamageBoost(this) + attachment.GetManaDamageBoost(CurrentMana))) * boost);
 		int stagger = Mathf.RoundToInt(weapon.StaggerDamage * a_power * (100 + GetStatBoost(boost => boost.StaggerStatBoost())) / 100.0f);
 		if (Random.Range(0.0f, 1.0f) < weapon.GetCritChance(this))
 		{
@@ -584,24 +647,40 @@ public class Player : Character
 		return attachments;
 	}
 
-	private float ParryWindowBonus()
+	/// <summary>
+	/// What the attachments in effect add up to for a_hook.
+	/// </summary>
+	public float AttachmentsTotal(System.Converter<WeaponAttachment, float> a_hook)
 	{
-		float bonus = 0.0f;
+		float total = 0.0f;
 		foreach (WeaponAttachment attachment in Attachments())
 		{
-			bonus += attachment.ParryWindowModifier();
+			total += a_hook(attachment);
 		}
-		return bonus;
+		return total;
+	}
+
+	/// <summary>
+	/// What the attachments in effect multiply to for a_hook.
+	/// </summary>
+	public float AttachmentsProduct(System.Converter<WeaponAttachment, float> a_hook)
+	{
+		float product = 1.0f;
+		foreach (WeaponAttachment attachment in Attachments())
+		{
+			product *= a_hook(attachment);
+		}
+		return product;
+	}
+
+	private float ParryWindowBonus()
+	{
+		return AttachmentsTotal(attachment => attachment.ParryWindowModifier());
 	}
 
 	private float ManaRegenModifier()
 	{
-		float modifier = 1.0f;
-		foreach (WeaponAttachment attachment in Attachments())
-		{
-			modifier *= attachment.ManaRegenModifier();
-		}
-		return modifier;
+		return AttachmentsProduct(attachment => attachment.ManaRegenModifier());
 	}
 
 	/// <summary>
@@ -711,7 +790,7 @@ public class Player : Character
 
 	private void Dash(ForwardDirection a_direction, CharacterStateMachine.CharacterState a_state)
 	{
-		if (m_currentDashNum >= m_totalDashes)
+		if (m_currentDashNum >= m_totalDashes + Mathf.RoundToInt(AttachmentsTotal(attachment => attachment.AdditionalDashes())))
 		{
 			return;
 		}

@@ -14,6 +14,10 @@ public class SpellMovement : MonoBehaviour
 	private const float KNOCKBACK = 5.0f;
 	private const float HIT_TIME = 0.25f;
 	private const float BLAST_RADIUS = 4.0f;
+	/// <summary>
+	/// How far a homing spell looks for a foe to turn to.
+	/// </summary>
+	private const float HOMING_RANGE = 15.0f;
 
 	private Character m_caster;
 	private Spell.SpellType m_type;
@@ -130,7 +134,35 @@ public class SpellMovement : MonoBehaviour
 				Spawn(m_spawnedProjectile, m_spawnCount, Quaternion.AngleAxis(Random.Range(0.0f, 360.0f), Vector3.forward) * Vector3.right, m_spawnAngle);
 			}
 		}
+		Home();
 		transform.position += m_velocity * Time.deltaTime;
+	}
+
+	/// <summary>
+	/// A hero's spell turns to the nearest foe within the angle his attachments give it.
+	/// </summary>
+	private void Home()
+	{
+		Player player = m_caster as Player;
+		float angle = player == null ? 0.0f : player.AttachmentsTotal(attachment => attachment.SpellMagnetAngle());
+		if (angle <= 0.0f || m_velocity == Vector3.zero)
+		{
+			return;
+		}
+		Character nearest = null;
+		foreach (Collider near in Physics.OverlapSphere(transform.position, HOMING_RANGE))
+		{
+			Character character = near.transform.root.GetComponent<Character>();
+			if (character != null && IsFoe(character) && Vector3.Angle(m_velocity, near.bounds.center - transform.position) <= angle &&
+				(nearest == null || (near.bounds.center - transform.position).sqrMagnitude < (nearest.collider.bounds.center - transform.position).sqrMagnitude))
+			{
+				nearest = character;
+			}
+		}
+		if (nearest != null)
+		{
+			Direction = nearest.collider.bounds.center - transform.position;
+		}
 	}
 
 	/// <summary>
@@ -191,10 +223,26 @@ public class SpellMovement : MonoBehaviour
 		return foe && a_character.CurrentHealth > 0;
 	}
 
+	/// <summary>
+	/// The spell's damage, for a hero's spell raised by his spell power and his attachments, which
+	/// hear of the hit.
+	/// </summary>
 	private void Hit(Character a_character)
 	{
+		Player player = m_caster as Player;
 		int damage = m_caster == null ? m_spell.SpellDamage : Mathf.RoundToInt(m_spell.SpellDamage * (100 + m_caster.GetTotalSpellPower()) / 100.0f);
+		if (player != null)
+		{
+			damage += Mathf.RoundToInt(player.AttachmentsTotal(attachment => attachment.GetSpellDamageBoost(player)));
+		}
 		a_character.TakeDamage(m_caster, DamageType.DAMAGE_Spell, damage, m_spell.StaggerDamage, m_direction * KNOCKBACK, HIT_TIME);
+		if (player != null)
+		{
+			foreach (WeaponAttachment attachment in player.Attachments())
+			{
+				attachment.OnSpellHit(player, a_character);
+			}
+		}
 	}
 
 	/// <summary>

@@ -128,4 +128,30 @@ public class ItemTests
 		Play.Do("hold A 0.3");
 		Assert.Equal(999, Player.CurrentInfluence);
 	}
+
+	[Fact]
+	public void AttachmentsChangeTheHerosRunJumpsAndTheTimeAHitLeavesHimUntouchable()
+	{
+		GameManager gameManager = Play.StartRun();
+		Player hero = Hero(gameManager);
+		float start = hero.transform.position.x;
+		Play.Do("hold D 0.5");
+		float plain = hero.transform.position.x - start;
+		hero.ConsumedSpirits.Add(new Spirit(new OfTheSwift()));
+		hero.ConsumedSpirits.Add(new Spirit(new OfFlight()));
+		hero.ConsumedSpirits.Add(new Spirit(new OfTheResolute()));
+		start = hero.transform.position.x;
+		Play.Do("hold A 0.5");
+		Assert.Equal(plain * 1.1f, start - hero.transform.position.x, 1);
+
+		// A second jump in the air.
+		Play.Do("press Space", "wait 0.4", "press Space");
+		Assert.Equal(2, hero.CurrentJumpNum);
+		Play.Do("wait 2");
+
+		hero.TakeDamage(null, DamageType.DAMAGE_Melee, 50, 0, Vector3.zero, 0f);
+		Play.Do("wait 1.5");
+		hero.TakeDamage(null, DamageType.DAMAGE_Melee, 50, 0, Vector3.zero, 0f);
+		Assert.Equal(550, hero.CurrentHealth);
+	}
 }
