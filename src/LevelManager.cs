@@ -100,6 +100,17 @@ public class LevelManager
 		}
 		fightRoom.Prefab = Resources.Load(FIGHT_ROOM_PREFAB) as GameObject;
 		fightRoom.IsEventRoom = true;
+		// A dead end that is none of those is a locked treasure room, off the way to the exit.
+		foreach (Module room in rooms)
+		{
+			int exits = (room.HasExitLeft ? 1 : 0) + (room.HasExitRight ? 1 : 0) + (room.HasExitForward ? 1 : 0) + (room.HasExitBack ? 1 : 0);
+			if (room != start && room != exitRoom && room != fightRoom && exits == 1)
+			{
+				room.IsTreasureRoom = true;
+				room.IsLocked = true;
+				break;
+			}
+		}
 
 		EnterModule(start, Direction.DIRECTION_None);
 		m_gameManager.State = GameManager.GameState.STATE_Active;
@@ -139,12 +150,54 @@ public class LevelManager
 	public void ChangeModule(Direction a_direction)
 	{
 		Module next = GetNeighbour(m_currentModule, a_direction);
+		if (next.IsLocked && !Unlock(next))
+		{
+			m_gameManager.GUI.SendMessageText(Localize.String("Locked. A key opens it."), true);
+			return;
+		}
 		bool firstVisit = !next.PreviouslyVisitedRoom;
 		EnterModule(next, Opposite(a_direction));
 		if (firstVisit)
 		{
 			next.SpawnEnemies(m_level);
+			if (next.IsTreasureRoom)
+			{
+				LootManager.GetSpirit(next.GetSpawnPosition(Direction.DIRECTION_None), true, true);
+			}
 		}
+	}
+
+	/// <summary>
+	/// A key opens a_room, and is spent unless a hero's attachment makes keys endless; the heroes'
+	/// attachments hear of it. False when the heroes have no key.
+	/// </summary>
+	private bool Unlock(Module a_room)
+	{
+		bool endless = false;
+		foreach (GameObject player in m_gameManager.ActivePlayers)
+		{
+			endless |= player != null && player.GetComponent<Player>().AttachmentsTotal(attachment => attachment.InfiniteKeys() ? 1.0f : 0.0f) > 0.0f;
+		}
+		if (!endless && Player.CurrentKeys <= 0)
+		{
+			return false;
+		}
+		if (!endless)
+		{
+			Player.CurrentKeys--;
+		}
+		a_room.IsLocked = false;
+		foreach (GameObject player in m_gameManager.ActivePlayers)
+		{
+			if (player != null)
+			{
+				foreach (WeaponAttachment attachment in player.GetComponent<Player>().Attachments())
+				{
+					attachment.OnUnlock(player.GetComponent<Player>());
+				}
+			}
+		}
+		return true;
 	}
 
 	/// <summary>

@@ -423,6 +423,10 @@ public class Module
 		{
 			return m_isTreasureRoom;
 		}
+		set
+		{
+			m_isTreasureRoom = value;
+		}
 	}
 
 	public bool IsShopRoomEntrance
@@ -441,11 +445,18 @@ public class Module
 		}
 	}
 
+	/// <summary>
+	/// A locked room takes a key to go into.
+	/// </summary>
 	public bool IsLocked
 	{
 		get
 		{
 			return m_isLocked;
+		}
+		set
+		{
+			m_isLocked = value;
 		}
 	}
 }

@@ -154,4 +154,36 @@ public class ItemTests
 		hero.TakeDamage(null, DamageType.DAMAGE_Melee, 50, 0, Vector3.zero, 0f);
 		Assert.Equal(550, hero.CurrentHealth);
 	}
+
+	[Fact]
+	public void AKeyOpensTheLockedTreasureRoomAndIsSpent()
+	{
+		GameManager gameManager = Play.StartRun();
+		Player hero = Hero(gameManager);
+		Module treasure = null;
+		foreach (Module room in gameManager.Level.Modules)
+		{
+			treasure = room.IsTreasureRoom ? room : treasure;
+		}
+		Assert.True(treasure.IsLocked);
+		System.Collections.Generic.List<Direction> path = RunTests.PathTo(gameManager.Level, treasure);
+		for (int i = 0; i < path.Count - 1; i++)
+		{
+			RunTests.Walk(gameManager, path[i]);
+		}
+		Module before = gameManager.Level.CurrentModule;
+		gameManager.Level.ChangeModule(path[path.Count - 1]);
+		Play.Do("wait 0.1");
+		Assert.Equal(before, gameManager.Level.CurrentModule);
+		Assert.Contains("Locked. A key opens it.", Play.Screen());
+
+		Lay(hero, "Pickups/Key", 0f);
+		Play.Do("wait 0.1");
+		Assert.Equal(1, Player.CurrentKeys);
+		RunTests.Walk(gameManager, path[path.Count - 1]);
+		Assert.Equal(treasure, gameManager.Level.CurrentModule);
+		Assert.Equal(0, Player.CurrentKeys);
+		Assert.False(treasure.IsLocked);
+		Assert.True(treasure.ContainsItemType(Pickup.PickupType.PICKUP_Spirit));
+	}
 }

@@ -189,7 +189,7 @@ public class RunTests
 		GameManager gameManager = StartRun();
 		Module start = gameManager.Level.CurrentModule;
 		Direction side = Direction.DIRECTION_Left;
-		while (!start.HasExit(side))
+		while (!start.HasExit(side) || gameManager.Level.GetNeighbour(start, side).IsLocked)
 		{
 			side++;
 		}
