@@ -164,7 +164,7 @@ public static partial class Scenes
 
 	/// <summary>
 	/// A room that fills with enemies: four spawners, each of one archetype, in a room of medium
-	/// size.
+	/// size; and two points where a pot may stand.
 	/// </summary>
 	static GameObject WithSpawners(GameObject a_room)
 	{
@@ -173,6 +173,12 @@ public static partial class Scenes
 		Spawner(a_room, new Vector3(14f, 1.1f, 0f), ArchetypeSpawner.Archetype.SmallGroundOrFlying);
 		Spawner(a_room, new Vector3(8f, 8f, 0f), ArchetypeSpawner.Archetype.FlyingEnemy);
 		Spawner(a_room, new Vector3(-6f, 1.1f, 0f), ArchetypeSpawner.Archetype.WormEnemy);
+		foreach (float x in new[] { -4f, 4f })
+		{
+			ContainerSpawn pot = Child(a_room, "ContainerSpawn", new Vector3(x, 1f, 0f)).AddComponent<ContainerSpawn>();
+			pot.m_possibleContainers = new[] { Resources.Load("Containers/Pot") as GameObject };
+			pot.m_spawnChances = new[] { 0.7f };
+		}
 		return a_room;
 	}
 

@@ -340,7 +340,7 @@ public static partial class Scenes
 		}
 		lines.Add(string.Format("level {0} {1}, room {2},{3} ({4}), open: {5}; shut: {6}", gameManager.LevelNum, gameManager.Level.GetSeasonName(),
 			room.X, room.Z, room.IsExitRoom ? "exit room" : room.Prefab.name, open.Count > 0 ? string.Join(" ", open) : "none", shut.Count > 0 ? string.Join(" ", shut) : "none"));
-		foreach (System.Type kind in new[] { typeof(Character), typeof(Pickup), typeof(RoomEvent) })
+		foreach (System.Type kind in new[] { typeof(Character), typeof(Pickup), typeof(RoomEvent), typeof(DynamicObject) })
 		{
 			foreach (Object found in Object.FindObjectsOfType(kind))
 			{

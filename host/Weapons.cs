@@ -49,6 +49,15 @@ public static partial class Scenes
 		Engine.RegisterPrefab("Pickups/Key", () => BuildPickup("Key", Pickup.PickupType.PICKUP_Key));
 		Engine.RegisterPrefab("Pickups/Spirit", () => BuildPickup("Spirit", Pickup.PickupType.PICKUP_Spirit));
 		Engine.RegisterPrefab("Pickups/StatBoost", () => BuildPickup("StatBoost", Pickup.PickupType.PICKUP_StatBoost));
+		Engine.RegisterPrefab("Containers/Pot", BuildPot);
+		foreach (LevelManager.LevelType season in System.Enum.GetValues(typeof(LevelManager.LevelType)))
+		{
+			foreach (string look in new[] { "Pot1", "Pot2" })
+			{
+				string name = look;
+				Engine.RegisterPrefab("SeasonalAssets/LevelPieces/" + season.ToString().Substring("LEVEL_".Length) + "/Pot/" + name, () => BuildPotLook(name));
+			}
+		}
 		Engine.RegisterPrefab("Spells/Spell_Bullet", () => BuildScroll<Spell_Bullet>(1));
 		Engine.RegisterPrefab("Spells/Spell_Shotgun", () => BuildScroll<Spell_Shotgun>(3));
 		Engine.RegisterPrefab("Spells/Spell_Burst", () => BuildScroll<Spell_Burst>(3));
@@ -115,6 +124,26 @@ public static partial class Scenes
 		item.layer = Layer.InteractiveObjects;
 		item.AddComponent<Pickup>().m_pickupType = a_type;
 		return item;
+	}
+
+	/// <summary>A pot a blow breaks; its look is the season's.</summary>
+	static GameObject BuildPot()
+	{
+		GameObject pot = new GameObject("Pot");
+		pot.tag = "DynamicObject";
+		BoxCollider collider = pot.AddComponent<BoxCollider>();
+		collider.size = new Vector3(1.5f, 2f, 1.5f);
+		collider.isTrigger = true;
+		pot.AddComponent<DynamicObject>();
+		Child(pot, "Look", Vector3.zero).AddComponent<Renderer>();
+		return pot;
+	}
+
+	static GameObject BuildPotLook(string a_name)
+	{
+		GameObject look = new GameObject(a_name);
+		look.AddComponent<Renderer>();
+		return look;
 	}
 
 	static GameObject BuildAmmoOrb()

@@ -35,6 +35,7 @@ public class ContainerSpawn : MonoBehaviour
                 {
                     GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().Level.CurrentModule.BonusRoomExit = container;
                 }
+                StartCoroutine(ApplyTheme(container));
                 return container;
             }
         }

@@ -100,15 +100,25 @@ public class LevelManager
 		}
 		fightRoom.Prefab = Resources.Load(FIGHT_ROOM_PREFAB) as GameObject;
 		fightRoom.IsEventRoom = true;
-		// A dead end that is none of those is a locked treasure room, off the way to the exit.
+		// A treasure room behind a locked door, off a room other than the exit room.
+		int turn = UnityEngine.Random.Range(0, 4);
+		Module treasure = null;
 		foreach (Module room in rooms)
 		{
-			int exits = (room.HasExitLeft ? 1 : 0) + (room.HasExitRight ? 1 : 0) + (room.HasExitForward ? 1 : 0) + (room.HasExitBack ? 1 : 0);
-			if (room != start && room != exitRoom && room != fightRoom && exits == 1)
+			for (int i = 0; i < 4 && room != exitRoom && treasure == null; ++i)
 			{
-				room.IsTreasureRoom = true;
-				room.IsLocked = true;
-				break;
+				Direction side = Direction.DIRECTION_Left + (i + turn) % 4;
+				Module free = GetNeighbour(room, side);
+				if (free != null && !free.IsOnMap)
+				{
+					treasure = free;
+					treasure.IsOnMap = true;
+					room.SetExit(side, true);
+					treasure.SetExit(Opposite(side), true);
+					treasure.Prefab = Resources.Load(ROOM_PREFAB) as GameObject;
+					treasure.IsTreasureRoom = true;
+					treasure.IsLocked = true;
+				}
 			}
 		}
 
@@ -160,6 +170,7 @@ public class LevelManager
 		if (firstVisit)
 		{
 			next.SpawnEnemies(m_level);
+			next.SpawnContainers();
 			if (next.IsTreasureRoom)
 			{
 				LootManager.GetSpirit(next.GetSpawnPosition(Direction.DIRECTION_None), true, true);

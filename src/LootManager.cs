@@ -53,6 +53,11 @@ public static class LootManager
 		Place("Pickups/Influence", a_position, false, false).m_amount = a_amount;
 	}
 
+	public static void GetKey(Vector3 a_position, bool a_dissolveIn, bool a_persistent)
+	{
+		Place("Pickups/Key", a_position, a_dissolveIn, a_persistent);
+	}
+
 	/// <summary>
 	/// A spirit of a kind that can turn up, as a tier-two weapon's is chosen.
 	/// </summary>

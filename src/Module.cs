@@ -37,6 +37,7 @@ public class Module
 	private bool m_isShopRoomEntrance;
 	private bool m_isSpecialRoom;
 	private bool m_isLocked;
+	private GameObject m_bonusRoomExit;
 
 	public Module(LevelManager a_levelManager)
 	{
@@ -114,6 +115,23 @@ public class Module
 			ArchetypeSpawner spawner = spawners[Random.Range(0, spawners.Count)];
 			spawners.Remove(spawner);
 			points -= spawner.SpawnEnemy(this, a_level, scaler);
+		}
+	}
+
+	/// <summary>
+	/// Each of the room's container spawn points may place a container, dressed for the level's
+	/// season; a container stays in the room until it is broken.
+	/// </summary>
+	public void SpawnContainers()
+	{
+		string season = m_levelManager.LevelTheme.ToString().Substring("LEVEL_".Length);
+		foreach (ContainerSpawn spawn in m_instance.GetComponentsInChildren<ContainerSpawn>())
+		{
+			GameObject container = spawn.SpawnContainer(season);
+			if (container != null)
+			{
+				m_persistentObjects.Add(container);
+			}
 		}
 	}
 
@@ -394,6 +412,21 @@ public class Module
 		get
 		{
 			return m_enemyList;
+		}
+	}
+
+	/// <summary>
+	/// The altar that leads out to the bonus room, where a container spawn placed one.
+	/// </summary>
+	public GameObject BonusRoomExit
+	{
+		get
+		{
+			return m_bonusRoomExit;
+		}
+		set
+		{
+			m_bonusRoomExit = value;
 		}
 	}
 

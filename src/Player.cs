@@ -438,12 +438,14 @@ public class Player : Character
 		yield return new WaitForSeconds(SwingTime(weapon.WindUpTime));
 		weapon.EnableParticleTrailEmission(true);
 		List<Character> hit = new List<Character>();
+		List<DynamicObject> broken = new List<DynamicObject>();
 		for (float time = 0.0f; time < SwingingTime(weapon); time += Time.deltaTime)
 		{
 			foreach (Character target in FoesInReach(a_param.swingForward, hit))
 			{
 				MeleeDamage(target, swing, a_param.swingForward);
 			}
+			BreakInReach(a_param.swingForward, broken);
 			yield return null;
 		}
 		weapon.EnableParticleTrailEmission(false);
@@ -505,12 +507,14 @@ public class Player : Character
 		float swingTime = weapon.Swing == Weapon.WeaponSwingType.TYPE_Heavy ? Weapon.HEAVY_WEAPON_POWER_SWING_TIME : Weapon.LIGHT_WEAPON_POWER_SWING_TIME;
 		Vector3 momentum = (grounded ? Vector3.up : Vector3.down) * LAUNCH_SPEED * weapon.LaunchFactor;
 		List<Character> hit = new List<Character>();
+		List<DynamicObject> broken = new List<DynamicObject>();
 		for (float time = 0.0f; time < swingTime; time += Time.deltaTime)
 		{
 			foreach (Character target in FoesInReach(1, hit))
 			{
 				WeaponHit(target, PowerChargeAmount * 2.0f, momentum);
 			}
+			BreakInReach(1, broken);
 			yield return null;
 		}
 		PowerChargeAmount = 0.0f;
@@ -586,6 +590,29 @@ public class Player : Character
 			}
 		}
 		return found;
+	}
+
+	/// <summary>
+	/// The swing strikes each breakable thing within reach on its side once, and the weapon hears
+	/// of each it breaks.
+	/// </summary>
+	private void BreakInReach(int a_forward, List<DynamicObject> a_hit)
+	{
+		Vector3 center = collider.bounds.center;
+		float side = (Forward == ForwardDirection.FORWARD_Right ? 1.0f : -1.0f) * a_forward;
+		foreach (Collider other in Physics.OverlapSphere(center, EquippedMeleeWeapon.Range))
+		{
+			DynamicObject thing = other.GetComponent<DynamicObject>();
+			if (thing != null && !a_hit.Contains(thing) && (other.bounds.center.x - center.x) * side >= 0.0f)
+			{
+				a_hit.Add(thing);
+				thing.TakeDamage(EquippedMeleeWeapon.Damage, Vector3.zero);
+				if (thing.m_health <= 0)
+				{
+					EquippedMeleeWeapon.PotBroken();
+				}
+			}
+		}
 	}
 
 	/// <summary>

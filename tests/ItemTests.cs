@@ -186,4 +186,27 @@ public class ItemTests
 		Assert.False(treasure.IsLocked);
 		Assert.True(treasure.ContainsItemType(Pickup.PickupType.PICKUP_Spirit));
 	}
+
+	[Fact]
+	public void APotDressedForTheSeasonBreaksUnderABlowAndMayDropLoot()
+	{
+		GameManager gameManager = Play.StartRun();
+		Player hero = Hero(gameManager);
+		ContainerSpawn spawn = new GameObject("ContainerSpawn").AddComponent<ContainerSpawn>();
+		spawn.m_possibleContainers = new[] { Resources.Load("Containers/Pot") as GameObject };
+		spawn.m_spawnChances = new[] { 1f };
+		spawn.transform.position = hero.transform.position + new Vector3(3f, 0f, 0f);
+		int loot = 0;
+		// Half the pots drop something: twenty are enough.
+		for (int i = 0; i < 20 && loot == 0; i++)
+		{
+			GameObject pot = spawn.SpawnContainer("Summer");
+			Play.Do("wait 0.1");
+			Assert.Contains(pot.GetComponentsInChildren<Renderer>(), look => look.name.StartsWith("Pot"));
+			Play.Do("press Mouse0", "wait 1.5");
+			Assert.True(pot == null);
+			loot = Object.FindObjectsOfType(typeof(Pickup)).Length;
+		}
+		Assert.Equal(1, loot);
+	}
 }

@@ -149,7 +149,8 @@ public class RunTests
 			}
 			Assert.True(!room.IsOnMap || PathTo(level, room) != null);
 		}
-		Assert.Equal(8, rooms);
+		// Eight rooms, and the locked treasure room off one of them.
+		Assert.Equal(9, rooms);
 		Assert.Equal(1, exitRooms);
 		Assert.Equal(GameManager.GameState.STATE_Active, gameManager.State);
 		Assert.Equal(-10f, Hero(gameManager).position.x);
@@ -168,7 +169,7 @@ public class RunTests
 		int changes = 0;
 		gameManager.Level.ModuleChanged += () => changes++;
 		Direction side = Direction.DIRECTION_Left;
-		while (!start.HasExit(side))
+		while (!start.HasExit(side) || gameManager.Level.GetNeighbour(start, side).IsLocked)
 		{
 			side++;
 		}
@@ -276,7 +277,7 @@ public class RunTests
 
 		Module start = gameManager.Level.CurrentModule;
 		Direction side = Direction.DIRECTION_Left;
-		while (!start.HasExit(side))
+		while (!start.HasExit(side) || gameManager.Level.GetNeighbour(start, side).IsLocked)
 		{
 			side++;
 		}

@@ -92,6 +92,19 @@ namespace UnityEngine
 			s_prefabs.Remove(a_path);
 		}
 
+		internal static Object[] PrefabsIn(string a_folder)
+		{
+			List<Object> found = new List<Object>();
+			foreach (string path in new List<string>(s_prefabBuilders.Keys))
+			{
+				if (path.StartsWith(a_folder) && path.IndexOf('/', a_folder.Length) < 0)
+				{
+					found.Add(Prefab(path));
+				}
+			}
+			return found.ToArray();
+		}
+
 		internal static GameObject Prefab(string a_path)
 		{
 			GameObject prefab;

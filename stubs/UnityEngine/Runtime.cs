@@ -87,6 +87,12 @@ namespace UnityEngine
 			return blank;
 		}
 
+		/// <summary>The prefabs registered in the folder a_path.</summary>
+		public static Object[] LoadAll(string a_path)
+		{
+			return Engine.PrefabsIn(a_path + "/");
+		}
+
 		public static T Load<T>(string a_path) where T : Object
 		{
 			return Load(a_path, typeof(T)) as T;
