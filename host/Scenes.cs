@@ -29,6 +29,7 @@ public static partial class Scenes
 		Engine.RegisterPrefab("Modules/Room", () => WithSpawners(BuildRoom("Room", false)));
 		Engine.RegisterPrefab("Modules/Exit", () => WithSpawners(BuildRoom("Exit", true)));
 		Engine.RegisterPrefab("Modules/Tutorial", () => BuildRoom("Tutorial", false));
+		Engine.RegisterPrefab("Modules/Shop", () => BuildRoom("Shop", false));
 		Engine.RegisterPrefab("Modules/FightRoom", BuildFightRoom);
 		RegisterEnemies();
 		RegisterWeapons();

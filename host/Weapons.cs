@@ -58,10 +58,21 @@ public static partial class Scenes
 				Engine.RegisterPrefab("SeasonalAssets/LevelPieces/" + season.ToString().Substring("LEVEL_".Length) + "/Pot/" + name, () => BuildPotLook(name));
 			}
 		}
-		Engine.RegisterPrefab("Spells/Spell_Bullet", () => BuildScroll<Spell_Bullet>(1));
-		Engine.RegisterPrefab("Spells/Spell_Shotgun", () => BuildScroll<Spell_Shotgun>(3));
-		Engine.RegisterPrefab("Spells/Spell_Burst", () => BuildScroll<Spell_Burst>(3));
-		Engine.RegisterPrefab("Spells/Spell_Boomerang", () => BuildScroll<Spell_Boomerang>(1));
+		Engine.RegisterPrefab("Spells/Spell_Bullet", () => BuildScroll<Spell_Bullet>(1, false));
+		Engine.RegisterPrefab("Spells/Spell_Shotgun", () => BuildScroll<Spell_Shotgun>(3, false));
+		Engine.RegisterPrefab("Spells/Spell_Burst", () => BuildScroll<Spell_Burst>(3, false));
+		Engine.RegisterPrefab("Spells/Spell_Boomerang", () => BuildScroll<Spell_Boomerang>(1, false));
+		Engine.RegisterPrefab("Spells/Spell_Turret", () => BuildScroll<Spell_Turret>(1, false));
+		Engine.RegisterPrefab("Spells/Spell_Stopper", () => BuildScroll<Spell_Stopper>(1, false));
+		Engine.RegisterPrefab("Spells/Spell_Bursterang", () => BuildScroll<Spell_Bursterang>(3, false));
+		Engine.RegisterPrefab("Spells/Spell_Shotgunerang", () => BuildScroll<Spell_Shotgunerang>(3, false));
+		Engine.RegisterPrefab("Spells/Spell_Turreterang", () => BuildScroll<Spell_Turreterang>(1, false));
+		Engine.RegisterPrefab("Spells/Spell_Grenade", () => BuildScroll<Spell_Grenade>(1, true));
+		Engine.RegisterPrefab("Spells/Spell_Bomb", () => BuildScroll<Spell_Bomb>(1, true));
+		Engine.RegisterPrefab("Spells/Spell_Spawner", () => BuildScroll<Spell_Spawner>(1, false));
+		Engine.RegisterPrefab("Spells/Spell_LivingSpit", () => BuildScroll<Spell_LivingSpit>(1, false));
+		Engine.RegisterPrefab("Spells/Spell_Totgun", () => BuildScroll<Spell_Totgun>(3, false));
+		Engine.RegisterPrefab("Spells/Spell_Turst", () => BuildScroll<Spell_Turst>(3, false));
 		Engine.RegisterPrefab("Spells/Projectiles/PlayerBolt", BuildPlayerBolt);
 		Engine.RegisterPrefab("Spells/AmmoOrb", BuildAmmoOrb);
 	}
@@ -94,22 +105,48 @@ public static partial class Scenes
 		return root;
 	}
 
-	/// <summary>A spell scroll of a_projectiles projectiles, as it lies in a room.</summary>
-	static GameObject BuildScroll<T>(int a_projectiles) where T : Spell, new()
+	/// <summary>
+	/// A spell scroll of a_projectiles projectiles, falling ones where a_gravity, as it lies in a
+	/// room; turrets fire the player's bolt, a pillar or living spit leaves fire.
+	/// </summary>
+	static GameObject BuildScroll<T>(int a_projectiles, bool a_gravity) where T : Spell, new()
 	{
 		GameObject root = new GameObject(typeof(T).Name);
 		GameObject scroll = Box(root, "SPELL_Scroll", Vector3.zero, new Vector3(2f, 2f, 2f), true);
 		scroll.AddComponent<Renderer>();
 		scroll.AddComponent<Pickup>().m_pickupType = Pickup.PickupType.PICKUP_Spell;
 		T spell = root.AddComponent<T>();
-		spell.m_tier = Spell.SpellTier.TIER_I;
+		// The kinds that join two others come from the second tier on.
+		spell.m_tier = spell is Spell_Bursterang || spell is Spell_Shotgunerang || spell is Spell_Turreterang ? Spell.SpellTier.TIER_II : Spell.SpellTier.TIER_I;
 		spell.m_manaCost = 25;
 		spell.m_spellDamage = 60;
 		spell.m_staggerDamage = 20;
 		spell.m_speed = 30f;
 		spell.m_lifetime = 1.5f;
 		spell.m_numProjectiles = a_projectiles;
+		spell.m_hasGravity = a_gravity;
 		spell.m_spellProjectile = Resources.Load("Spells/Projectiles/PlayerBolt") as GameObject;
+		GameObject fire = Resources.Load("Particle/Fire") as GameObject;
+		if (spell is Spell_Turreterang)
+		{
+			(spell as Spell_Turreterang).m_spawnedProjectile = spell.m_spellProjectile;
+		}
+		if (spell is Spell_Totgun)
+		{
+			(spell as Spell_Totgun).m_spawnedProjectile = spell.m_spellProjectile;
+		}
+		if (spell is Spell_Turst)
+		{
+			(spell as Spell_Turst).m_spawnedProjectile = spell.m_spellProjectile;
+		}
+		if (spell is Spell_Spawner)
+		{
+			(spell as Spell_Spawner).SpawnObject = fire;
+		}
+		if (spell is Spell_LivingSpit)
+		{
+			(spell as Spell_LivingSpit).SpawnObject = fire;
+		}
 		return root;
 	}
 

@@ -40,6 +40,13 @@ public class LevelManager
 	private const string EXIT_ROOM_PREFAB = "Modules/Exit";
 	private const string FIGHT_ROOM_PREFAB = "Modules/FightRoom";
 	private const string TUTORIAL_PREFAB = "Modules/Tutorial";
+	private const string SHOP_PREFAB = "Modules/Shop";
+	/// <summary>
+	/// What the shop's wares cost in influence: a scroll, a stat boost, a heart more.
+	/// </summary>
+	private const int SCROLL_PRICE = 30;
+	private const int STAT_BOOST_PRICE = 20;
+	private const int HEART_PRICE = 15;
 
 	private const float SEASON_MESSAGE_DELAY = 1.5f;
 
@@ -100,6 +107,15 @@ public class LevelManager
 		}
 		fightRoom.Prefab = Resources.Load(FIGHT_ROOM_PREFAB) as GameObject;
 		fightRoom.IsEventRoom = true;
+		// Another room is the shop.
+		Module shop = exitRoom;
+		while (shop == exitRoom || shop == fightRoom || shop == start)
+		{
+			shop = rooms[UnityEngine.Random.Range(1, rooms.Count)];
+		}
+		shop.Prefab = Resources.Load(SHOP_PREFAB) as GameObject;
+		shop.IsShopRoomEntrance = true;
+
 		// A treasure room behind a locked door, off a room other than the exit room.
 		int turn = UnityEngine.Random.Range(0, 4);
 		Module treasure = null;
@@ -174,6 +190,13 @@ public class LevelManager
 			if (next.IsTreasureRoom)
 			{
 				LootManager.GetSpirit(next.GetSpawnPosition(Direction.DIRECTION_None), true, true);
+			}
+			if (next.IsShopRoomEntrance)
+			{
+				Vector3 wares = next.GetSpawnPosition(Direction.DIRECTION_None);
+				LootManager.GetSpell(wares + Vector3.right * 4.0f, true, true).m_price = SCROLL_PRICE;
+				LootManager.GetStatBoost(wares + Vector3.right * 8.0f, true, true).m_price = STAT_BOOST_PRICE;
+				LootManager.GetMaxHealthUpHeart(wares + Vector3.right * 12.0f, true, true).m_price = HEART_PRICE;
 			}
 		}
 	}

@@ -18,6 +18,12 @@ public static class LootManager
 		Weapon.WeaponType.TYPE_Finger, Weapon.WeaponType.TYPE_CurvedBlade, Weapon.WeaponType.TYPE_Gada,
 	};
 
+	private static readonly string[] s_lootSpells =
+	{
+		"Spell_Bullet", "Spell_Shotgun", "Spell_Burst", "Spell_Boomerang", "Spell_Turret", "Spell_Stopper", "Spell_Bursterang",
+		"Spell_Shotgunerang", "Spell_Turreterang", "Spell_Grenade", "Spell_Bomb", "Spell_Spawner", "Spell_LivingSpit", "Spell_Totgun", "Spell_Turst",
+	};
+
 	/// <summary>
 	/// A weapon of a kind the heroes' proficiencies know, fit for level a_level.
 	/// </summary>
@@ -36,11 +42,12 @@ public static class LootManager
 	/// <summary>
 	/// A heart that raises max health by a heart and fills it.
 	/// </summary>
-	public static void GetMaxHealthUpHeart(Vector3 a_position, bool a_dissolveIn, bool a_persistent)
+	public static Pickup GetMaxHealthUpHeart(Vector3 a_position, bool a_dissolveIn, bool a_persistent)
 	{
 		Pickup heart = Place("Pickups/Heart", a_position, a_dissolveIn, a_persistent);
 		heart.m_amount = HeartPiece.MAX_PLAYER_HEART;
 		heart.m_raisesMaxHealth = true;
+		return heart;
 	}
 
 	public static void GetFullArmoredHeart(Vector3 a_position, bool a_dissolveIn, bool a_persistent)
@@ -76,14 +83,24 @@ public static class LootManager
 	/// <summary>
 	/// A boost to a stat, of a kind chosen at random.
 	/// </summary>
-	public static void GetStatBoost(Vector3 a_position, bool a_dissolveIn, bool a_persistent)
+	public static Pickup GetStatBoost(Vector3 a_position, bool a_dissolveIn, bool a_persistent)
 	{
 		StatBoost[] boosts =
 		{
 			new StatBoost_Mana(), new StatBoost_ManaRegen(), new StatBoost_MeleePower(), new StatBoost_MeleeSpeed(), new StatBoost_Milk(),
 			new StatBoost_SpellLifetime(), new StatBoost_SpellPower(), new StatBoost_SpellSpeed(), new StatBoost_StaggerDamage(),
 		};
-		Place("Pickups/StatBoost", a_position, a_dissolveIn, a_persistent).Boost = boosts[Random.Range(0, boosts.Length)];
+		Pickup boost = Place("Pickups/StatBoost", a_position, a_dissolveIn, a_persistent);
+		boost.Boost = boosts[Random.Range(0, boosts.Length)];
+		return boost;
+	}
+
+	/// <summary>
+	/// A spell scroll of one of the heroes' spell kinds.
+	/// </summary>
+	public static Pickup GetSpell(Vector3 a_position, bool a_dissolveIn, bool a_persistent)
+	{
+		return Place("Spells/" + s_lootSpells[Random.Range(0, s_lootSpells.Length)], a_position, a_dissolveIn, a_persistent);
 	}
 
 	public static void GetHachiman(Vector3 a_position, bool a_dissolveIn, bool a_persistent)

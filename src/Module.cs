@@ -468,6 +468,10 @@ public class Module
 		{
 			return m_isShopRoomEntrance;
 		}
+		set
+		{
+			m_isShopRoomEntrance = value;
+		}
 	}
 
 	public bool IsSpecialRoom

@@ -4,8 +4,8 @@ using UnityEngine;
 /// <summary>
 /// Something lying in a room that a hero can take. Hearts, influence and keys are taken as a
 /// hero touches them; the rest (weapons, scrolls, spirits, stat boosts) when he stands on it, its
-/// name in the message box and the marker over his head, and presses melee. The first of a kind
-/// taken is a journal discovery.
+/// name in the message box and the marker over his head, and presses melee. A shop's wares are all
+/// taken that way, for their price in influence. The first of a kind taken is a journal discovery.
 /// </summary>
 public class Pickup : MonoBehaviour
 {
@@ -37,6 +37,11 @@ public class Pickup : MonoBehaviour
 	/// A heart that raises max health by its amount before it heals.
 	/// </summary>
 	public bool m_raisesMaxHealth;
+	/// <summary>
+	/// The influence the item costs in a shop, less what the taker's attachments take off;
+	/// nothing elsewhere.
+	/// </summary>
+	public int m_price;
 
 	private WeaponAttachment m_attachment;
 	private StatBoost m_statBoost;
@@ -49,14 +54,14 @@ public class Pickup : MonoBehaviour
 		{
 			return;
 		}
-		if (m_pickupType == PickupType.PICKUP_Health || m_pickupType == PickupType.PICKUP_Armor ||
-			m_pickupType == PickupType.PICKUP_Influence || m_pickupType == PickupType.PICKUP_Key)
+		if (m_price == 0 && (m_pickupType == PickupType.PICKUP_Health || m_pickupType == PickupType.PICKUP_Armor ||
+			m_pickupType == PickupType.PICKUP_Influence || m_pickupType == PickupType.PICKUP_Key))
 		{
 			Take(hero);
 			return;
 		}
 		hero.NearPickup = this;
-		GameManager().GUI.SendMessageText(GetName() + "\n" + GetShortText(), true);
+		GameManager().GUI.SendMessageText(GetName() + "\n" + GetShortText() + (m_price > 0 ? "\n" + Localize.String("Price") + " " + Price(hero) : string.Empty), true);
 	}
 
 	void OnTriggerExit(Collider a_other)
@@ -76,6 +81,16 @@ public class Pickup : MonoBehaviour
 	public void Take(Player a_hero)
 	{
 		GameManager gameManager = GameManager();
+		if (m_price > 0)
+		{
+			if (Player.CurrentInfluence < Price(a_hero))
+			{
+				gameManager.GUI.SendMessageText(Localize.String("Not enough influence"), true);
+				return;
+			}
+			Player.CurrentInfluence -= Price(a_hero);
+			m_price = 0;
+		}
 		JournalPage page = JournalPage.PAGE_Invalid;
 		switch (m_pickupType)
 		{
@@ -175,8 +190,10 @@ public class Pickup : MonoBehaviour
 				return transform.parent.GetComponentInChildren<Weapon>().GetWeaponName();
 			case PickupType.PICKUP_Spirit:
 				return Localize.String("Spirit") + m_attachment.GetSuffix();
-			default:
+			case PickupType.PICKUP_StatBoost:
 				return Localize.String("Stat Boost");
+			default:
+				return Localize.String("Heart");
 		}
 	}
 
@@ -193,9 +210,19 @@ public class Pickup : MonoBehaviour
 				return transform.parent.GetComponentInChildren<Weapon>().GetWeaponDecription();
 			case PickupType.PICKUP_Spirit:
 				return m_attachment.GetShortDescription();
-			default:
+			case PickupType.PICKUP_StatBoost:
 				return StatBoost.GetItemText(m_statBoost.Type);
+			default:
+				return m_raisesMaxHealth ? Localize.String("Max health up!") : Localize.String("Heals");
 		}
+	}
+
+	/// <summary>
+	/// What a_hero pays for the item.
+	/// </summary>
+	private int Price(Player a_hero)
+	{
+		return Mathf.RoundToInt(m_price * a_hero.AttachmentsProduct(attachment => attachment.PurchaseDiscount()));
 	}
 
 	/// <summary>

@@ -9,6 +9,19 @@ public class ItemTests
 	}
 
 	/// <summary>
+	/// The level's room that a_is picks.
+	/// </summary>
+	static Module Room(GameManager a_gameManager, System.Predicate<Module> a_is)
+	{
+		Module found = null;
+		foreach (Module room in a_gameManager.Level.Modules)
+		{
+			found = a_is(room) ? room : found;
+		}
+		return found;
+	}
+
+	/// <summary>
 	/// The prefab at a_path laid a_distance to the hero's right.
 	/// </summary>
 	static GameObject Lay(Player a_hero, string a_path, float a_distance)
@@ -160,11 +173,7 @@ public class ItemTests
 	{
 		GameManager gameManager = Play.StartRun();
 		Player hero = Hero(gameManager);
-		Module treasure = null;
-		foreach (Module room in gameManager.Level.Modules)
-		{
-			treasure = room.IsTreasureRoom ? room : treasure;
-		}
+		Module treasure = Room(gameManager, room => room.IsTreasureRoom);
 		Assert.True(treasure.IsLocked);
 		System.Collections.Generic.List<Direction> path = RunTests.PathTo(gameManager.Level, treasure);
 		for (int i = 0; i < path.Count - 1; i++)
@@ -208,5 +217,35 @@ public class ItemTests
 			loot = Object.FindObjectsOfType(typeof(Pickup)).Length;
 		}
 		Assert.Equal(1, loot);
+	}
+
+	[Fact]
+	public void TheShopSellsForInfluenceWhatTheHeroCanAffordAndKeepsTheRest()
+	{
+		GameManager gameManager = Play.StartRun();
+		Player hero = Hero(gameManager);
+		Module shop = Room(gameManager, room => room.IsShopRoomEntrance);
+		foreach (Direction side in RunTests.PathTo(gameManager.Level, shop))
+		{
+			RunTests.Walk(gameManager, side);
+		}
+		Pickup[] wares = System.Array.FindAll(System.Array.ConvertAll(Object.FindObjectsOfType(typeof(Pickup)), found => (Pickup)found), ware => ware.m_price > 0);
+		Assert.Equal(3, wares.Length);
+		Pickup scroll = System.Array.Find(wares, ware => ware.m_pickupType == Pickup.PickupType.PICKUP_Spell);
+		Pickup boost = System.Array.Find(wares, ware => ware.m_pickupType == Pickup.PickupType.PICKUP_StatBoost);
+		Player.CurrentInfluence = 20;
+
+		hero.transform.position = scroll.transform.position;
+		Play.Do("wait 0.2");
+		Assert.Contains("Price 30", Play.Screen());
+		Play.Do("press Mouse0", "wait 0.1");
+		Assert.Contains("Not enough influence", Play.Screen());
+		Assert.Null(hero.EquippedSpell);
+		Assert.Equal(20, Player.CurrentInfluence);
+
+		hero.transform.position = boost.transform.position;
+		Play.Do("wait 0.2", "press Mouse0", "wait 0.1");
+		Assert.Equal(0, Player.CurrentInfluence);
+		Assert.True(boost == null);
 	}
 }
