@@ -66,6 +66,11 @@ public static class ParticleManager
 		Spawn("AgniExplosionParticle", a_position);
 	}
 
+	public static void SpawnTurretBounceSpellImpact(Vector3 a_position)
+	{
+		Spawn("TurretBounceSpellImpact", a_position);
+	}
+
 	public static void SpawnPotBreakParticle(Vector3 a_position)
 	{
 		Spawn("PotBreakParticle", a_position);

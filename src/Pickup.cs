@@ -145,7 +145,8 @@ public class Pickup : MonoBehaviour
 				SoundManager.PlayOneShotAudioClip(m_amount >= HeartPiece.MAX_PLAYER_HEART ? SoundType.SOUND_WholeHealthPickup : SoundType.SOUND_HalfHealthPickup);
 				break;
 			case PickupType.PICKUP_Armor:
-				a_hero.AdjustArmoredHealth(m_amount);
+				// An attachment may give half as much again.
+				a_hero.AdjustArmoredHealth(a_hero.AttachmentsTotal(attachment => attachment.ArmorUp() ? 1.0f : 0.0f) > 0.0f ? m_amount * 3 / 2 : m_amount);
 				SoundManager.PlayOneShotAudioClip(SoundType.SOUND_ArmorHearts);
 				break;
 			case PickupType.PICKUP_Influence:

@@ -58,8 +58,16 @@ public static class SoundManager
 
 	public static void PlayOneShotAudioClip(SoundType a_type)
 	{
+		PlayOneShotAudioClip(a_type, 1.0f);
+	}
+
+	/// <summary>
+	/// The sound a_type at a_volume of its full volume.
+	/// </summary>
+	public static void PlayOneShotAudioClip(SoundType a_type, float a_volume)
+	{
 		MakeSpeaker();
-		s_effectSource.PlayOneShot(Clip(a_type), 1.0f);
+		s_effectSource.PlayOneShot(Clip(a_type), a_volume);
 	}
 
 	/// <summary>
