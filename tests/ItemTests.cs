@@ -66,6 +66,9 @@ public class ItemTests
 				PersistentManager.AddTypeToTierTwoUsedAttachments(type);
 			}
 		}
+		// Below level 3 a weapon is a plain one of its kind.
+		LootManager.GetWeapon(2, hero.transform.position + new Vector3(-6f, 0f, 0f), false, true);
+		Assert.Contains(Object.FindObjectsOfType(typeof(Weapon)), found => found.GetType() == typeof(Weapon) && ((Weapon)found).transform.root.GetComponent<Player>() == null);
 		LootManager.GetWeapon(4, hero.transform.position + new Vector3(2f, 0f, 0f), false, true);
 		Play.Do("hold D 0.2", "wait 0.1", "press Mouse0");
 		Weapon weapon = hero.EquippedMeleeWeapon;
