@@ -445,7 +445,7 @@ public class Player : Character
 			{
 				MeleeDamage(target, swing, a_param.swingForward);
 			}
-			BreakInReach(a_param.swingForward, broken);
+			BreakInReach(a_param.swingForward, broken, Vector3.zero);
 			yield return null;
 		}
 		weapon.EnableParticleTrailEmission(false);
@@ -514,7 +514,7 @@ public class Player : Character
 			{
 				WeaponHit(target, PowerChargeAmount * 2.0f, momentum);
 			}
-			BreakInReach(1, broken);
+			BreakInReach(1, broken, momentum);
 			yield return null;
 		}
 		PowerChargeAmount = 0.0f;
@@ -594,9 +594,10 @@ public class Player : Character
 
 	/// <summary>
 	/// The swing strikes each breakable thing within reach on its side once, and the weapon hears
-	/// of each it breaks.
+	/// of each it breaks; a launch (a_launch not zero) throws it forward instead, a little along
+	/// the launch.
 	/// </summary>
-	private void BreakInReach(int a_forward, List<DynamicObject> a_hit)
+	private void BreakInReach(int a_forward, List<DynamicObject> a_hit, Vector3 a_launch)
 	{
 		Vector3 center = collider.bounds.center;
 		float side = (Forward == ForwardDirection.FORWARD_Right ? 1.0f : -1.0f) * a_forward;
@@ -606,6 +607,11 @@ public class Player : Character
 			if (thing != null && !a_hit.Contains(thing) && (other.bounds.center.x - center.x) * side >= 0.0f)
 			{
 				a_hit.Add(thing);
+				if (a_launch != Vector3.zero)
+				{
+					thing.Launch(this, Vector3.right * side * LAUNCH_SPEED + a_launch * 0.25f);
+					continue;
+				}
 				thing.TakeDamage(EquippedMeleeWeapon.Damage, Vector3.zero);
 				if (thing.m_health <= 0)
 				{

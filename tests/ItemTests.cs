@@ -251,4 +251,19 @@ public class ItemTests
 		Assert.Equal(0, Player.CurrentInfluence);
 		Assert.True(boost == null);
 	}
+
+	[Fact]
+	public void ALaunchedPotFliesIntoAFoeHarderWithTheStrongArmsAttachment()
+	{
+		GameManager gameManager = Play.StartRun();
+		Player hero = Hero(gameManager);
+		hero.ConsumedSpirits.Add(new Spirit(new OfTheStrongArm()));
+		Lay(hero, "Containers/Pot", 2f);
+		Enemy grunt = EnemyType.ENEMY_Grunt.Spawn(hero.transform.position + new Vector3(12f, 0.1f, 0f));
+		grunt.GetComponent<EnemyAI>().enabled = false;
+		grunt.DifficultyLevel = 3;
+		Play.Do("wait 0.2", "press Mouse1", "wait 1");
+		Assert.Equal(150, grunt.CurrentHealth);
+		Assert.Empty(Object.FindObjectsOfType(typeof(DynamicObject)));
+	}
 }
