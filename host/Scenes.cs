@@ -163,6 +163,7 @@ public static partial class Scenes
 		player.m_spellCastPoint = hand.transform;
 		player.m_weaponEquipPoint = Child(hero, "WeaponEquipPoint", new Vector3(1f, 1f, 0f)).transform;
 		player.m_startingWeapon = HERO_WEAPONS[System.Array.IndexOf(HEROES, a_name)];
+		player.m_leftHand = Child(hero, "LeftHand", new Vector3(-1f, 1f, 0f)).transform;
 		GameObject indicator = Child(hero, "Indicator", new Vector3(0f, 3f, 0f));
 		indicator.AddComponent<Renderer>();
 		indicator.SetActive(false);

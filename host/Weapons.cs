@@ -49,6 +49,8 @@ public static partial class Scenes
 		Engine.RegisterPrefab("Pickups/Key", () => BuildPickup("Key", Pickup.PickupType.PICKUP_Key));
 		Engine.RegisterPrefab("Pickups/Spirit", () => BuildPickup("Spirit", Pickup.PickupType.PICKUP_Spirit));
 		Engine.RegisterPrefab("Pickups/StatBoost", () => BuildPickup("StatBoost", Pickup.PickupType.PICKUP_StatBoost));
+		Engine.RegisterPrefab("Pickups/Aspect", () => BuildPickup("Aspect", Pickup.PickupType.PICKUP_Aspect));
+		Engine.RegisterPrefab("Pickups/Breath", () => BuildPickup("Breath", Pickup.PickupType.PICKUP_Breath));
 		Engine.RegisterPrefab("Containers/Pot", BuildPot);
 		foreach (LevelManager.LevelType season in System.Enum.GetValues(typeof(LevelManager.LevelType)))
 		{

@@ -40,7 +40,7 @@ public class AgniBreathEffect : MonoBehaviour {
         // forced to 0.
         Vector2 _hit = new Vector2(m_target.transform.position.x, m_target.transform.position.y) + UnityEngine.Random.insideUnitCircle * m_radius;
         Vector3 _hit3 = new Vector3(_hit.x, _hit.y, 0f);
-        SoundManager.PlayOneShotAudioClip(SoundManager.SoundType.SOUND_AgniExplosion);
+        SoundManager.PlayOneShotAudioClip(SoundType.SOUND_AgniExplosion);
         ParticleManager.SpawnAgniExplosionParticle(_hit3);
         Collider[] _targets = Physics.OverlapSphere(_hit3, 15f);
         foreach (Collider _col in _targets)
@@ -49,7 +49,7 @@ public class AgniBreathEffect : MonoBehaviour {
           if (_char != null && FactionManager.IsEnemy(m_target, _char))
           {
             // Each blast deals the owner's total spell power to every enemy within 15 units.
-            _char.TakeDamage(m_target, GenericWeapon.DamageType.DAMAGE_GenericBreath, m_target.GetTotalSpellPower(), 0, Vector3.zero, 0.25f, true, true);
+            _char.TakeDamage(m_target, DamageType.DAMAGE_GenericBreath, m_target.GetTotalSpellPower(), 0, Vector3.zero, 0.25f, true, true);
           }
         }
       }

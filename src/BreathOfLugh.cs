@@ -49,12 +49,12 @@ public class BreathOfLugh : Breath {
           Vector3 _target = _char.collider.bounds.center;
           ParticleManager.SpawnLughHitParticle(_target);
           _char.TakeDamage(a_character,
-              GenericWeapon.DamageType.DAMAGE_GenericBreath,
+              DamageType.DAMAGE_GenericBreath,
               Mathf.RoundToInt(_char.GetTotalMaxHealth() * DAMAGE_PERCENTAGE), 0,
               Vector3.zero, 0.25f, true, true);
           // A random start offset of up to 0.2 seconds staggers the impact sounds when many
           // enemies are hit.
-          SoundManager.PlayOneShotAudioClip(SoundManager.SoundType.SOUND_LughWeaponImpact,
+          SoundManager.PlayOneShotAudioClip(SoundType.SOUND_LughWeaponImpact,
             UnityEngine.Random.Range(0.0f, 0.2f));
         }
       }

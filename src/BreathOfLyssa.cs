@@ -30,7 +30,7 @@ public class BreathOfLyssa : Breath {
       {
         _hand = a_character.transform.position;
       }
-      SoundManager.PlayOneShotAudioClip(SoundManager.SoundType.SOUnD_LyssaBody);
+      SoundManager.PlayOneShotAudioClip(SoundType.SOUnD_LyssaBody);
       // The timed effect lives as a component on the user, so it follows the user's GameObject
       // lifetime.
       LyssaBreathEffect _ec = a_character.gameObject.AddComponent<LyssaBreathEffect>();

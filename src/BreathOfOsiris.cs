@@ -32,7 +32,7 @@ public class BreathOfOsiris : Breath {
       LootManager.GetSpirit(new Vector3(a_character.collider.bounds.max.x, a_character.collider.bounds.max.y, 0f), false, false);
       LootManager.GetSpirit(new Vector3(a_character.collider.bounds.min.x, a_character.collider.bounds.max.y, 0f), false, false);
       // Both spirit drops pass false, false, the same flags for each.
-      SoundManager.PlayOneShotAudioClip(SoundManager.SoundType.SOUND_Win);
+      SoundManager.PlayOneShotAudioClip(SoundType.SOUND_Win);
     }   
   }
 

@@ -26,7 +26,7 @@ public class BreathOfRaijin : Breath {
   {
     if (a_character != null)
     {
-      SoundManager.PlayOneShotAudioClip(SoundManager.SoundType.SOUND_RaiginBody);
+      SoundManager.PlayOneShotAudioClip(SoundType.SOUND_RaiginBody);
       // Only enemies registered in the current module's list are candidates, not everything in
       // range.
       Module _cmod = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().Level.CurrentModule;
@@ -66,10 +66,10 @@ public class BreathOfRaijin : Breath {
             _hand = a_character.transform.position;
           }
           ParticleManager.SpawnRaijinLightning(_hand, a_character.AilmentParticleSpawnPoint.gameObject);
-          SoundManager.PlayOneShotAudioClip(SoundManager.SoundType.SOUND_RaijinZap);
+          SoundManager.PlayOneShotAudioClip(SoundType.SOUND_RaijinZap);
           // The chain starts at the nearest enemy, and the search radius is set before Initialize
           // so it is in place when the chain begins.
-          RaijinChain _chain = (Instantiate(s_chainObject, _nearest.transform.position, Quaternion.identity) as GameObject).GetComponent<RaijinChain>();
+          RaijinChain _chain = (Object.Instantiate(s_chainObject, _nearest.transform.position, Quaternion.identity) as GameObject).GetComponent<RaijinChain>();
           _chain.m_chainSearchRadius = SEARCH_RADIUS;
           _chain.Initialize(a_character, _nearest, CHAIN_DAMAGE);
         }

@@ -31,8 +31,8 @@ public class BreathOfSerket : Breath {
         _hand = a_character.transform.position;
       }
       // Both sounds start together; neither has a delay.
-      SoundManager.PlayOneShotAudioClip(SoundManager.SoundType.SOUND_EggBreak);
-      SoundManager.PlayOneShotAudioClip(SoundManager.SoundType.SOUND_SerketBreath);
+      SoundManager.PlayOneShotAudioClip(SoundType.SOUND_EggBreak);
+      SoundManager.PlayOneShotAudioClip(SoundType.SOUND_SerketBreath);
       SerketBreathEffect _ec = a_character.gameObject.AddComponent<SerketBreathEffect>();
       // The faction is passed so the flies side with whoever used the breath, player or not.
       _ec.Initialize(_hand, NUM_FLIES_TO_SPAWN, a_character.Faction);

@@ -23,7 +23,7 @@ public class BreathOfShamash : Breath {
     if (a_character != null && a_character is Player)
     {
       ParticleManager.SpawnShamashBreathParticle(a_character.collider.bounds.center, a_character.AilmentParticleSpawnPoint.gameObject);
-      SoundManager.PlayOneShotAudioClip(SoundManager.SoundType.SOUND_ShamashBreath);
+      SoundManager.PlayOneShotAudioClip(SoundType.SOUND_ShamashBreath);
       (a_character as Player).SetInvulnerable();
       ShamashBreathEffect _ec = a_character.gameObject.AddComponent<ShamashBreathEffect>();
       _ec.Initialize(INVULNERABLE_TIME);

@@ -75,6 +75,6 @@ public class BreathOfSkadi : Breath {
   }
 
   public void PlayUseBreathSFX() {
-    SoundManager.PlayOneShotAudioClip(SoundManager.SoundType.SOUND_SkadiSword);
+    SoundManager.PlayOneShotAudioClip(SoundType.SOUND_SkadiSword);
   }
 }

@@ -29,10 +29,10 @@ public class BreathOfTiamat : Breath {
       }
       // The three grunt sounds are staggered at 0, 0.06 and 0.12 seconds so they do not all play
       // at once.
-      SoundManager.PlayOneShotAudioClip(SoundManager.SoundType.SOUND_TimatWave);
-      SoundManager.PlayOneShotAudioClip(SoundManager.SoundType.SOUND_GruntDeath);
-      SoundManager.PlayOneShotAudioClip(SoundManager.SoundType.SOUND_GruntDeath, 0.06f);
-      SoundManager.PlayOneShotAudioClip(SoundManager.SoundType.SOUND_GruntHurt, 0.12f);
+      SoundManager.PlayOneShotAudioClip(SoundType.SOUND_TimatWave);
+      SoundManager.PlayOneShotAudioClip(SoundType.SOUND_GruntDeath);
+      SoundManager.PlayOneShotAudioClip(SoundType.SOUND_GruntDeath, 0.06f);
+      SoundManager.PlayOneShotAudioClip(SoundType.SOUND_GruntHurt, 0.12f);
       TiamatBreathEffect _ec = a_character.gameObject.AddComponent<TiamatBreathEffect>();
       // The faction is passed so the summoned grunts fight for the user's side.
       _ec.Initialize(_hand, NUM_GRUNTS_TO_SPAWN, a_character.Faction);

@@ -30,7 +30,7 @@ public class BreathOfTlaloc : Breath {
     {
       // Raising the spawn point by half the height, 7 units, puts the storm's bottom edge at the
       // user's feet.
-      TlalocWeaponRain _rain = (Instantiate(s_storm,
+      TlalocWeaponRain _rain = (Object.Instantiate(s_storm,
         a_character.transform.position + (Vector3.up * (0.5f * STORM_SIZE.y)), Quaternion.identity) as GameObject).GetComponent<TlalocWeaponRain>();
       _rain.Initialize(a_character, STORM_LIFETIME, STORM_DAMAGE, STORM_SIZE);
     }   

@@ -29,7 +29,7 @@ public class BreathOfZephyrus : Breath {
         _hand = a_character.transform.position;
       }
       ParticleManager.SpawnZephyrusBreathParticle(_hand);
-      SoundManager.PlayOneShotAudioClip(SoundManager.SoundType.SOUND_ZephyrusSword);
+      SoundManager.PlayOneShotAudioClip(SoundType.SOUND_ZephyrusSword);
       Collider[] _characters = Physics.OverlapSphere(_hand, EFFECT_RADIUS);
       foreach(Collider _col in _characters)
       {
@@ -40,7 +40,7 @@ public class BreathOfZephyrus : Breath {
           // Zero damage: only the knockback vector applies, 100 units along the direction away
           // from the user.
           _char.TakeDamage(a_character,
-              GenericWeapon.DamageType.DAMAGE_GenericBreath,
+              DamageType.DAMAGE_GenericBreath,
               0, 0,
               (_char.transform.position - a_character.transform.position).normalized * LAUNCH_FORCE,
               0.25f, true, true);

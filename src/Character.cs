@@ -50,6 +50,9 @@ public class Character : MonoBehaviour
 	protected int m_maxStagger = 100;
 	protected bool m_resistsFlinching;
 	protected bool m_isBoss;
+	protected int m_weaponAspectSlots;
+	protected int m_playerAspectSlots;
+	protected int m_spellAspectSlots;
 
 	private const float STAGGER_TIME = 1.0f;
 	/// <summary>
@@ -65,6 +68,11 @@ public class Character : MonoBehaviour
 	private bool m_spiritBuffsEnabled = true;
 	private float m_powerChargeAmount;
 	private List<StatBoost> m_statBoosts = new List<StatBoost>();
+	private Aspect[] m_weaponAspects = new Aspect[0];
+	private Aspect[] m_playerAspects = new Aspect[0];
+	private Aspect[] m_spellAspects = new Aspect[0];
+	private float m_spellBuffUntil;
+	private float m_meleeBuffUntil;
 	private float m_invulnerableUntil;
 	private int m_currentStagger;
 	private bool m_isStaggered;
@@ -84,6 +92,92 @@ public class Character : MonoBehaviour
 	{
 		m_currentHealth = GetTotalMaxHealth();
 		m_currentMana = GetTotalMaxMana();
+		m_weaponAspects = new Aspect[m_weaponAspectSlots];
+		m_playerAspects = new Aspect[m_playerAspectSlots];
+		m_spellAspects = new Aspect[m_spellAspectSlots];
+	}
+
+	/// <summary>
+	/// The aspects in the slots of kind a_slot: those of the weapon, of the character himself or of
+	/// his spell.
+	/// </summary>
+	public Aspect[] Aspects(Aspect.AspectDefinitionType a_slot)
+	{
+		return a_slot == Aspect.AspectDefinitionType.DEFINITION_Weapon ? m_weaponAspects : a_slot == Aspect.AspectDefinitionType.DEFINITION_Spell ? m_spellAspects : m_playerAspects;
+	}
+
+	/// <summary>
+	/// Takes a_aspect into a free slot of kind a_slot, or into slot a_replace in place of the one
+	/// there; false when no slot of that kind is free and none is named.
+	/// </summary>
+	public bool EquipAspect(Aspect a_aspect, Aspect.AspectDefinitionType a_slot, int a_replace = -1)
+	{
+		Aspect[] slots = Aspects(a_slot);
+		int index = a_replace >= 0 ? a_replace : System.Array.IndexOf(slots, null);
+		if (index < 0 || index >= slots.Length)
+		{
+			return false;
+		}
+		if (slots[index] != null && a_slot == Aspect.AspectDefinitionType.DEFINITION_Player)
+		{
+			slots[index].OnPlayerUnEquip(this);
+		}
+		slots[index] = a_aspect;
+		if (a_slot == Aspect.AspectDefinitionType.DEFINITION_Player)
+		{
+			a_aspect.OnPlayerEquip(this);
+		}
+		return true;
+	}
+
+	/// <summary>
+	/// The character's spells do twice their damage for a_time seconds.
+	/// </summary>
+	public void GiveHachimanSpellBuffEffect(float a_time)
+	{
+		m_spellBuffUntil = Time.time + a_time;
+		SoundManager.PlayOneShotAudioClip(SoundType.SOUND_HachimanSpellUp);
+	}
+
+	/// <summary>
+	/// The character's melee blows do twice their damage for a_time seconds.
+	/// </summary>
+	public void GiveHachimanWeaponBuffEffect(float a_time)
+	{
+		m_meleeBuffUntil = Time.time + a_time;
+		SoundManager.PlayOneShotAudioClip(SoundType.SOUND_HachimanMeleeUp);
+	}
+
+	/// <summary>
+	/// What the character's spell damage is multiplied by now.
+	/// </summary>
+	public int SpellDamageFactor
+	{
+		get
+		{
+			return Time.time < m_spellBuffUntil ? 2 : 1;
+		}
+	}
+
+	public int MeleeDamageFactor
+	{
+		get
+		{
+			return Time.time < m_meleeBuffUntil ? 2 : 1;
+		}
+	}
+
+	/// <summary>
+	/// a_aspect leaves the character's own slots.
+	/// </summary>
+	public void UnequipPlayerAspect(Aspect a_aspect)
+	{
+		int index = System.Array.IndexOf(m_playerAspects, a_aspect);
+		if (index >= 0)
+		{
+			m_playerAspects[index] = null;
+			a_aspect.OnPlayerUnEquip(this);
+		}
 	}
 
 	/// <summary>
@@ -121,6 +215,14 @@ public class Character : MonoBehaviour
 		{
 			Killed(a_momentum);
 		}
+	}
+
+	/// <summary>
+	/// No hit lands for a_time seconds.
+	/// </summary>
+	protected void MakeInvulnerable(float a_time)
+	{
+		m_invulnerableUntil = Time.time + a_time;
 	}
 
 	/// <summary>
@@ -607,6 +709,38 @@ public class Character : MonoBehaviour
 		get
 		{
 			return m_slowModifier;
+		}
+	}
+
+	public Aspect[] PlayerAspects
+	{
+		get
+		{
+			return m_playerAspects;
+		}
+	}
+
+	public int WeaponAspectSlots
+	{
+		get
+		{
+			return m_weaponAspectSlots;
+		}
+	}
+
+	public int PlayerAspectSlots
+	{
+		get
+		{
+			return m_playerAspectSlots;
+		}
+	}
+
+	public int SpellAspectSlots
+	{
+		get
+		{
+			return m_spellAspectSlots;
 		}
 	}
 

@@ -125,6 +125,10 @@ public class Enemy : Character
 			{
 				LootManager.GetQuarterHeart(collider.bounds.center, false, false);
 			}
+			foreach (Aspect aspect in m_lastAttacker.EquippedAspects(Aspect.AspectDefinitionType.DEFINITION_Player))
+			{
+				aspect.OnEnemyDeath(m_lastAttacker, this);
+			}
 		}
 		ParticleManager.SpawnEnemyPoofParticle(transform.position);
 		return base.Killed(a_momentum);

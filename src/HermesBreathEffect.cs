@@ -50,9 +50,9 @@ public class HermesBreathEffect : MonoBehaviour {
               if (_playSound)
               {
                 _playSound = false;
-                SoundManager.PlayOneShotAudioClip(SoundManager.SoundType.SOUND_HermesSword);
-                SoundManager.PlayOneShotAudioClip(SoundManager.SoundType.SOUND_PlayerMeleeSwing);
-                SoundManager.PlayOneShotAudioClip(SoundManager.SoundType.SOUND_PlayerWeaponHit);
+                SoundManager.PlayOneShotAudioClip(SoundType.SOUND_HermesSword);
+                SoundManager.PlayOneShotAudioClip(SoundType.SOUND_PlayerMeleeSwing);
+                SoundManager.PlayOneShotAudioClip(SoundType.SOUND_PlayerWeaponHit);
               }
               m_owner.MeleeDamage(_char, 0, 1);
               ParticleManager.SpawnHermesWeapon(_char.collider.bounds.center + Vector3.left * 5f);

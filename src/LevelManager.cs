@@ -42,11 +42,12 @@ public class LevelManager
 	private const string TUTORIAL_PREFAB = "Modules/Tutorial";
 	private const string SHOP_PREFAB = "Modules/Shop";
 	/// <summary>
-	/// What the shop's wares cost in influence: a scroll, a stat boost, a heart more.
+	/// What the shop's wares cost in influence: a scroll, a stat boost, a heart more, a breath.
 	/// </summary>
 	private const int SCROLL_PRICE = 30;
 	private const int STAT_BOOST_PRICE = 20;
 	private const int HEART_PRICE = 15;
+	private const int BREATH_PRICE = 25;
 
 	private const float SEASON_MESSAGE_DELAY = 1.5f;
 
@@ -190,6 +191,7 @@ public class LevelManager
 			if (next.IsTreasureRoom)
 			{
 				LootManager.GetSpirit(next.GetSpawnPosition(Direction.DIRECTION_None), true, true);
+				LootManager.GetAspect(new AspectOfFortuna(), next.GetSpawnPosition(Direction.DIRECTION_None) + Vector3.right * 4.0f, true, true);
 			}
 			if (next.IsShopRoomEntrance)
 			{
@@ -197,6 +199,7 @@ public class LevelManager
 				LootManager.GetSpell(wares + Vector3.right * 4.0f, true, true).m_price = SCROLL_PRICE;
 				LootManager.GetStatBoost(wares + Vector3.right * 8.0f, true, true).m_price = STAT_BOOST_PRICE;
 				LootManager.GetMaxHealthUpHeart(wares + Vector3.right * 12.0f, true, true).m_price = HEART_PRICE;
+				LootManager.GetBreath(wares + Vector3.right * 16.0f, true, true).m_price = BREATH_PRICE;
 			}
 		}
 	}

@@ -103,8 +103,55 @@ public static class LootManager
 		return Place("Spells/" + s_lootSpells[Random.Range(0, s_lootSpells.Length)], a_position, a_dissolveIn, a_persistent);
 	}
 
+	public static void GetAgni(Vector3 a_position, bool a_dissolveIn, bool a_persistent)
+	{
+		GetAspect(new AspectOfAgni(), a_position, a_dissolveIn, a_persistent);
+	}
+
 	public static void GetHachiman(Vector3 a_position, bool a_dissolveIn, bool a_persistent)
 	{
+		GetAspect(new AspectOfHachiman(), a_position, a_dissolveIn, a_persistent);
+	}
+
+	public static void GetHermes(Vector3 a_position, bool a_dissolveIn, bool a_persistent)
+	{
+		GetAspect(new AspectOfHermes(), a_position, a_dissolveIn, a_persistent);
+	}
+
+	public static void GetSkadi(Vector3 a_position, bool a_dissolveIn, bool a_persistent)
+	{
+		GetAspect(new AspectOfSkadi(), a_position, a_dissolveIn, a_persistent);
+	}
+
+	/// <summary>
+	/// a_aspect, for the slots of a kind chosen at random.
+	/// </summary>
+	public static Pickup GetAspect(Aspect a_aspect, Vector3 a_position, bool a_dissolveIn, bool a_persistent)
+	{
+		Pickup pickup = Place("Pickups/Aspect", a_position, a_dissolveIn, a_persistent);
+		pickup.Aspect = a_aspect;
+		pickup.m_aspectSlot = (Aspect.AspectDefinitionType)Random.Range((int)Aspect.AspectDefinitionType.DEFINITION_Weapon, (int)Aspect.AspectDefinitionType.DEFINITION_Max);
+		return pickup;
+	}
+
+	/// <summary>
+	/// A god's breath, of a kind chosen at random as Fortuna's breath chooses one.
+	/// </summary>
+	public static Pickup GetBreath(Vector3 a_position, bool a_dissolveIn, bool a_persistent)
+	{
+		System.Type type = null;
+		while (type == null)
+		{
+			type = System.Type.GetType("BreathOf" + ((Breath.BreathType)Random.Range((int)Breath.BreathType.BREATH_None + 1, (int)Breath.BreathType.BREATH_Max)).ToString().Substring("BREATH_".Length));
+		}
+		return GetBreath(a_position, (Breath)System.Activator.CreateInstance(type), a_persistent);
+	}
+
+	public static Pickup GetBreath(Vector3 a_position, Breath a_breath, bool a_persistent)
+	{
+		Pickup pickup = Place("Pickups/Breath", a_position, false, a_persistent);
+		pickup.Breath = a_breath;
+		return pickup;
 	}
 
 	/// <summary>

@@ -43,7 +43,14 @@ public class Pickup : MonoBehaviour
 	/// </summary>
 	public int m_price;
 
+	/// <summary>
+	/// The slots an aspect goes into: the weapon's, the hero's own or his spell's.
+	/// </summary>
+	public Aspect.AspectDefinitionType m_aspectSlot = Aspect.AspectDefinitionType.DEFINITION_Weapon;
+
 	private WeaponAttachment m_attachment;
+	private Aspect m_aspect;
+	private Breath m_breath;
 	private StatBoost m_statBoost;
 	private bool m_dissolveIn;
 
@@ -121,6 +128,26 @@ public class Pickup : MonoBehaviour
 				gameManager.GUI.SendMessageText(m_attachment.GetShortDescription(), true);
 				page = Page("PAGE_SpiritOf" + m_attachment.Type.ToString().Substring("ATTACHMENT_".Length));
 				break;
+			case PickupType.PICKUP_Aspect:
+				// Fortuna's turns into another god's as it is taken.
+				Aspect gift = m_aspect is AspectOfFortuna ? (m_aspect as AspectOfFortuna).GetRandomAspect() ?? m_aspect : m_aspect;
+				if (!a_hero.EquipAspect(gift, m_aspectSlot))
+				{
+					gameManager.GUI.SendMessageText(Localize.String("No free slot for it"), true);
+					return;
+				}
+				gameManager.EquippedAspectThisRun = true;
+				gameManager.GUI.SendMessageText(gift.GetAspectNameInfo(), true);
+				page = gift.Type.ConvertToJournalPage();
+				break;
+			case PickupType.PICKUP_Breath:
+				if (a_hero.EquippedBreath != null)
+				{
+					LootManager.GetBreath(transform.position, a_hero.EquippedBreath, true);
+				}
+				a_hero.EquippedBreath = m_breath;
+				page = Page("PAGE_BreathOf" + m_breath.Type.ToString().Substring("BREATH_".Length));
+				break;
 			case PickupType.PICKUP_StatBoost:
 				a_hero.AddStatBoost(m_statBoost);
 				gameManager.GUI.SendMessageText(StatBoost.GetItemText(m_statBoost.Type), true);
@@ -141,7 +168,13 @@ public class Pickup : MonoBehaviour
 				{
 					a_hero.RaiseMaxHealth(m_amount);
 				}
-				a_hero.AdjustHealth(m_amount);
+				// The hero's aspects may make a heart heal more.
+				int heal = m_amount;
+				foreach (Aspect aspect in a_hero.EquippedAspects(Aspect.AspectDefinitionType.DEFINITION_Player))
+				{
+					aspect.OnHealthPickup(transform.position, m_amount, ref heal);
+				}
+				a_hero.AdjustHealth(heal);
 				SoundManager.PlayOneShotAudioClip(m_amount >= HeartPiece.MAX_PLAYER_HEART ? SoundType.SOUND_WholeHealthPickup : SoundType.SOUND_HalfHealthPickup);
 				break;
 			case PickupType.PICKUP_Armor:
@@ -193,6 +226,10 @@ public class Pickup : MonoBehaviour
 				return Localize.String("Spirit") + m_attachment.GetSuffix();
 			case PickupType.PICKUP_StatBoost:
 				return Localize.String("Stat Boost");
+			case PickupType.PICKUP_Aspect:
+				return m_aspect.GetAspectNameInfo();
+			case PickupType.PICKUP_Breath:
+				return m_breath.GetName();
 			default:
 				return Localize.String("Heart");
 		}
@@ -213,6 +250,12 @@ public class Pickup : MonoBehaviour
 				return m_attachment.GetShortDescription();
 			case PickupType.PICKUP_StatBoost:
 				return StatBoost.GetItemText(m_statBoost.Type);
+			case PickupType.PICKUP_Aspect:
+				return m_aspectSlot == Aspect.AspectDefinitionType.DEFINITION_Weapon ? Localize.String("Weapon:") + " " + m_aspect.GetAspectWeaponInfo() :
+					m_aspectSlot == Aspect.AspectDefinitionType.DEFINITION_Spell ? Localize.String("Spell:") + " " + m_aspect.GetAspectSpellInfo() :
+					Localize.String("Player:") + " " + m_aspect.GetAspectPlayerInfo();
+			case PickupType.PICKUP_Breath:
+				return m_breath.GetShortDescription();
 			default:
 				return m_raisesMaxHealth ? Localize.String("Max health up!") : Localize.String("Heals");
 		}
@@ -272,6 +315,25 @@ public class Pickup : MonoBehaviour
 		set
 		{
 			m_attachment = value;
+		}
+	}
+
+	/// <summary>
+	/// The god's aspect, for an aspect.
+	/// </summary>
+	public Aspect Aspect
+	{
+		set
+		{
+			m_aspect = value;
+		}
+	}
+
+	public Breath Breath
+	{
+		set
+		{
+			m_breath = value;
 		}
 	}
 

@@ -52,6 +52,11 @@ public class Player : Character
 	public Transform m_spellCastPoint;
 
 	/// <summary>
+	/// Where the hero's breaths leave his hand.
+	/// </summary>
+	public Transform m_leftHand;
+
+	/// <summary>
 	/// The weapon the hero starts a run with.
 	/// </summary>
 	public Weapon.WeaponType m_startingWeapon = Weapon.WeaponType.TYPE_Generic;
@@ -63,9 +68,6 @@ public class Player : Character
 
 	protected PlayerType m_playerType;
 	protected Texture2D m_characterPortrait;
-	protected int m_weaponAspectSlots;
-	protected int m_playerAspectSlots;
-	protected int m_spellAspectSlots;
 	protected int m_knockbackBoost;
 	protected int m_luck;
 	protected int m_totalJumps = 1;
@@ -84,6 +86,7 @@ public class Player : Character
 	private const float HIT_TIME = 0.25f;
 	private const float SPELL_CAST_TIME = 0.15f;
 	private const float SPELL_RECOVER_TIME = 0.2f;
+	private const float USE_ITEM_TIME = 0.3f;
 	/// <summary>
 	/// How far ahead of him a dashing hero finds what he passes through.
 	/// </summary>
@@ -158,6 +161,10 @@ public class Player : Character
 				EndAttack();
 			}
 		}
+		else if (state == CharacterStateMachine.CharacterState.STATE_UseItem && m_stateTimer >= USE_ITEM_TIME)
+		{
+			EndAttack();
+		}
 		else if (state == CharacterStateMachine.CharacterState.STATE_SpellCast && m_stateTimer >= SPELL_CAST_TIME)
 		{
 			StateMachine.ChangeState(CharacterStateMachine.CharacterState.STATE_SpellCastRecover);
@@ -190,7 +197,7 @@ public class Player : Character
 	/// </summary>
 	public override void TakeDamage(object a_damageSource, DamageType a_type, int a_damageAmount, int a_staggerAmount, Vector3 a_momentum, float a_hitTime, bool a_causeFlinch = true, bool a_causeAirFlinch = true)
 	{
-		if (IsDashing || (StateMachine.InSpellState && a_type.CanParryProjectile() && AttachmentsTotal(attachment => attachment.EvadeProjectiles() ? 1.0f : 0.0f) > 0.0f))
+		if (IsDashing || GetComponent<ShamashBreathEffect>() != null || (StateMachine.InSpellState && a_type.CanParryProjectile() && AttachmentsTotal(attachment => attachment.EvadeProjectiles() ? 1.0f : 0.0f) > 0.0f))
 		{
 			return;
 		}
@@ -198,6 +205,13 @@ public class Player : Character
 		{
 			Parried(a_damageSource);
 			return;
+		}
+		foreach (Aspect aspect in EquippedAspects(Aspect.AspectDefinitionType.DEFINITION_Player))
+		{
+			if (aspect.DodgeAttack())
+			{
+				return;
+			}
 		}
 		bool flinches = AttachmentsTotal(attachment => attachment.RemoveInvulnerableFlinch() ? 1.0f : 0.0f) == 0.0f;
 		m_invulnerableTime = INVULNERABLE_TIME + AttachmentsTotal(attachment => attachment.InvulnerableTimeModifier());
@@ -208,6 +222,10 @@ public class Player : Character
 			foreach (WeaponAttachment attachment in Attachments())
 			{
 				attachment.OnDamaged(this, health - CurrentHealth - CurrentArmorHealth, collider.bounds.center);
+			}
+			foreach (Aspect aspect in EquippedAspects(Aspect.AspectDefinitionType.DEFINITION_Player))
+			{
+				aspect.PlayerHit(this);
 			}
 		}
 	}
@@ -281,7 +299,27 @@ public class Player : Character
 
 	public int GetTotalJumps()
 	{
-		return m_totalJumps + Mathf.RoundToInt(AttachmentsTotal(attachment => attachment.AdditionalJumps()));
+		int jumps = m_totalJumps + Mathf.RoundToInt(AttachmentsTotal(attachment => attachment.AdditionalJumps()));
+		foreach (Aspect aspect in EquippedAspects(Aspect.AspectDefinitionType.DEFINITION_Player))
+		{
+			jumps += aspect.IncreasedJumps();
+		}
+		return jumps;
+	}
+
+	/// <summary>
+	/// Whether the map shows the hero where the level's special rooms are.
+	/// </summary>
+	public override bool ShowLocationOfSpecialRooms()
+	{
+		foreach (Aspect aspect in EquippedAspects(Aspect.AspectDefinitionType.DEFINITION_Player))
+		{
+			if (aspect.ShowLocationOfSpecialRooms())
+			{
+				return true;
+			}
+		}
+		return false;
 	}
 
 	/// <summary>
@@ -312,7 +350,12 @@ public class Player : Character
 	public void CastSpell(Vector3 a_direction)
 	{
 		CurrentMana -= GetTotalSpellCost();
-		StartCoroutine("SpawnSpellProjectiles", new SpawnProjectileParameter(a_direction, SpellCastPoint.position, false, false));
+		bool mirror = false;
+		foreach (Aspect aspect in EquippedAspects(Aspect.AspectDefinitionType.DEFINITION_Spell))
+		{
+			mirror |= aspect.MirrorSpell();
+		}
+		StartCoroutine("SpawnSpellProjectiles", new SpawnProjectileParameter(a_direction, SpellCastPoint.position, false, mirror));
 	}
 
 	/// <summary>
@@ -432,6 +475,10 @@ public class Player : Character
 		{
 			StateMachine.ChangeState((a_air ? CharacterStateMachine.CharacterState.STATE_MeleeAirComboOne : CharacterStateMachine.CharacterState.STATE_MeleeComboOne) + swing);
 			weapon.WeaponSwung(this);
+			foreach (Aspect aspect in EquippedAspects(Aspect.AspectDefinitionType.DEFINITION_Weapon))
+			{
+				aspect.WeaponSwung(this);
+			}
 			SoundManager.PlayOneShotAudioClip(SoundType.SOUND_PlayerMeleeSwing);
 			Blink(weapon);
 		}
@@ -629,11 +676,36 @@ public class Player : Character
 	{
 		float force = (a_swingNum + 1 >= EquippedMeleeWeapon.MaxComboSwings ? Weapon.MIN_COMBO_FINISH_KNOCKBACK_FORCE : KNOCKBACK) + m_knockbackBoost;
 		WeaponHit(a_target, 1.0f, Vector3.right * (Forward == ForwardDirection.FORWARD_Right ? 1.0f : -1.0f) * a_swingForward * force);
+		if (a_swingNum + 1 >= EquippedMeleeWeapon.MaxComboSwings)
+		{
+			foreach (Aspect aspect in EquippedAspects(Aspect.AspectDefinitionType.DEFINITION_Weapon))
+			{
+				aspect.WeaponHitOnComboFinish(a_target, this);
+			}
+		}
+	}
+
+	/// <summary>
+	/// The aspects in the slots of kind a_slot, the empty slots left out; none while the hero's
+	/// aspects are held back.
+	/// </summary>
+	public List<Aspect> EquippedAspects(Aspect.AspectDefinitionType a_slot)
+	{
+		List<Aspect> aspects = new List<Aspect>();
+		foreach (Aspect aspect in Aspects(a_slot))
+		{
+			if (aspect != null)
+			{
+				aspects.Add(aspect);
+			}
+		}
+		return aspects;
 	}
 
 	/// <summary>
 	/// The weapon's damage and stagger, times a_power and raised by the hero's melee power, a
-	/// critical blow twice as hard; then the weapon's and the attachments' hit effects.
+	/// critical blow twice as hard, and as the weapon's and his own aspects change it; then the
+	/// weapon's, the attachments' and the aspects' hit effects.
 	/// </summary>
 	private void WeaponHit(Character a_target, float a_power, Vector3 a_momentum)
 	{
@@ -650,7 +722,25 @@ public class Player : Character
 		{
 			damage *= 2;
 		}
+		damage *= MeleeDamageFactor;
+		int baseDamage = damage;
+		foreach (Aspect aspect in EquippedAspects(Aspect.AspectDefinitionType.DEFINITION_Weapon))
+		{
+			aspect.WeaponHit(a_target, this, baseDamage, ref damage);
+		}
+		foreach (Aspect aspect in EquippedAspects(Aspect.AspectDefinitionType.DEFINITION_Player))
+		{
+			aspect.DamageBuff(this, baseDamage, ref damage);
+		}
 		a_target.TakeDamage(this, DamageType.DAMAGE_Melee, damage, stagger, a_momentum, HIT_TIME);
+		foreach (Aspect aspect in EquippedAspects(Aspect.AspectDefinitionType.DEFINITION_Weapon))
+		{
+			aspect.WeaponHitAfterDamage(a_target, this, baseDamage, ref damage);
+			if (a_momentum.y > 0.0f)
+			{
+				aspect.WeaponHitOnLaunch(a_target);
+			}
+		}
 		weapon.WeaponHit(this, a_target);
 		weapon.MakeEnemyBleed(this, a_target);
 		foreach (WeaponAttachment attachment in Attachments())
@@ -804,6 +894,10 @@ public class Player : Character
 				{
 					attachment.OnDashHit(this, other);
 				}
+				foreach (Aspect aspect in EquippedAspects(Aspect.AspectDefinitionType.DEFINITION_Player))
+				{
+					aspect.OnDashHit(this, other);
+				}
 			}
 		}
 	}
@@ -823,17 +917,41 @@ public class Player : Character
 
 	private void Dash(ForwardDirection a_direction, CharacterStateMachine.CharacterState a_state)
 	{
-		if (m_currentDashNum >= m_totalDashes + Mathf.RoundToInt(AttachmentsTotal(attachment => attachment.AdditionalDashes())))
+		int dashes = m_totalDashes + Mathf.RoundToInt(AttachmentsTotal(attachment => attachment.AdditionalDashes()));
+		foreach (Aspect aspect in EquippedAspects(Aspect.AspectDefinitionType.DEFINITION_Player))
+		{
+			dashes += aspect.IncreaseDashes();
+		}
+		if (m_currentDashNum >= dashes)
 		{
 			return;
 		}
 		m_currentDashNum++;
 		Forward = a_direction;
 		StateMachine.ChangeState(a_state);
+		foreach (Aspect aspect in EquippedAspects(Aspect.AspectDefinitionType.DEFINITION_Player))
+		{
+			aspect.OnDash(this, a_direction);
+		}
 	}
 
+	/// <summary>
+	/// The breath held is used up: its effect, its short text in the message box.
+	/// </summary>
 	public void UseItem()
 	{
+		Breath breath = m_equippedBreath;
+		m_equippedBreath = null;
+		breath.UseItem(this);
+		GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().GUI.SendMessageText(breath.GetShortDescription(), true);
+	}
+
+	/// <summary>
+	/// The hero takes no hit for a while, as after one.
+	/// </summary>
+	public void SetInvulnerable()
+	{
+		MakeInvulnerable(INVULNERABLE_TIME);
 	}
 
 	/// <summary>
@@ -901,30 +1019,6 @@ public class Player : Character
 		}
 	}
 
-	public int WeaponAspectSlots
-	{
-		get
-		{
-			return m_weaponAspectSlots;
-		}
-	}
-
-	public int PlayerAspectSlots
-	{
-		get
-		{
-			return m_playerAspectSlots;
-		}
-	}
-
-	public int SpellAspectSlots
-	{
-		get
-		{
-			return m_spellAspectSlots;
-		}
-	}
-
 	public Texture2D ParticleTexture
 	{
 		get
@@ -987,6 +1081,10 @@ public class Player : Character
 		get
 		{
 			return m_equippedBreath;
+		}
+		set
+		{
+			m_equippedBreath = value;
 		}
 	}
 }

@@ -56,6 +56,18 @@ public static class SoundManager
 		s_bgmSource.Stop();
 	}
 
+	/// <summary>
+	/// The sound a_type on a source of its own, which its caller can loop and stop; the source
+	/// goes when the scene does.
+	/// </summary>
+	public static AudioSource PlayInterruptibleAudioClip(SoundType a_type)
+	{
+		AudioSource source = new GameObject("Sound " + a_type).AddComponent<AudioSource>();
+		source.clip = Clip(a_type);
+		source.Play();
+		return source;
+	}
+
 	public static void PlayOneShotAudioClip(SoundType a_type)
 	{
 		PlayOneShotAudioClip(a_type, 1.0f);

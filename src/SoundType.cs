@@ -85,4 +85,8 @@ public enum SoundType
 	SOUND_BarrelExplode,
 	SOUND_BreakPot,
 	SOUND_MenuConfirm,
+	SOUND_GruntDeath,
+	SOUND_LughWeaponImpact,
+	SOUND_PlayerWeaponHit,
+	SOUND_SerketBreath,
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -88,7 +89,40 @@ public class SpellMovement : MonoBehaviour
 				m_stopTime = (a_spell as Spell_Stopper).m_stopTime;
 				break;
 		}
-		Destroy(gameObject, a_spell.Lifetime * lifetime);
+		Player player = a_caster as Player;
+		float added = 0.0f;
+		if (player != null && a_type != Spell.SpellType.SPELL_SpawnedBullet)
+		{
+			foreach (Aspect aspect in player.EquippedAspects(Aspect.AspectDefinitionType.DEFINITION_Spell))
+			{
+				aspect.SpellCast(this);
+				added += aspect.IncreasedLifetime();
+			}
+		}
+		Destroy(gameObject, a_spell.Lifetime * lifetime + added);
+	}
+
+	/// <summary>
+	/// The caster's spell aspects, for a hero's spell.
+	/// </summary>
+	private List<Aspect> SpellAspects()
+	{
+		Player player = m_caster as Player;
+		return player == null ? new List<Aspect>() : player.EquippedAspects(Aspect.AspectDefinitionType.DEFINITION_Spell);
+	}
+
+	/// <summary>
+	/// Gone, at its end or where it struck: the caster's spell aspects hear of it.
+	/// </summary>
+	void OnDestroy()
+	{
+		if (m_spell != null)
+		{
+			foreach (Aspect aspect in SpellAspects())
+			{
+				aspect.SpellDestroyed(this, m_caster);
+			}
+		}
 	}
 
 	private void Boomerang(float a_time, float a_turns)
@@ -145,6 +179,10 @@ public class SpellMovement : MonoBehaviour
 	{
 		Player player = m_caster as Player;
 		float angle = player == null ? 0.0f : player.AttachmentsTotal(attachment => attachment.SpellMagnetAngle());
+		foreach (Aspect aspect in SpellAspects())
+		{
+			angle += aspect.MagnetAngle();
+		}
 		if (angle <= 0.0f || m_velocity == Vector3.zero)
 		{
 			return;
@@ -205,7 +243,15 @@ public class SpellMovement : MonoBehaviour
 				}
 			}
 			Hit(character);
-			Impact();
+			// A spell an aspect makes pierce flies on through its foes.
+			foreach (Aspect aspect in SpellAspects())
+			{
+				m_hit &= !aspect.Pierces();
+			}
+			if (m_hit)
+			{
+				Impact();
+			}
 		}
 		else if (a_other.tag.Contains("Boundary") || a_other.CompareTag("Seasonal"))
 		{
@@ -235,7 +281,17 @@ public class SpellMovement : MonoBehaviour
 		{
 			damage += Mathf.RoundToInt(player.AttachmentsTotal(attachment => attachment.GetSpellDamageBoost(player)));
 		}
-		a_character.TakeDamage(m_caster, DamageType.DAMAGE_Spell, damage, m_spell.StaggerDamage, m_direction * KNOCKBACK, HIT_TIME);
+		if (m_caster != null)
+		{
+			damage *= m_caster.SpellDamageFactor;
+		}
+		int stagger = m_spell.StaggerDamage;
+		Vector3 momentum = m_direction * KNOCKBACK;
+		foreach (Aspect aspect in SpellAspects())
+		{
+			aspect.SpellHit(this, a_character.gameObject, ref damage, ref stagger, ref momentum);
+		}
+		a_character.TakeDamage(m_caster, DamageType.DAMAGE_Spell, damage, stagger, momentum, HIT_TIME);
 		if (player != null)
 		{
 			foreach (WeaponAttachment attachment in player.Attachments())

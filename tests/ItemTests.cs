@@ -233,7 +233,7 @@ public class ItemTests
 			RunTests.Walk(gameManager, side);
 		}
 		Pickup[] wares = System.Array.FindAll(System.Array.ConvertAll(Object.FindObjectsOfType(typeof(Pickup)), found => (Pickup)found), ware => ware.m_price > 0);
-		Assert.Equal(3, wares.Length);
+		Assert.Equal(4, wares.Length);
 		Pickup scroll = System.Array.Find(wares, ware => ware.m_pickupType == Pickup.PickupType.PICKUP_Spell);
 		Pickup boost = System.Array.Find(wares, ware => ware.m_pickupType == Pickup.PickupType.PICKUP_StatBoost);
 		Player.CurrentInfluence = 20;
