@@ -12,13 +12,15 @@ public static partial class Scenes
 	/// </summary>
 	static readonly object[][] ENEMIES =
 	{
-		new object[] { "Grunt", EnemyType.ENEMY_Grunt, "", 200, 50, 3f, 0.5f, "" },
-		new object[] { "ShieldGrunt", EnemyType.ENEMY_ShieldGrunt, "", 200, 50, 3f, 0.5f, "Shield" },
-		new object[] { "GoldenGrunt", EnemyType.ENEMY_GoldenGrunt, "", 300, 50, 3f, 0.5f, "" },
-		new object[] { "GruntMage", EnemyType.ENEMY_GruntMage, "", 150, 50, 15f, 0.4f, "Spell_GruntMage" },
-		new object[] { "ShieldGruntMage", EnemyType.ENEMY_ShieldGruntMage, "", 150, 50, 15f, 0.4f, "Spell_GruntMage Shield" },
-		new object[] { "Stalker", EnemyType.ENEMY_Stalker, "", 250, 75, 3f, 0.8f, "" },
-		new object[] { "ShieldStalker", EnemyType.ENEMY_ShieldStalker, "", 250, 75, 3f, 0.8f, "Shield" },
+		new object[] { "Grunt", EnemyType.ENEMY_Grunt, "Grunt", 200, 50, 3f, 0.5f, "" },
+		new object[] { "ShieldGrunt", EnemyType.ENEMY_ShieldGrunt, "Grunt", 200, 50, 3f, 0.5f, "Shield" },
+		new object[] { "GoldenGrunt", EnemyType.ENEMY_GoldenGrunt, "Grunt", 300, 50, 3f, 0.5f, "" },
+		new object[] { "ShieldGruntTiamat", EnemyType.ENEMY_ShieldGrunt, "Grunt", 200, 50, 3f, 0.5f, "Shield" },
+		new object[] { "GruntMage", EnemyType.ENEMY_GruntMage, "GruntMage", 150, 50, 15f, 0.4f, "Spell_GruntMage" },
+		new object[] { "ShieldGruntMage", EnemyType.ENEMY_ShieldGruntMage, "GruntMage", 150, 50, 15f, 0.4f, "Spell_GruntMage Shield" },
+		new object[] { "ShieldGruntMageTiamat", EnemyType.ENEMY_ShieldGruntMage, "GruntMage", 150, 50, 15f, 0.4f, "Spell_GruntMage Shield" },
+		new object[] { "Stalker", EnemyType.ENEMY_Stalker, "Stalker", 250, 75, 3f, 0.8f, "" },
+		new object[] { "ShieldStalker", EnemyType.ENEMY_ShieldStalker, "Stalker", 250, 75, 3f, 0.8f, "Shield" },
 		new object[] { "Brute", EnemyType.ENEMY_Brute, "Brute", 500, 100, 15f, 0.3f, "PROJECTILE_BruteRock" },
 		new object[] { "Fly", EnemyType.ENEMY_Fly, "Fly", 100, 25, 2f, 0.4f, "" },
 		new object[] { "FlySmall", EnemyType.ENEMY_SmallFly, "Fly", 50, 25, 2f, 0.5f, "" },
@@ -39,6 +41,7 @@ public static partial class Scenes
 		new object[] { "IceAlchemist", EnemyType.ENEMY_Alchemist, "", 250, 75, 15f, 0.3f, "PROJECTILE_BruteBomb" },
 		new object[] { "DemonPot", EnemyType.ENEMY_DemonPot, "", 150, 50, 3f, 0.4f, "" },
 		new object[] { "AstralTear", EnemyType.ENEMY_AstralTear, "", 300, 75, 3f, 0.5f, "" },
+		new object[] { "FrozenOrb", EnemyType.ENEMY_FrozenOrb, "FrozenOrb", 100, 50, 0f, 0f, "Spell_GruntMage" },
 	};
 
 	static void RegisterEnemies()
@@ -62,18 +65,22 @@ public static partial class Scenes
 		string name = (string)a_values[0];
 		string kind = (string)a_values[2];
 		string attack = (string)a_values[7];
-		bool flies = kind.Contains("Fly");
+		bool flies = kind.Contains("Fly") || kind == "FrozenOrb";
 		GameObject root = new GameObject(name);
 		root.tag = "Enemy";
 		Enemy enemy;
 		switch (kind)
 		{
 			case "Brute": enemy = root.AddComponent<Brute>(); break;
+			case "Grunt": enemy = root.AddComponent<Grunt>(); break;
+			case "GruntMage": enemy = root.AddComponent<GruntMage>(); break;
+			case "Stalker": enemy = root.AddComponent<Stalker>(); break;
 			case "Fly": enemy = root.AddComponent<Fly>(); break;
 			case "SpitFly": enemy = root.AddComponent<SpitFly>(); break;
 			case "MamaFly": enemy = root.AddComponent<MamaFly>(); break;
 			case "Worm": enemy = root.AddComponent<Worm>(); break;
 			case "SuicideGrunt": enemy = root.AddComponent<SuicideGrunt>(); break;
+			case "FrozenOrb": enemy = root.AddComponent<FrozenOrb>(); break;
 			default: enemy = root.AddComponent<Enemy>(); break;
 		}
 		enemy.m_enemyType = (EnemyType)a_values[1];
@@ -113,6 +120,10 @@ public static partial class Scenes
 		{
 			GameObject hand = Child(root, "Spell", Vector3.zero);
 			Spell spell = attack.StartsWith("Spell_GruntMage") ? (Spell)hand.AddComponent<Spell_GruntMage>() : hand.AddComponent<Spell_FlySpitNormal>();
+			if (enemy is FrozenOrb)
+			{
+				(enemy as FrozenOrb).m_startSpell = hand;
+			}
 			spell.m_spellDamage = enemy.m_attackDamage;
 			spell.m_staggerDamage = 20;
 			spell.m_speed = 20f;
@@ -120,6 +131,7 @@ public static partial class Scenes
 			spell.m_spellProjectile = Resources.Load("Spells/Projectiles/EnemyBolt") as GameObject;
 		}
 		Child(root, "MapIcon", Vector3.zero).AddComponent<MinimapIcon>();
+		Child(root, "AilmentParticleSpawnPoint", new Vector3(0f, 1f, 0f));
 		GameObject bar = Child(root, "HealthBar", Vector3.zero);
 		bar.AddComponent<EnemyHealthBar>();
 		foreach (string meter in new[] { "MeterForegroundHealth", "MeterForegroundStagger", "MeterBackground" })

@@ -33,6 +33,7 @@ public static partial class Scenes
 		Engine.RegisterPrefab("Modules/FightRoom", BuildFightRoom);
 		RegisterEnemies();
 		RegisterWeapons();
+		RegisterGifts();
 
 		new GameObject("Steamworks").AddComponent<Steamworks>();
 
@@ -164,6 +165,12 @@ public static partial class Scenes
 		player.m_weaponEquipPoint = Child(hero, "WeaponEquipPoint", new Vector3(1f, 1f, 0f)).transform;
 		player.m_startingWeapon = HERO_WEAPONS[System.Array.IndexOf(HEROES, a_name)];
 		player.m_leftHand = Child(hero, "LeftHand", new Vector3(-1f, 1f, 0f)).transform;
+		player.m_headPoint = Child(hero, "HeadPoint", new Vector3(0f, 2f, 0f)).transform;
+		Child(hero, "AilmentParticleSpawnPoint", new Vector3(0f, 1f, 0f));
+		GameObject eye = Object.Instantiate(Resources.Load("AspectObjects/EyeOfBalor")) as GameObject;
+		eye.name = "EyeOfBalor";
+		eye.transform.parent = hero.transform;
+		eye.transform.localPosition = new Vector3(-2f, 3f, 0f);
 		GameObject indicator = Child(hero, "Indicator", new Vector3(0f, 3f, 0f));
 		indicator.AddComponent<Renderer>();
 		indicator.SetActive(false);

@@ -12,6 +12,9 @@ public class CameraFollow : MonoBehaviour
 
 	private Bounds m_roomEdges;
 	private bool m_hasRoomEdges;
+	private bool m_cameraShake;
+	private float m_shakeUntil;
+	private float m_shakeIntensity;
 
 	/// <summary>
 	/// Reads the edges of the current room, which the camera then stays inside.
@@ -27,8 +30,31 @@ public class CameraFollow : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Shakes the view by up to a_intensity for a_time seconds; a_timed false shakes it until
+	/// CameraShake is turned off.
+	/// </summary>
+	public void InitializeCameraShake(float a_time, float a_intensity, bool a_timed)
+	{
+		m_cameraShake = true;
+		m_shakeIntensity = a_intensity;
+		m_shakeUntil = a_timed ? Time.time + a_time : float.MaxValue;
+	}
+
+	public bool CameraShake
+	{
+		get
+		{
+			return m_cameraShake && Time.time < m_shakeUntil;
+		}
+		set
+		{
+			m_cameraShake = value;
+		}
+	}
+
+	/// <summary>
 	/// Centres on the living players, then moves back inside the room's edges as far as the view
-	/// allows; a room narrower than the view is centred.
+	/// allows; a room narrower than the view is centred. A shake moves it about that.
 	/// </summary>
 	void LateUpdate()
 	{
@@ -50,6 +76,10 @@ public class CameraFollow : MonoBehaviour
 		transform.position = new Vector3(Keep(centre.x, m_roomEdges.min.x + halfWidth, m_roomEdges.max.x - halfWidth),
 			Keep(centre.y, m_roomEdges.min.y + halfHeight, m_roomEdges.max.y - halfHeight),
 			transform.position.z);
+		if (CameraShake)
+		{
+			transform.position += new Vector3(Random.Range(-m_shakeIntensity, m_shakeIntensity), Random.Range(-m_shakeIntensity, m_shakeIntensity), 0.0f);
+		}
 	}
 
 	private static float Keep(float a_value, float a_min, float a_max)

@@ -29,6 +29,11 @@ public class Character : MonoBehaviour
 	/// </summary>
 	public Transform m_weaponEquipPoint;
 
+	/// <summary>
+	/// The top of the character's head, where effects over it show.
+	/// </summary>
+	public Transform m_headPoint;
+
 	protected string m_name;
 	protected int m_maxHealth = 6 * HEALTH_PER_HEART;
 	protected int m_currentHealth;
@@ -50,11 +55,26 @@ public class Character : MonoBehaviour
 	protected int m_maxStagger = 100;
 	protected bool m_resistsFlinching;
 	protected bool m_isBoss;
+	/// <summary>
+	/// A character that winds and blasts don't move.
+	/// </summary>
+	protected bool m_resistsExternalMovementForces;
 	protected int m_weaponAspectSlots;
 	protected int m_playerAspectSlots;
 	protected int m_spellAspectSlots;
 
 	private const float STAGGER_TIME = 1.0f;
+	/// <summary>
+	/// Lyssa's buff: how long, and how much faster the character runs and swings.
+	/// </summary>
+	private const float LYSSA_BUFF_TIME = 3.0f;
+	private const float LYSSA_SPEED = 1.25f;
+	private const float SHIVA_AURA_RADIUS = 6.0f;
+	/// <summary>
+	/// How long a dash trail is laid after a dash starts, and how near to it a foe must come.
+	/// </summary>
+	private const float TRAIL_LAY_TIME = 0.3f;
+	private const float TRAIL_RADIUS = 1.5f;
 	/// <summary>
 	/// The mana one max-mana boost adds.
 	/// </summary>
@@ -71,7 +91,11 @@ public class Character : MonoBehaviour
 	private Aspect[] m_weaponAspects = new Aspect[0];
 	private Aspect[] m_playerAspects = new Aspect[0];
 	private Aspect[] m_spellAspects = new Aspect[0];
+	private bool m_isBeingEatenByShark;
 	private float m_spellBuffUntil;
+	private float m_lyssaBuffUntil;
+	private GameObject m_lyssaEffect;
+	private IEnumerator m_shivaAura;
 	private float m_meleeBuffUntil;
 	private float m_invulnerableUntil;
 	private int m_currentStagger;
@@ -125,6 +149,7 @@ public class Character : MonoBehaviour
 		slots[index] = a_aspect;
 		if (a_slot == Aspect.AspectDefinitionType.DEFINITION_Player)
 		{
+			a_aspect.ResetPlayer();
 			a_aspect.OnPlayerEquip(this);
 		}
 		return true;
@@ -146,6 +171,140 @@ public class Character : MonoBehaviour
 	{
 		m_meleeBuffUntil = Time.time + a_time;
 		SoundManager.PlayOneShotAudioClip(SoundType.SOUND_HachimanMeleeUp);
+	}
+
+	/// <summary>
+	/// Lyssa's mark over the head while her aspect is the character's own.
+	/// </summary>
+	public void GiveLyssaPlayerEffect()
+	{
+		if (m_headPoint != null && m_lyssaEffect == null)
+		{
+			m_lyssaEffect = ParticleManager.SpawnLyssaBreathBuff(m_headPoint.position, m_headPoint.gameObject);
+		}
+	}
+
+	public void RemoveLyssaPlayerEffect()
+	{
+		if (m_lyssaEffect != null)
+		{
+			ParticleManager.KillParticleTrail(m_lyssaEffect);
+			m_lyssaEffect = null;
+		}
+	}
+
+	/// <summary>
+	/// A while of faster running and swinging.
+	/// </summary>
+	public void GiveLyssaPlayerBuff()
+	{
+		m_lyssaBuffUntil = Time.time + LYSSA_BUFF_TIME;
+	}
+
+	/// <summary>
+	/// Shiva's aura: every a_rate seconds the foes around take a_damage, for a_lifetime seconds
+	/// where a_timed, else until it is removed.
+	/// </summary>
+	public void GiveShivaPlayerEffect(float a_rate, int a_damage, float a_lifetime, bool a_timed)
+	{
+		RemoveShivaPlayerEffect(true, null);
+		m_shivaAura = ShivaAura(a_rate, a_damage, a_lifetime, a_timed);
+		StartCoroutine(m_shivaAura);
+	}
+
+	private IEnumerator ShivaAura(float a_rate, int a_damage, float a_lifetime, bool a_timed)
+	{
+		float end = Time.time + a_lifetime;
+		while (!a_timed || Time.time < end)
+		{
+			yield return new WaitForSeconds(a_rate);
+			foreach (Character foe in FoesNear(new List<Vector3> { collider.bounds.center }, SHIVA_AURA_RADIUS))
+			{
+				foe.TakeDamage(this, DamageType.DAMAGE_GenericAspect, a_damage, 0, Vector3.zero, 0.0f, false, false);
+			}
+		}
+		m_shivaAura = null;
+	}
+
+	public void RemoveShivaPlayerEffect(bool a_immediate, GameObject a_effect)
+	{
+		if (m_shivaAura != null)
+		{
+			StopCoroutine(m_shivaAura);
+			m_shivaAura = null;
+		}
+	}
+
+	/// <summary>
+	/// Serket's dash trail: the foes that come to it are poisoned and slowed.
+	/// </summary>
+	public void GiveSerketDashEffect(float a_trailTime, float a_speedModifier, float a_speedModTime, float a_dotTime, float a_dotRate, int a_dotDamage)
+	{
+		StartCoroutine(Trail(a_trailTime, 0.1f, foe =>
+		{
+			if (!foe.EffectedByDOT)
+			{
+				foe.GivePoisonDOTEffect(a_dotRate, a_dotDamage, a_dotTime);
+				foe.GiveSlowEffect(a_speedModifier, a_speedModTime, true, false);
+			}
+		}));
+	}
+
+	/// <summary>
+	/// Shamash's dash trail of fire: the foes on it take a_damage every a_rate seconds.
+	/// </summary>
+	public void GiveShamashDashEffect(float a_trailLifetime, float a_rate, int a_damage)
+	{
+		StartCoroutine(Trail(a_trailLifetime, a_rate, foe => foe.TakeDamage(this, DamageType.DAMAGE_GenericAspect, a_damage, 0, Vector3.zero, 0.0f, false, false)));
+	}
+
+	/// <summary>
+	/// A trail along where the character goes for a moment: every a_rate seconds for a_lifetime,
+	/// the foes near it get a_effect.
+	/// </summary>
+	private IEnumerator Trail(float a_lifetime, float a_rate, System.Action<Character> a_effect)
+	{
+		List<Vector3> points = new List<Vector3>();
+		for (float time = 0.0f; time < a_lifetime; time += a_rate)
+		{
+			if (time < TRAIL_LAY_TIME)
+			{
+				points.Add(collider.bounds.center);
+			}
+			foreach (Character foe in FoesNear(points, TRAIL_RADIUS))
+			{
+				a_effect(foe);
+			}
+			yield return new WaitForSeconds(a_rate);
+		}
+	}
+
+	/// <summary>
+	/// The character's foes within a_radius of any of a_points.
+	/// </summary>
+	private List<Character> FoesNear(List<Vector3> a_points, float a_radius)
+	{
+		List<Character> foes = new List<Character>();
+		foreach (Vector3 point in a_points)
+		{
+			foreach (Collider near in Physics.OverlapSphere(point, a_radius))
+			{
+				Character character = near.GetComponent<Character>();
+				if (character != null && !foes.Contains(character) && FactionManager.IsEnemy(this, character) && character.CurrentHealth > 0)
+				{
+					foes.Add(character);
+				}
+			}
+		}
+		return foes;
+	}
+
+	/// <summary>
+	/// A character that appears in a_module goes with it when the heroes leave.
+	/// </summary>
+	public void EnterModule(Module a_module)
+	{
+		transform.parent = a_module.Instance.transform;
 	}
 
 	/// <summary>
@@ -211,10 +370,26 @@ public class Character : MonoBehaviour
 				m_wasLaunchedBy = a_damageSource as Character;
 			}
 		}
+		Hit();
 		if (m_currentHealth <= 0)
 		{
 			Killed(a_momentum);
 		}
+	}
+
+	/// <summary>
+	/// A hit has landed, before a character left without health dies.
+	/// </summary>
+	protected virtual void Hit()
+	{
+	}
+
+	/// <summary>
+	/// A blow the character deals a_target outside a swing.
+	/// </summary>
+	public void DealMeleeDamage(Character a_target, DamageType a_type, int a_damage, int a_stagger, Vector3 a_momentum, float a_hitTime)
+	{
+		a_target.TakeDamage(this, a_type, a_damage, a_stagger, a_momentum, a_hitTime);
 	}
 
 	/// <summary>
@@ -609,6 +784,19 @@ public class Character : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The attachments of the weapon and the spirits stop taking effect, until EnableSpirits.
+	/// </summary>
+	public void DisableSpirits()
+	{
+		m_spiritBuffsEnabled = false;
+	}
+
+	public void EnableSpirits()
+	{
+		m_spiritBuffsEnabled = true;
+	}
+
+	/// <summary>
 	/// Whether the attachments of the weapon and the spirits take effect.
 	/// </summary>
 	public bool SpiritBuffsEnabled
@@ -708,7 +896,7 @@ public class Character : MonoBehaviour
 	{
 		get
 		{
-			return m_slowModifier;
+			return m_slowModifier * (Time.time < m_lyssaBuffUntil ? LYSSA_SPEED : 1.0f);
 		}
 	}
 
@@ -741,6 +929,29 @@ public class Character : MonoBehaviour
 		get
 		{
 			return m_spellAspectSlots;
+		}
+	}
+
+	/// <summary>
+	/// Kamoho's shark has this character in its jaws.
+	/// </summary>
+	public bool IsBeingEatenByShark
+	{
+		get
+		{
+			return m_isBeingEatenByShark;
+		}
+		set
+		{
+			m_isBeingEatenByShark = value;
+		}
+	}
+
+	public bool ResistsExternalMovementForces
+	{
+		get
+		{
+			return m_resistsExternalMovementForces;
 		}
 	}
 

@@ -6,6 +6,20 @@ using UnityEngine;
 public static class DravalixMath
 {
 	/// <summary>
+	/// Puts a_list in a random order.
+	/// </summary>
+	public static void Shuffle<T>(this System.Collections.Generic.IList<T> a_list)
+	{
+		for (int i = a_list.Count - 1; i > 0; --i)
+		{
+			int j = Random.Range(0, i + 1);
+			T swap = a_list[i];
+			a_list[i] = a_list[j];
+			a_list[j] = swap;
+		}
+	}
+
+	/// <summary>
 	/// True half of the time.
 	/// </summary>
 	public static bool FiftyFifty()

@@ -118,6 +118,21 @@ public static class LootManager
 		GetAspect(new AspectOfHermes(), a_position, a_dissolveIn, a_persistent);
 	}
 
+	public static void GetLoki(Vector3 a_position, bool a_dissolveIn, bool a_persistent)
+	{
+		GetAspect(new AspectOfLoki(), a_position, a_dissolveIn, a_persistent);
+	}
+
+	public static void GetZephyrus(Vector3 a_position, bool a_dissolveIn, bool a_persistent)
+	{
+		GetAspect(new AspectOfZephyrus(), a_position, a_dissolveIn, a_persistent);
+	}
+
+	public static void GetBalor(Vector3 a_position, bool a_dissolveIn, bool a_persistent)
+	{
+		GetAspect(new AspectOfBalor(), a_position, a_dissolveIn, a_persistent);
+	}
+
 	public static void GetSkadi(Vector3 a_position, bool a_dissolveIn, bool a_persistent)
 	{
 		GetAspect(new AspectOfSkadi(), a_position, a_dissolveIn, a_persistent);

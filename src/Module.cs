@@ -38,6 +38,7 @@ public class Module
 	private bool m_isSpecialRoom;
 	private bool m_isLocked;
 	private GameObject m_bonusRoomExit;
+	private bool m_hasEnemies;
 
 	public Module(LevelManager a_levelManager)
 	{
@@ -95,6 +96,7 @@ public class Module
 			persistent.SetActive(false);
 		}
 		m_enemyList.Clear();
+		m_hasEnemies = false;
 		m_instance.SetActive(false);
 		Object.Destroy(m_instance);
 		m_instance = null;
@@ -172,11 +174,26 @@ public class Module
 	}
 
 	/// <summary>
-	/// No enemy is left in the room, whether or not it is locked.
+	/// No enemy is left in the room, whether or not it is locked. When the last one has just
+	/// gone, the heroes' own aspects hear the room was cleared.
 	/// </summary>
 	public bool RoomChangeTheoreticallyAllowed()
 	{
 		m_enemyList.RemoveAll(enemy => enemy == null);
+		if (m_hasEnemies && m_enemyList.Count == 0)
+		{
+			foreach (GameObject player in GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().ActivePlayers)
+			{
+				if (player != null)
+				{
+					foreach (Aspect aspect in player.GetComponent<Player>().EquippedAspects(Aspect.AspectDefinitionType.DEFINITION_Player))
+					{
+						aspect.UpdateRoomCompletionCount(player.GetComponent<Player>());
+					}
+				}
+			}
+		}
+		m_hasEnemies = m_enemyList.Count > 0;
 		return m_enemyList.Count == 0;
 	}
 

@@ -333,7 +333,7 @@ public static class ParticleManager
 	/// </summary>
 	public static GameObject SpawnBalorCastBurstParticle()
 	{
-		return Spawn("BalorCastBurstParticle", Vector3.zero);
+		return new GameObject("BalorCastBurstParticle");
 	}
 
 	/// <summary>

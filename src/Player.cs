@@ -112,6 +112,8 @@ public class Player : Character
 	private float m_manaRegen;
 	private List<Character> m_dashedThrough = new List<Character>();
 	private Pickup m_nearPickup;
+	private bool m_aspectsDisabled;
+	private Aspect m_trialAspect;
 
 	/// <summary>
 	/// A hero lives from level to level until the run ends.
@@ -141,6 +143,23 @@ public class Player : Character
 		if (EquippedMeleeWeapon == null)
 		{
 			EquipMeleeWeapon(m_startingWeapon);
+		}
+		if (EyeOfBalor != null)
+		{
+			EyeOfBalor.GetComponent<EyeOfBalor>().Initialize(this);
+		}
+	}
+
+	/// <summary>
+	/// Balor's eye that floats by the hero, the EyeOfBalor child, when his aspect or breath wakes
+	/// it.
+	/// </summary>
+	public GameObject EyeOfBalor
+	{
+		get
+		{
+			Transform eye = transform.FindChild("EyeOfBalor");
+			return eye == null ? null : eye.gameObject;
 		}
 	}
 
@@ -223,10 +242,32 @@ public class Player : Character
 			{
 				attachment.OnDamaged(this, health - CurrentHealth - CurrentArmorHealth, collider.bounds.center);
 			}
-			foreach (Aspect aspect in EquippedAspects(Aspect.AspectDefinitionType.DEFINITION_Player))
-			{
-				aspect.PlayerHit(this);
-			}
+		}
+	}
+
+	/// <summary>
+	/// The hero's aspects are held back and a_aspect alone acts, as his own, until EnableAspects.
+	/// </summary>
+	public void DisableAspects(Aspect a_aspect)
+	{
+		m_aspectsDisabled = true;
+		m_trialAspect = a_aspect;
+	}
+
+	public void EnableAspects()
+	{
+		m_aspectsDisabled = false;
+		m_trialAspect = null;
+	}
+
+	/// <summary>
+	/// The hero's own aspects hear of a hit that landed, before he would die of it.
+	/// </summary>
+	protected override void Hit()
+	{
+		foreach (Aspect aspect in EquippedAspects(Aspect.AspectDefinitionType.DEFINITION_Player))
+		{
+			aspect.PlayerHit(this);
 		}
 	}
 
@@ -578,11 +619,12 @@ public class Player : Character
 	}
 
 	/// <summary>
-	/// a_time shortened by the melee speed the hero's boosts give, a hundredth each.
+	/// a_time shortened by the melee speed the hero's boosts give, a hundredth each, and as his
+	/// speed is changed.
 	/// </summary>
 	private float SwingTime(float a_time)
 	{
-		return a_time * 100.0f / (100 + GetStatBoost(boost => boost.MeleeSpeedStatBoost()));
+		return a_time * 100.0f / (100 + GetStatBoost(boost => boost.MeleeSpeedStatBoost())) / SpeedModifier;
 	}
 
 	/// <summary>
@@ -692,6 +734,14 @@ public class Player : Character
 	public List<Aspect> EquippedAspects(Aspect.AspectDefinitionType a_slot)
 	{
 		List<Aspect> aspects = new List<Aspect>();
+		if (m_aspectsDisabled)
+		{
+			if (a_slot == Aspect.AspectDefinitionType.DEFINITION_Player && m_trialAspect != null)
+			{
+				aspects.Add(m_trialAspect);
+			}
+			return aspects;
+		}
 		foreach (Aspect aspect in Aspects(a_slot))
 		{
 			if (aspect != null)

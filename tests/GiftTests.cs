@@ -82,4 +82,58 @@ public class GiftTests
 		Assert.True(grunt.IsSlow);
 		Assert.Contains(new BreathOfSkadi().GetShortDescription(), Play.Screen());
 	}
+
+	[Fact]
+	public void FortunasAspectTurnsIntoAnotherGodsAndKalisSavesTheHeroFromOneLethalHit()
+	{
+		GameManager gameManager = Play.StartRun();
+		Player hero = Hero(gameManager);
+		Take(hero, new AspectOfFortuna(), Aspect.AspectDefinitionType.DEFINITION_Weapon);
+		Aspect gift = Assert.Single(hero.EquippedAspects(Aspect.AspectDefinitionType.DEFINITION_Weapon));
+		Assert.False(gift is AspectOfFortuna);
+
+		Take(hero, new AspectOfKali(), Aspect.AspectDefinitionType.DEFINITION_Player);
+		hero.TakeDamage(null, DamageType.DAMAGE_Melee, 700, 0, Vector3.zero, 0f);
+		Assert.Equal(300, hero.CurrentHealth);
+		Assert.Empty(hero.EquippedAspects(Aspect.AspectDefinitionType.DEFINITION_Player));
+	}
+
+	[Fact]
+	public void TheSpiritsAspectDamageBuffsAddUpInShivasAura()
+	{
+		GameManager gameManager = Play.StartRun();
+		Player hero = Hero(gameManager);
+		Enemy plain = Grunt(hero, 3f);
+		plain.DifficultyLevel = 9;
+		hero.EquipAspect(new AspectOfShiva(), Aspect.AspectDefinitionType.DEFINITION_Player);
+		Play.Do("wait 0.55");
+		int alone = 600 - plain.CurrentHealth;
+		hero.UnequipPlayerAspect(hero.PlayerAspects[0]);
+		hero.ConsumedSpirits.Add(new Spirit(new OfWrath()));
+		hero.ConsumedSpirits.Add(new Spirit(new OfTheBrave()));
+		hero.EquipAspect(new AspectOfShiva(), Aspect.AspectDefinitionType.DEFINITION_Player);
+		int before = plain.CurrentHealth;
+		Play.Do("wait 0.55");
+		Assert.Equal(50, alone);
+		// 10 a tick times 1 + 0.2 + 0.1, rounded up as the aspect does: 14 in floats.
+		Assert.Equal(70, before - plain.CurrentHealth);
+	}
+
+	[Fact]
+	public void OsirisGivesASpiritForEveryEighthRoomCleared()
+	{
+		GameManager gameManager = Play.StartRun();
+		Player hero = Hero(gameManager);
+		hero.EquipAspect(new AspectOfOsiris(), Aspect.AspectDefinitionType.DEFINITION_Player);
+		for (int i = 1; i <= 8; i++)
+		{
+			Assert.Empty(System.Array.FindAll(Object.FindObjectsOfType(typeof(Pickup)), found => ((Pickup)found).m_pickupType == Pickup.PickupType.PICKUP_Spirit));
+			GameObject enemy = new GameObject("Enemy");
+			gameManager.Level.CurrentModule.UpdateCurrentEnemyRoomCount(enemy);
+			Play.Do("wait 0.1");
+			Object.Destroy(enemy);
+			Play.Do("wait 0.1");
+		}
+		Assert.Single(System.Array.FindAll(Object.FindObjectsOfType(typeof(Pickup)), found => ((Pickup)found).m_pickupType == Pickup.PickupType.PICKUP_Spirit));
+	}
 }

@@ -1,0 +1,6 @@
+/// <summary>
+/// A fast, hard-hitting hunter.
+/// </summary>
+public class Stalker : Enemy
+{
+}
