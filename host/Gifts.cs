@@ -24,6 +24,7 @@ public static partial class Scenes
 		Engine.RegisterPrefab("Particle/BreathEffects/Shiva/Laser/ShivaLaser", () => Effect<Renderer>("ShivaLaser"));
 		Engine.RegisterPrefab("CustomSpells/Spell_LughSpear", () => CustomSpell<Spell_LughSpear>(150));
 		Engine.RegisterPrefab("CustomSpells/Spell_Tiamat", () => CustomSpell<Spell_Tiamat>(100));
+		Engine.RegisterPrefab("CustomSpells/Spell_Shiva", () => CustomSpell<Spell_Shiva>(400));
 	}
 
 	/// <summary>An object that does its work through a_T.</summary>

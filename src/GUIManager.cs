@@ -30,6 +30,7 @@ public class GUIManager : MonoBehaviour
 		HUD_Paused,
 		HUD_Stats,
 		HUD_Detector,
+		HUD_AspectConflict,
 	}
 
 	private enum SettingsSelection
@@ -100,6 +101,10 @@ public class GUIManager : MonoBehaviour
 	private JournalCategory m_journalCategory;
 	private JournalPage m_journalPage;
 	private SettingsSelection m_settingsSelection;
+	private Player m_conflictPlayer;
+	private Pickup m_conflictPickup;
+	private Aspect.AspectDefinitionType m_conflictSlot;
+	private int m_conflictSelection;
 
 	public void Initialize(GameManager a_gameManager, LevelManager a_levelManager)
 	{
@@ -163,6 +168,9 @@ public class GUIManager : MonoBehaviour
 			case HUDType.HUD_Controls:
 				m_controlsHUD.UpdateHUD();
 				break;
+			case HUDType.HUD_AspectConflict:
+				UpdateAspectConflict();
+				break;
 		}
 	}
 
@@ -203,6 +211,9 @@ public class GUIManager : MonoBehaviour
 				break;
 			case HUDType.HUD_Controls:
 				m_controlsHUD.DrawHUD();
+				break;
+			case HUDType.HUD_AspectConflict:
+				DrawAspectConflict();
 				break;
 		}
 	}
@@ -315,6 +326,55 @@ public class GUIManager : MonoBehaviour
 		int number = m_journalPage - m_journalCategory.GetFirstPageInCategory() + 1;
 		string entry = m_journalPage.Discovered() ? m_journalPage.GetName() : Localize.String("Undiscovered");
 		DrawPanel(Localize.String("Journal"), new string[] { tabs.TrimEnd(), "< " + entry + " >", number.ToString() }, 1);
+	}
+
+	//========================= Aspect conflict ========================
+
+	/// <summary>
+	/// a_player's slots of kind a_slot are full: he picks the aspect a_pickup's replaces, or keeps
+	/// them all.
+	/// </summary>
+	public void ActivateAspectConflictHUD(Player a_player, Pickup a_pickup, Aspect.AspectDefinitionType a_slot)
+	{
+		SoundManager.PlayOneShotMenuAudio(SoundType.SOUND_MenuOpen);
+		OpenHUD(HUDType.HUD_AspectConflict);
+		m_conflictPlayer = a_player;
+		m_conflictPickup = a_pickup;
+		m_conflictSlot = a_slot;
+		m_conflictSelection = 0;
+	}
+
+	private void UpdateAspectConflict()
+	{
+		int slots = m_conflictPlayer.Aspects(m_conflictSlot).Length;
+		if (InputManager.PressingCancelAny())
+		{
+			SoundManager.PlayOneShotMenuAudio(SoundType.SOUND_MenuCancel);
+			CloseHUD();
+		}
+		else if (InputManager.PressingUpAny() || InputManager.PressingDownAny())
+		{
+			SoundManager.PlayOneShotMenuAudio(SoundType.SOUND_MenuTick);
+			m_conflictSelection = (m_conflictSelection + (InputManager.PressingUpAny() ? slots - 1 : 1)) % slots;
+			m_inputOpenedAt = Time.realtimeSinceStartup;
+		}
+		else if (InputManager.PressingAcceptAny())
+		{
+			SoundManager.PlayOneShotMenuAudio(SoundType.SOUND_MenuConfirm);
+			CloseHUD();
+			m_conflictPickup.Take(m_conflictPlayer, m_conflictSelection);
+		}
+	}
+
+	private void DrawAspectConflict()
+	{
+		Aspect[] slots = m_conflictPlayer.Aspects(m_conflictSlot);
+		string[] lines = new string[slots.Length];
+		for (int i = 0; i < slots.Length; ++i)
+		{
+			lines[i] = Localize.String("Replace") + " " + slots[i].GetAspectNameInfo();
+		}
+		DrawPanel(Localize.String("No free slot: replace one?"), lines, m_conflictSelection);
 	}
 
 	//========================= Settings ========================

@@ -18,6 +18,12 @@ public class Movement : MonoBehaviour
 	private const float DASH_SPEED = 30.0f;
 	private const float DASH_TIME = 0.2f;
 	private const float DASH_COOLDOWN = 0.1f;
+	/// <summary>
+	/// How much an aspect lengthens or speeds a dash, and how slowly a hero falls who falls slowly
+	/// in the spell stance.
+	/// </summary>
+	private const float DASH_ASPECT_BOOST = 1.5f;
+	private const float SLOW_FALL_SPEED = 5.0f;
 
 	public float m_gravity = 50.0f;
 
@@ -73,7 +79,8 @@ public class Movement : MonoBehaviour
 
 		if (dashing)
 		{
-			float dashSpeed = DASH_SPEED * (player == null ? 1.0f : player.AttachmentsProduct(attachment => attachment.DashSpeedModifier()));
+			float dashSpeed = DASH_SPEED * (player == null ? 1.0f : player.AttachmentsProduct(attachment => attachment.DashSpeedModifier()) *
+				(player.HasAspect(aspect => aspect.IncreasedDashSpeed()) ? DASH_ASPECT_BOOST : 1.0f));
 			m_moveDirection.x = stateMachine.CurrentState == CharacterStateMachine.CharacterState.STATE_DashingLeft ? -dashSpeed : dashSpeed;
 			m_moveDirection.y = 0.0f;
 		}
@@ -84,7 +91,8 @@ public class Movement : MonoBehaviour
 			{
 				m_moveDirection.y += JUMP_BOOST * Time.deltaTime;
 			}
-			m_moveDirection.y = Mathf.Max(m_moveDirection.y - m_gravity * Modifier(attachment => attachment.GravityModifier()) * Time.deltaTime, -MAX_FALL_SPEED);
+			bool slowFall = player != null && stateMachine.InSpellState && player.GetSlowedSpellStanceDescent();
+			m_moveDirection.y = Mathf.Max(m_moveDirection.y - m_gravity * Modifier(attachment => attachment.GravityModifier()) * Time.deltaTime, slowFall ? -SLOW_FALL_SPEED : -MAX_FALL_SPEED);
 		}
 
 		float heightBefore = transform.position.y;
@@ -137,7 +145,8 @@ public class Movement : MonoBehaviour
 				break;
 			case CharacterStateMachine.CharacterState.STATE_DashingLeft:
 			case CharacterStateMachine.CharacterState.STATE_DashingRight:
-				if (m_dashTimer >= DASH_TIME * (a_player == null ? 1.0f : a_player.AttachmentsProduct(attachment => attachment.DashTimeModifier())))
+				if (m_dashTimer >= DASH_TIME * (a_player == null ? 1.0f : a_player.AttachmentsProduct(attachment => attachment.DashTimeModifier()) *
+					(a_player.HasAspect(aspect => aspect.IncreasedDashLength()) ? DASH_ASPECT_BOOST : 1.0f)))
 				{
 					a_stateMachine.ChangeState(CharacterStateMachine.CharacterState.STATE_DashingCooldown);
 					m_dashTimer = 0.0f;

@@ -83,9 +83,10 @@ public class Pickup : MonoBehaviour
 	/// <summary>
 	/// a_hero takes the item: a scroll or weapon in hand is dropped here for the new one, a spirit
 	/// or stat boost stays with him for the run, a heart heals (armors) him, influence and keys go
-	/// to the heroes' store.
+	/// to the heroes' store; an aspect goes into a free slot of its kind, or into slot a_replace,
+	/// and when none is free he is asked which it replaces.
 	/// </summary>
-	public void Take(Player a_hero)
+	public void Take(Player a_hero, int a_replace = -1)
 	{
 		GameManager gameManager = GameManager();
 		if (m_price > 0)
@@ -130,10 +131,14 @@ public class Pickup : MonoBehaviour
 				break;
 			case PickupType.PICKUP_Aspect:
 				// Fortuna's turns into another god's as it is taken.
-				Aspect gift = m_aspect is AspectOfFortuna ? (m_aspect as AspectOfFortuna).GetRandomAspect() ?? m_aspect : m_aspect;
-				if (!a_hero.EquipAspect(gift, m_aspectSlot))
+				if (m_aspect is AspectOfFortuna)
 				{
-					gameManager.GUI.SendMessageText(Localize.String("No free slot for it"), true);
+					m_aspect = (m_aspect as AspectOfFortuna).GetRandomAspect() ?? m_aspect;
+				}
+				Aspect gift = m_aspect;
+				if (!a_hero.EquipAspect(gift, m_aspectSlot, a_replace))
+				{
+					gameManager.GUI.ActivateAspectConflictHUD(a_hero, this, m_aspectSlot);
 					return;
 				}
 				gameManager.EquippedAspectThisRun = true;

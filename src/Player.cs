@@ -216,7 +216,8 @@ public class Player : Character
 	/// </summary>
 	public override void TakeDamage(object a_damageSource, DamageType a_type, int a_damageAmount, int a_staggerAmount, Vector3 a_momentum, float a_hitTime, bool a_causeFlinch = true, bool a_causeAirFlinch = true)
 	{
-		if (IsDashing || GetComponent<ShamashBreathEffect>() != null || (StateMachine.InSpellState && a_type.CanParryProjectile() && AttachmentsTotal(attachment => attachment.EvadeProjectiles() ? 1.0f : 0.0f) > 0.0f))
+		if (IsDashing || GetComponent<ShamashBreathEffect>() != null || (a_type == DamageType.DAMAGE_Spikes && HasAspect(aspect => aspect.ImmuneToSpikes())) ||
+			(StateMachine.InSpellState && a_type.CanParryProjectile() && AttachmentsTotal(attachment => attachment.EvadeProjectiles() ? 1.0f : 0.0f) > 0.0f))
 		{
 			return;
 		}
@@ -326,11 +327,19 @@ public class Player : Character
 	}
 
 	/// <summary>
-	/// Whether the hero falls slowly while in spell stance.
+	/// Whether the hero falls slowly while in spell stance: his own gift, or an aspect's.
 	/// </summary>
 	public virtual bool GetSlowedSpellStanceDescent()
 	{
-		return false;
+		return EquippedAspects(Aspect.AspectDefinitionType.DEFINITION_Spell).Exists(aspect => aspect.SlowedSpellStanceDescent());
+	}
+
+	/// <summary>
+	/// Whether one of the hero's own aspects does a_hook.
+	/// </summary>
+	public bool HasAspect(System.Predicate<Aspect> a_hook)
+	{
+		return EquippedAspects(Aspect.AspectDefinitionType.DEFINITION_Player).Exists(a_hook);
 	}
 
 	public int GetTotalLuck()
@@ -405,7 +414,12 @@ public class Player : Character
 	/// </summary>
 	private IEnumerator SpawnSpellProjectiles(SpawnProjectileParameter a_param)
 	{
+		// A spell aspect may cast a god's own spell instead.
 		Spell spell = EquippedSpell;
+		foreach (Aspect aspect in EquippedAspects(Aspect.AspectDefinitionType.DEFINITION_Spell))
+		{
+			spell = aspect.GetCustomSpell() ?? spell;
+		}
 		float spread = spell is Spell_Shotgun ? (spell as Spell_Shotgun).OffsetAngle :
 			spell is Spell_Shotgunerang ? (spell as Spell_Shotgunerang).OffsetAngle :
 			spell is Spell_Totgun ? (spell as Spell_Totgun).OffsetAngle : 0.0f;

@@ -15,6 +15,7 @@ public class SpellMovement : MonoBehaviour
 	private const float KNOCKBACK = 5.0f;
 	private const float HIT_TIME = 0.25f;
 	private const float BLAST_RADIUS = 4.0f;
+	private const float LAUNCH_SPEED = 20.0f;
 	/// <summary>
 	/// How far a homing spell looks for a foe to turn to.
 	/// </summary>
@@ -255,6 +256,12 @@ public class SpellMovement : MonoBehaviour
 		}
 		else if (a_other.tag.Contains("Boundary") || a_other.CompareTag("Seasonal"))
 		{
+			// A spell an aspect makes bounce turns back from a wall.
+			if (SpellAspects().Exists(aspect => aspect.Bounces()))
+			{
+				Direction = -m_direction;
+				return;
+			}
 			m_hit = true;
 			Impact();
 		}
@@ -289,6 +296,10 @@ public class SpellMovement : MonoBehaviour
 		Vector3 momentum = m_direction * KNOCKBACK;
 		foreach (Aspect aspect in SpellAspects())
 		{
+			if (aspect.Launches())
+			{
+				momentum = Vector3.up * LAUNCH_SPEED;
+			}
 			aspect.SpellHit(this, a_character.gameObject, ref damage, ref stagger, ref momentum);
 		}
 		a_character.TakeDamage(m_caster, DamageType.DAMAGE_Spell, damage, stagger, momentum, HIT_TIME);

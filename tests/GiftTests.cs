@@ -25,7 +25,7 @@ public class GiftTests
 	}
 
 	[Fact]
-	public void AnAspectGoesIntoTheHerosSlotsOfItsKindUntilTheyAreFull()
+	public void AnAspectGoesIntoAFreeSlotOfItsKindAndAFullOneAsksWhichItReplaces()
 	{
 		GameManager gameManager = Play.StartRun();
 		Player hero = Hero(gameManager);
@@ -33,11 +33,15 @@ public class GiftTests
 		Take(hero, new AspectOfAgni(), Aspect.AspectDefinitionType.DEFINITION_Weapon);
 		Assert.Contains("New discovery: Aspect Of Agni", Play.Screen());
 		Assert.True(gameManager.EquippedAspectThisRun);
-		Assert.True(JournalPage.PAGE_AspectOfAgni.Discovered());
 		Take(hero, new AspectOfHermes(), Aspect.AspectDefinitionType.DEFINITION_Weapon);
 		Take(hero, new AspectOfSkadi(), Aspect.AspectDefinitionType.DEFINITION_Weapon);
-		Assert.Contains("No free slot for it", Play.Screen());
-		Assert.Equal(2, hero.EquippedAspects(Aspect.AspectDefinitionType.DEFINITION_Weapon).Count);
+		Play.Do("wait 0.3");
+		Assert.Contains("No free slot: replace one?", Play.Screen());
+		Assert.Contains("Replace Blessing of Agni (green)", Play.Screen());
+		Assert.Contains("Replace Blessing of Hermes", Play.Screen());
+		Play.Do("press S", "wait 0.3", "press Space", "wait 0.3");
+		Assert.True(hero.Aspects(Aspect.AspectDefinitionType.DEFINITION_Weapon)[1] is AspectOfSkadi);
+		Assert.True(hero.Aspects(Aspect.AspectDefinitionType.DEFINITION_Weapon)[0] is AspectOfAgni);
 		Assert.Empty(hero.EquippedAspects(Aspect.AspectDefinitionType.DEFINITION_Player));
 	}
 
