@@ -37,6 +37,7 @@ public class Movement : MonoBehaviour
 	private float m_dashTimer;
 	private Character m_character;
 	private List<Collider> m_passingThrough = new List<Collider>();
+	private List<Character> m_launchHits = new List<Character>();
 
 	void Start()
 	{
@@ -103,6 +104,7 @@ public class Movement : MonoBehaviour
 			m_moveDirection.y = 0.0f;
 		}
 
+		UpdateLaunchHits();
 		UpdateState(stateMachine, player);
 		m_jumping = stateMachine.CurrentState == CharacterStateMachine.CharacterState.STATE_Jumping;
 	}
@@ -158,6 +160,32 @@ public class Movement : MonoBehaviour
 					a_stateMachine.ChangeState(grounded ? CharacterStateMachine.CharacterState.STATE_Idle : CharacterStateMachine.CharacterState.STATE_AirIdle);
 				}
 				break;
+		}
+	}
+
+	/// <summary>
+	/// A character a hero launched that flies into another: the hero's weapon aspects hear of it,
+	/// once for each it meets.
+	/// </summary>
+	private void UpdateLaunchHits()
+	{
+		Player launcher = m_character.WasLaunched ? m_character.WasLaunchedBy as Player : null;
+		if (launcher == null)
+		{
+			m_launchHits.Clear();
+			return;
+		}
+		foreach (Collider near in Physics.OverlapSphere(Controller.bounds.center, Controller.bounds.extents.x))
+		{
+			Character other = near.GetComponent<Character>();
+			if (other != null && other != m_character && other != launcher && !m_launchHits.Contains(other))
+			{
+				m_launchHits.Add(other);
+				foreach (Aspect aspect in launcher.EquippedAspects(Aspect.AspectDefinitionType.DEFINITION_Weapon))
+				{
+					aspect.WeaponHitDuringLaunch(m_character, other);
+				}
+			}
 		}
 	}
 

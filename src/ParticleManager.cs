@@ -66,6 +66,14 @@ public static class ParticleManager
 		Spawn("AgniExplosionParticle", a_position);
 	}
 
+	/// <summary>
+	/// A melee blow landing, in a god's look where an aspect gives one.
+	/// </summary>
+	public static void SpawnWeaponHitParticle(Vector3 a_position, Aspect.AspectType a_look)
+	{
+		Spawn(a_look == Aspect.AspectType.ASPECT_Invalid ? "WeaponHitParticle" : "WeaponHitParticle" + a_look, a_position);
+	}
+
 	public static void SpawnTurretBounceSpellImpact(Vector3 a_position)
 	{
 		Spawn("TurretBounceSpellImpact", a_position);

@@ -797,6 +797,10 @@ public class Player : Character
 			aspect.DamageBuff(this, baseDamage, ref damage);
 		}
 		a_target.TakeDamage(this, DamageType.DAMAGE_Melee, damage, stagger, a_momentum, HIT_TIME);
+		// A weapon aspect may show its own hit.
+		Aspect.AspectType look = Aspect.AspectType.ASPECT_Invalid;
+		EquippedAspects(Aspect.AspectDefinitionType.DEFINITION_Weapon).Exists(aspect => aspect.WeaponReplaceHitParticle(ref look));
+		ParticleManager.SpawnWeaponHitParticle(a_target.collider.bounds.center, look);
 		foreach (Aspect aspect in EquippedAspects(Aspect.AspectDefinitionType.DEFINITION_Weapon))
 		{
 			aspect.WeaponHitAfterDamage(a_target, this, baseDamage, ref damage);

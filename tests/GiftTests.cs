@@ -73,7 +73,7 @@ public class GiftTests
 	}
 
 	[Fact]
-	public void ABreathIsTakenUsedOnceAndItsEffectLandsOnTheFoesAround()
+	public void ABreathIsTakenUsedOnceAndItsEffectLandsOnTheFoesInItsReachForItsTime()
 	{
 		GameManager gameManager = Play.StartRun();
 		Player hero = Hero(gameManager);
@@ -81,10 +81,15 @@ public class GiftTests
 		Play.Do("hold D 0.2", "wait 0.1", "press Mouse0");
 		Assert.True(hero.EquippedBreath is BreathOfSkadi);
 		Enemy grunt = Grunt(hero, 3f);
+		// Skadi's breath reaches 50 from the hand and slows for 25 seconds.
+		Enemy far = Grunt(hero, 52f);
 		Play.Do("wait 0.1", "press R", "wait 0.1");
 		Assert.Null(hero.EquippedBreath);
 		Assert.True(grunt.IsSlow);
+		Assert.False(far.IsSlow);
 		Assert.Contains(new BreathOfSkadi().GetShortDescription(), Play.Screen());
+		Play.Do("wait 25");
+		Assert.False(grunt.IsSlow);
 	}
 
 	[Fact]
