@@ -203,14 +203,28 @@ public static partial class Scenes
 	/// A room whose fight starts when a hero walks in: three spawn points, two waves, a jump pad
 	/// that is off during the fight, and where the loot and the aspect appear.
 	/// </summary>
-	static GameObject BuildFightRoom()
+	static GameObject BuildFightRoom(FightRoom.FightRoomType a_type)
 	{
-		GameObject room = BuildRoom("FightRoom", false);
+		GameObject room = BuildRoom("FightRoom" + (a_type == FightRoom.FightRoomType.TYPE_Hachiman ? string.Empty : a_type.ToString().Substring("TYPE_".Length)), false);
 		GameObject eventObject = Box(room, "FightRoomEvent", new Vector3(0f, 7f, 0f), new Vector3(40f, 14f, 4f), true);
 		FightRoom fight = eventObject.AddComponent<FightRoom>();
-		fight.m_fightRoomType = FightRoom.FightRoomType.TYPE_Hachiman;
+		fight.m_fightRoomType = a_type;
 		fight.m_spawnPoints = new[] { Child(room, "SpawnPoint1", new Vector3(-14f, 1.1f, 0f)), Child(room, "SpawnPoint2", new Vector3(8f, 8f, 0f)), Child(room, "SpawnPoint3", new Vector3(14f, 1.1f, 0f)) };
-		fight.m_EnemySpawns = new[] { Waves("Grunt", "Grunt"), Waves("FlySmall", "Fly"), Waves("Grunt", "SuicideGrunt") };
+		switch (a_type)
+		{
+			case FightRoom.FightRoomType.TYPE_Worms:
+				fight.m_EnemySpawns = new[] { Waves("Worm", "SpitWorm"), Waves("FlySmall", "Fly"), Waves("SpitWorm", "Worm") };
+				break;
+			case FightRoom.FightRoomType.TYPE_Flies:
+				fight.m_EnemySpawns = new[] { Waves("FlySmall", "SpitFly"), Waves("Fly", "Fly"), Waves("SpitFly", "FlySmall") };
+				break;
+			case FightRoom.FightRoomType.TYPE_Zealots:
+				fight.m_EnemySpawns = new[] { Waves("SuicideGrunt", "SuicideGruntFast"), Waves("FlySmall", "Fly"), Waves("GruntMage", "SuicideGrunt") };
+				break;
+			default:
+				fight.m_EnemySpawns = new[] { Waves("Grunt", "Grunt"), Waves("FlySmall", "Fly"), Waves("Grunt", "SuicideGrunt") };
+				break;
+		}
 		fight.LootSpawnPoint = Child(room, "LootSpawnPoint", new Vector3(0f, 1f, 0f));
 		fight.m_aspectSpawnPoint = Child(room, "AspectSpawnPoint", new Vector3(4f, 1f, 0f)).transform;
 		fight.m_jumpPads = new[] { Box(room, "JumpPad", new Vector3(-4f, 0.25f, 0f), new Vector3(2f, 0.5f, 4f), true).AddComponent<JumpPad>() };

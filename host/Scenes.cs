@@ -30,7 +30,11 @@ public static partial class Scenes
 		Engine.RegisterPrefab("Modules/Exit", () => WithSpawners(BuildRoom("Exit", true)));
 		Engine.RegisterPrefab("Modules/Tutorial", () => BuildRoom("Tutorial", false));
 		Engine.RegisterPrefab("Modules/Shop", () => BuildRoom("Shop", false));
-		Engine.RegisterPrefab("Modules/FightRoom", BuildFightRoom);
+		Engine.RegisterPrefab("Modules/FightRoom", () => BuildFightRoom(FightRoom.FightRoomType.TYPE_Hachiman));
+		Engine.RegisterPrefab("Modules/FightRoomWorms", () => BuildFightRoom(FightRoom.FightRoomType.TYPE_Worms));
+		Engine.RegisterPrefab("Modules/FightRoomFlies", () => BuildFightRoom(FightRoom.FightRoomType.TYPE_Flies));
+		Engine.RegisterPrefab("Modules/FightRoomZealots", () => BuildFightRoom(FightRoom.FightRoomType.TYPE_Zealots));
+		RegisterEventRooms();
 		RegisterEnemies();
 		RegisterWeapons();
 		RegisterGifts();

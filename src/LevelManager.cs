@@ -38,9 +38,14 @@ public class LevelManager
 
 	private const string ROOM_PREFAB = "Modules/Room";
 	private const string EXIT_ROOM_PREFAB = "Modules/Exit";
-	private const string FIGHT_ROOM_PREFAB = "Modules/FightRoom";
 	private const string TUTORIAL_PREFAB = "Modules/Tutorial";
 	private const string SHOP_PREFAB = "Modules/Shop";
+	private const string ALTAR_PREFAB = "Altars/ResurrectionAltar";
+	/// <summary>
+	/// The fight rooms, one of a kind for each level, and the other event rooms, one of them too.
+	/// </summary>
+	private static readonly string[] FIGHT_ROOM_PREFABS = { "Modules/FightRoom", "Modules/FightRoomWorms", "Modules/FightRoomFlies", "Modules/FightRoomZealots" };
+	private static readonly string[] EVENT_ROOM_PREFABS = { "Modules/AgniRoom", "Modules/BalorRoom", "Modules/TrialHermes", "Modules/TrialLoki", "Modules/TrialSkadi", "Modules/TrialZephyrus" };
 	/// <summary>
 	/// What the shop's wares cost in influence: a scroll, a stat boost, a heart more, a breath.
 	/// </summary>
@@ -106,7 +111,7 @@ public class LevelManager
 		{
 			fightRoom = rooms[UnityEngine.Random.Range(1, rooms.Count)];
 		}
-		fightRoom.Prefab = Resources.Load(FIGHT_ROOM_PREFAB) as GameObject;
+		fightRoom.Prefab = Resources.Load(FIGHT_ROOM_PREFABS[UnityEngine.Random.Range(0, FIGHT_ROOM_PREFABS.Length)]) as GameObject;
 		fightRoom.IsEventRoom = true;
 		// Another room is the shop.
 		Module shop = exitRoom;
@@ -116,6 +121,15 @@ public class LevelManager
 		}
 		shop.Prefab = Resources.Load(SHOP_PREFAB) as GameObject;
 		shop.IsShopRoomEntrance = true;
+
+		// Another is one of the other event rooms.
+		Module eventRoom = exitRoom;
+		while (eventRoom == exitRoom || eventRoom == fightRoom || eventRoom == start || eventRoom == shop)
+		{
+			eventRoom = rooms[UnityEngine.Random.Range(1, rooms.Count)];
+		}
+		eventRoom.Prefab = Resources.Load(EVENT_ROOM_PREFABS[UnityEngine.Random.Range(0, EVENT_ROOM_PREFABS.Length)]) as GameObject;
+		eventRoom.IsEventRoom = true;
 
 		// A treasure room behind a locked door, off a room other than the exit room.
 		int turn = UnityEngine.Random.Range(0, 4);
@@ -140,6 +154,9 @@ public class LevelManager
 		}
 
 		EnterModule(start, Direction.DIRECTION_None);
+		// A hero who falls can be brought back at the start room's altar.
+		GameObject altar = UnityEngine.Object.Instantiate(Resources.Load(ALTAR_PREFAB), start.GetSpawnPosition(Direction.DIRECTION_None) + Vector3.left * 4.0f, Quaternion.identity) as GameObject;
+		start.UpdatePersistentObjectList(altar, true);
 		m_gameManager.State = GameManager.GameState.STATE_Active;
 		a_onLoaded();
 	}

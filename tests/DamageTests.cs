@@ -50,7 +50,7 @@ public class DamageTests
 	}
 
 	[Fact]
-	public void AHeroWhoFallsWhileHisPartnerLivesLeavesHisRemainsAndTheRunGoesOn()
+	public void AHeroWhoFallsWhileHisPartnerLivesLeavesHisRemainsTillThePartnerRevivesHimAtTheAltar()
 	{
 		GameManager gameManager = Play.Boot();
 		Play.Do("press Space", "wait 3", "pad1 16", "wait 0.5", "pad1 16", "wait 0.3", "press D", "wait 0.3", "press Space", "wait 0.5", "press Space", "wait 8");
@@ -61,5 +61,11 @@ public class DamageTests
 		Assert.Equal("GameLevel", Application.loadedLevelName);
 		Assert.Equal(1, gameManager.LivingPlayers());
 		Assert.NotNull(gameManager.transform.FindChild("Dead " + fallen.CharacterName));
+
+		// The living hero walks to the start room's altar and brings his partner back beside it.
+		Play.Do("hold A 0.6", "wait 0.5");
+		Assert.Equal(2, gameManager.LivingPlayers());
+		Assert.Null(gameManager.transform.FindChild("Dead " + fallen.CharacterName));
+		Assert.Empty(Object.FindObjectsOfType(typeof(ResurrectionAltar)));
 	}
 }

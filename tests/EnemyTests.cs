@@ -16,7 +16,7 @@ public class EnemyTests
 	[Fact]
 	public void AFightRoomLocksItsWavesHurtTheHeroAndItOpensWhenTheLastIsBeaten()
 	{
-		GameManager gameManager = Play.StartRun();
+		GameManager gameManager = EventTests.StartRunWith("FightRoom");
 		Module fightRoom = RunTests.WalkToFightRoom(gameManager);
 		Assert.Equal(fightRoom, gameManager.Level.CurrentModule);
 		Play.Do("wait 0.5");

@@ -42,7 +42,7 @@ public class FightTests
 	[Fact]
 	public void TheHeroBeatsAFightRoomsWavesWithHisWeaponAndItOpens()
 	{
-		GameManager gameManager = Play.StartRun();
+		GameManager gameManager = EventTests.StartRunWith("FightRoom");
 		Module fightRoom = RunTests.WalkToFightRoom(gameManager);
 		Player hero = Hero(gameManager);
 		Assert.Equal("Memnon's Razor", hero.EquippedMeleeWeapon.GetWeaponName());

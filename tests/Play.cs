@@ -77,13 +77,13 @@ public static class Play
 	}
 
 	/// <summary>
-	/// Beats the current room's enemies, wave after wave, until its exits open; the hero's own
-	/// blows come with his fights.
+	/// Beats the current room's enemies, wave after wave, until its exits open, as an event room
+	/// that locks them does at its end.
 	/// </summary>
 	public static void ClearRoom(GameManager a_gameManager)
 	{
 		Module room = a_gameManager.Level.CurrentModule;
-		for (int i = 0; i < 40 && (Object.FindObjectsOfType(typeof(Enemy)).Length > 0 || room.ForceLock && room.Instance.GetComponentInChildren<FightRoom>() != null); i++)
+		for (int i = 0; i < 90 && (Object.FindObjectsOfType(typeof(Enemy)).Length > 0 || room.ForceLock); i++)
 		{
 			BeatEnemies();
 			Do("wait 0.5");

@@ -64,7 +64,7 @@ public class RunTests
 		Module fightRoom = null;
 		foreach (Module room in a_gameManager.Level.Modules)
 		{
-			fightRoom = room.IsEventRoom ? room : fightRoom;
+			fightRoom = room.Prefab != null && room.Prefab.name.StartsWith("FightRoom") ? room : fightRoom;
 		}
 		foreach (Direction side in PathTo(a_gameManager.Level, fightRoom))
 		{
@@ -74,9 +74,15 @@ public class RunTests
 	}
 
 	/// <summary>
-	/// The sides to walk out of, room by room, from the current room to a_goal.
+	/// The sides to walk out of, room by room, from the current room to a_goal, around the event
+	/// rooms and locked rooms on the way where there is a way around.
 	/// </summary>
 	internal static List<Direction> PathTo(LevelManager a_level, Module a_goal)
+	{
+		return PathTo(a_level, a_goal, true) ?? PathTo(a_level, a_goal, false);
+	}
+
+	static List<Direction> PathTo(LevelManager a_level, Module a_goal, bool a_around)
 	{
 		Dictionary<Module, List<Direction>> paths = new Dictionary<Module, List<Direction>>();
 		Queue<Module> open = new Queue<Module>();
@@ -88,7 +94,7 @@ public class RunTests
 			for (Direction side = Direction.DIRECTION_Left; side <= Direction.DIRECTION_Back; ++side)
 			{
 				Module next = a_level.GetNeighbour(room, side);
-				if (room.HasExit(side) && !paths.ContainsKey(next))
+				if (room.HasExit(side) && !paths.ContainsKey(next) && (!a_around || next == a_goal || !(next.IsEventRoom || next.IsLocked)))
 				{
 					paths[next] = new List<Direction>(paths[room]);
 					paths[next].Add(side);
@@ -96,7 +102,7 @@ public class RunTests
 				}
 			}
 		}
-		return paths[a_goal];
+		return paths.ContainsKey(a_goal) ? paths[a_goal] : null;
 	}
 
 	static Module ExitRoom(LevelManager a_level)

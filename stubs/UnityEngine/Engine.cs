@@ -178,14 +178,7 @@ namespace UnityEngine
 		{
 			Time.BeginFrame();
 
-			foreach (MonoBehaviour mb in Running())
-			{
-				if (!mb.m_started && mb.m_enabled && mb.gameObject.Live && !mb.m_destroyed)
-				{
-					mb.m_started = true;
-					Send(mb, "Start");
-				}
-			}
+			StartNew();
 			foreach (MonoBehaviour mb in Running())
 			{
 				if (mb.m_started && mb.m_enabled && mb.gameObject.Live && !mb.m_destroyed)
@@ -208,6 +201,8 @@ namespace UnityEngine
 					Send(mb, "LateUpdate");
 				}
 			}
+			// What was made this frame has started before it hears of what it touches.
+			StartNew();
 			Physics.SendTriggers();
 			GUI.Reset();
 			foreach (MonoBehaviour mb in Running())
@@ -227,6 +222,18 @@ namespace UnityEngine
 			}
 			Time.EndFrame();
 			Input.EndFrame();
+		}
+
+		static void StartNew()
+		{
+			foreach (MonoBehaviour mb in Running())
+			{
+				if (!mb.m_started && mb.m_enabled && mb.gameObject.Live && !mb.m_destroyed)
+				{
+					mb.m_started = true;
+					Send(mb, "Start");
+				}
+			}
 		}
 
 		/// <summary>The live components, in the order they were made.</summary>
