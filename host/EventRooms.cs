@@ -16,6 +16,8 @@ public static partial class Scenes
 			Engine.RegisterPrefab("Modules/Trial" + type.ToString().Substring("TYPE_".Length), () => BuildTrialRoom(type));
 		}
 		Engine.RegisterPrefab("Altars/ResurrectionAltar", BuildResurrectionAltar);
+		Engine.RegisterPrefab("Modules/AlchemistRoom", BuildAlchemistRoom);
+		Engine.RegisterPrefab("Characters/Enemies/Bosses/BossAlchemist", BuildBossAlchemist);
 	}
 
 	/// <summary>Agni's altar right of the middle of the room.</summary>
@@ -64,6 +66,64 @@ public static partial class Scenes
 		trial.m_objectsToDestroy[0].AddComponent<Renderer>();
 		trial.m_aspectSpawnPoint = Child(room, "AspectSpawn", new Vector3(10f, 1f, 0f)).transform;
 		return room;
+	}
+
+	/// <summary>
+	/// The Master Alchemist's lab, a level's exit room: his hazards, the cauldron, the barrier and
+	/// jump pad of its way on, and the reward he leaves.
+	/// </summary>
+	static GameObject BuildAlchemistRoom()
+	{
+		GameObject room = BuildRoom("AlchemistRoom", true);
+		AlchBossEvent lab = Child(room, "AlchBossEvent", Vector3.zero).AddComponent<AlchBossEvent>();
+		lab.FinishBarrier = Child(room, "FinishBarrier", new Vector3(12f, 1.5f, 0f));
+		lab.JumpPad = Box(room, "JumpPad", new Vector3(-4f, 0.25f, 0f), new Vector3(2f, 0.5f, 4f), true);
+		lab.JumpPad.AddComponent<JumpPad>();
+		lab.JumpPad.SetActive(false);
+		lab.LightningPath = Child(room, "LightningPath", new Vector3(0f, 12f, 0f));
+		lab.SpikesObject = Box(room, "IceSpikes", new Vector3(0f, 1f, 0f), new Vector3(40f, 2f, 4f), true);
+		lab.SpikesObject.SetActive(false);
+		lab.PoisonRainZones = new[] { Box(room, "PoisonRainLeft", new Vector3(-10f, 5f, 0f), new Vector3(16f, 10f, 4f), true), Box(room, "PoisonRainRight", new Vector3(10f, 5f, 0f), new Vector3(16f, 10f, 4f), true) };
+		lab.PoisonRainParticles = new[] { Child(room, "PoisonRainLeftParticles", new Vector3(-10f, 10f, 0f)), Child(room, "PoisonRainRightParticles", new Vector3(10f, 10f, 0f)) };
+		foreach (GameObject hazard in lab.PoisonRainZones)
+		{
+			hazard.SetActive(false);
+		}
+		foreach (GameObject look in lab.PoisonRainParticles)
+		{
+			look.AddComponent<ParticleSystem>();
+			look.SetActive(false);
+		}
+		lab.LabAssistantSpawns = new[] { Child(room, "LabDoorLeft", new Vector3(-16f, 1.1f, 0f)), Child(room, "LabDoorRight", new Vector3(16f, 1.1f, 0f)) };
+		lab.Cauldron = Child(room, "Cauldron", new Vector3(6f, 1f, 0f));
+		lab.Cauldron.AddComponent<Renderer>();
+		lab.Cauldron.AddComponent<Animation>();
+		lab.Cauldron.AddComponent<BoxCollider>();
+		lab.Cauldron.SetActive(false);
+		lab.CauldronSpoon = Child(lab.Cauldron, "CauldronSpoon", new Vector3(0f, 1f, 0f));
+		lab.PotSpawnPoint = Child(room, "PotSpawnPoint", new Vector3(6f, 3f, 0f));
+		lab.NeutralPosition = Child(room, "NeutralPosition", new Vector3(10f, 1.1f, 0f)).transform;
+		lab.Loot = Resources.Load("Weapons/TierII/" + Weapon.WeaponType.TYPE_Gada) as GameObject;
+		lab.LootSpawnPoint = Child(room, "LootSpawnPoint", new Vector3(0f, 1f, 0f));
+		return room;
+	}
+
+	/// <summary>The Master Alchemist: he stays in his lab and throws bombs.</summary>
+	static GameObject BuildBossAlchemist()
+	{
+		GameObject boss = new GameObject("BossAlchemist");
+		boss.tag = "Enemy";
+		boss.AddComponent<CharacterController>();
+		boss.AddComponent<Renderer>();
+		BossAlchemist alchemist = boss.AddComponent<BossAlchemist>();
+		alchemist.m_enemyType = EnemyType.ENEMY_BossAlchemist;
+		alchemist.m_baseHealth = 2000;
+		alchemist.m_attackDamage = 100;
+		alchemist.m_attackRange = 30f;
+		alchemist.m_throwsProjectile = true;
+		alchemist.m_projectileType = ProjectileType.PROJECTILE_BruteBomb;
+		Child(boss, "MapIcon", Vector3.zero).AddComponent<MinimapIcon>();
+		return boss;
 	}
 
 	static GameObject BuildResurrectionAltar()

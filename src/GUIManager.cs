@@ -79,8 +79,10 @@ public class GUIManager : MonoBehaviour
 	private LevelManager m_levelManager;
 	private bool m_showLoadingIcon;
 	private bool m_activePlayerHUD;
-	private bool m_activeMessageHUD;
 	private bool m_activeBossBar;
+	private string m_bossName;
+	private Enemy m_boss;
+	private bool m_activeMessageHUD;
 	private int m_levelNum;
 
 	private HUDType m_activeHUD;
@@ -497,11 +499,32 @@ public class GUIManager : MonoBehaviour
 	/// <summary>
 	/// Each hero's name, health, mana and what he holds; then the influence, keys and level.
 	/// </summary>
+	/// <summary>
+	/// Shows a_boss's name and health at the bottom while it lives; a_portrait is the boss's
+	/// picture where it has one.
+	/// </summary>
+	public void ActivateBossHUD(string a_name, Enemy a_boss, Texture2D a_portrait = null)
+	{
+		m_bossName = a_name;
+		m_boss = a_boss;
+		m_activeBossBar = true;
+	}
+
+	public void DeactivateBossHUD()
+	{
+		m_activeBossBar = false;
+		m_boss = null;
+	}
+
 	private void DrawPlayerHUD()
 	{
 		m_textStyle.alignment = TextAnchor.MiddleLeft;
 		m_textStyle.normal.textColor = Color.white;
 		m_textStyle.fontSize = GetDynamicTextSize(30);
+		if (m_activeBossBar && m_boss != null)
+		{
+			GUI.Label(new Rect(0.3f * Screen.width, 0.92f * Screen.height, 0.4f * Screen.width, 0.05f * Screen.height), m_bossName + "   " + m_boss.CurrentHealth + "/" + m_boss.MaxHealth, m_textStyle);
+		}
 		GameObject[] players = m_gameManager.ActivePlayers;
 		for (int i = 0; players != null && i < players.Length; ++i)
 		{

@@ -42,6 +42,10 @@ public class LevelManager
 	private const string SHOP_PREFAB = "Modules/Shop";
 	private const string ALTAR_PREFAB = "Altars/ResurrectionAltar";
 	/// <summary>
+	/// The Master Alchemist's lab, the exit room of the level before the winter.
+	/// </summary>
+	private const string ALCHEMIST_PREFAB = "Modules/AlchemistRoom";
+	/// <summary>
 	/// The fight rooms, one of a kind for each level, and the other event rooms, one of them too.
 	/// </summary>
 	private static readonly string[] FIGHT_ROOM_PREFABS = { "Modules/FightRoom", "Modules/FightRoomWorms", "Modules/FightRoomFlies", "Modules/FightRoomZealots" };
@@ -105,6 +109,11 @@ public class LevelManager
 		Module exitRoom = Farthest(start);
 		exitRoom.IsExitRoom = true;
 		exitRoom.Prefab = Resources.Load(EXIT_ROOM_PREFAB) as GameObject;
+		if (a_level == LEVELS_PER_SEASON * (int)LevelType.LEVEL_Winter)
+		{
+			exitRoom.Prefab = Resources.Load(ALCHEMIST_PREFAB) as GameObject;
+			exitRoom.IsBossRoom = true;
+		}
 		// One room between the start and the exit room is a fight room.
 		Module fightRoom = exitRoom;
 		while (fightRoom == exitRoom)

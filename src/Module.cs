@@ -453,6 +453,10 @@ public class Module
 		{
 			return m_isBossRoom;
 		}
+		set
+		{
+			m_isBossRoom = value;
+		}
 	}
 
 	public bool IsEventRoom

@@ -123,4 +123,38 @@ public class EventTests
 		Assert.True(hero.SpiritBuffsEnabled);
 		Assert.Contains(Object.FindObjectsOfType(typeof(Pickup)), found => ((Pickup)found).m_pickupType == Pickup.PickupType.PICKUP_Aspect);
 	}
+
+	[Fact]
+	public void TheMasterAlchemistHoldsTheExitRoomBeforeWinterUntilHeFalls()
+	{
+		GameManager gameManager = Play.Boot();
+		Config.s_startingLevel = 6;
+		Play.Do("press Space", "wait 3", "press Space", "wait 0.5", "press Space", "wait 8");
+		Assert.Equal(6, gameManager.LevelNum);
+		Module lab = null;
+		foreach (Module room in gameManager.Level.Modules)
+		{
+			lab = room.IsExitRoom ? room : lab;
+		}
+		Assert.True(lab.IsBossRoom);
+		foreach (Direction side in RunTests.PathTo(gameManager.Level, lab))
+		{
+			RunTests.Walk(gameManager, side);
+		}
+		Hero(gameManager).gameObject.AddComponent<ShamashBreathEffect>().Initialize(60f);
+		Play.Do("wait 1");
+		BossAlchemist boss = (BossAlchemist)Assert.Single(Object.FindObjectsOfType(typeof(BossAlchemist)));
+		Assert.Contains("2000/2000", Play.Screen());
+		Assert.True(lab.ForceLock);
+		Assert.True(boss.m_Cauldron.activeSelf);
+		Play.Do("wait 5");
+
+		boss.TakeDamage(Hero(gameManager), DamageType.DAMAGE_Melee, 5000, 0, Vector3.zero, 0f);
+		Play.ClearRoom(gameManager);
+		Play.Do("wait 0.5");
+		Assert.True(lab.RoomChangeAllowed());
+		Assert.DoesNotContain("2000", Play.Screen());
+		Assert.Contains(Object.FindObjectsOfType(typeof(Weapon_TierII)), found => ((Weapon)found).transform.root.GetComponent<Player>() == null);
+		Assert.True(lab.Instance.transform.FindChild("JumpPad").gameObject.activeSelf);
+	}
 }
