@@ -35,6 +35,7 @@ public static partial class Scenes
 		Engine.RegisterPrefab("Modules/FightRoomFlies", () => BuildFightRoom(FightRoom.FightRoomType.TYPE_Flies));
 		Engine.RegisterPrefab("Modules/FightRoomZealots", () => BuildFightRoom(FightRoom.FightRoomType.TYPE_Zealots));
 		RegisterEventRooms();
+		RegisterBosses();
 		RegisterEnemies();
 		RegisterWeapons();
 		RegisterGifts();
@@ -185,6 +186,7 @@ public static partial class Scenes
 		input.m_castDirectionArrow = arrow;
 		input.m_spellCastPoint = hand;
 		hero.AddComponent<Movement>();
+		Engine.AddClip(hero.AddComponent<Animation>(), "CS1mem2_walkUpTo", 2f);
 		return hero;
 	}
 

@@ -549,6 +549,23 @@ public class Character : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Plays the clip a_name outside the character's own moves, then idle where a_returnToIdle; the
+	/// character holds still for a_duration seconds where that is more than 0.
+	/// </summary>
+	public void PlayCustomAnimation(string a_name, float a_duration = 0.0f, bool a_returnToIdle = true)
+	{
+		animation.Play(a_name);
+		if (a_returnToIdle)
+		{
+			animation.PlayQueued("idle");
+		}
+		if (a_duration > 0.0f)
+		{
+			FreezeCharacter(a_duration);
+		}
+	}
+
+	/// <summary>
 	/// Puts the character at a_position and lets it drop onto the ground below.
 	/// </summary>
 	public void MoveToOptimalPosition(Vector3 a_position, Direction a_direction)

@@ -70,15 +70,23 @@ public class Enemy : Character
 		else if (m_throwsProjectile)
 		{
 			Vector3 from = transform.position + Vector3.up;
-			WormSpit projectile = (Instantiate(Resources.Load(m_projectileType.ResourcePath()), from, Quaternion.identity) as GameObject).GetComponent<WormSpit>();
-			projectile.Caster = this;
-			projectile.m_spitDamage = AttackDamage;
-			projectile.LaunchSpit((a_target.transform.position - from).normalized, m_throwStrength, true);
+			Throw(from, (a_target.transform.position - from).normalized);
 		}
 		else
 		{
 			StartCoroutine(Swing(a_target));
 		}
+	}
+
+	/// <summary>
+	/// Throws this enemy's projectile from a_from toward a_direction.
+	/// </summary>
+	protected void Throw(Vector3 a_from, Vector3 a_direction)
+	{
+		WormSpit projectile = (Instantiate(Resources.Load(m_projectileType.ResourcePath()), a_from, Quaternion.identity) as GameObject).GetComponent<WormSpit>();
+		projectile.Caster = this;
+		projectile.m_spitDamage = AttackDamage;
+		projectile.LaunchSpit(a_direction, m_throwStrength, true);
 	}
 
 	private IEnumerator Swing(Character a_target)

@@ -12,12 +12,14 @@ public class EnemyAI : MonoBehaviour
 	public float m_speed = 0.5f;
 	public float m_attackTime = 1.5f;
 
+	private GameManager m_gameManager;
 	private Enemy m_enemy;
 	private Character m_target;
 	private float m_nextAttack;
 
 	void Start()
 	{
+		m_gameManager = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
 		m_enemy = GetComponent<Enemy>();
 		m_nextAttack = Time.time + m_attackTime;
 	}
@@ -25,7 +27,7 @@ public class EnemyAI : MonoBehaviour
 	void Update()
 	{
 		CharacterStateMachine.CharacterState state = m_enemy.StateMachine.CurrentState;
-		if (state == CharacterStateMachine.CharacterState.STATE_Disabled || state == CharacterStateMachine.CharacterState.STATE_Death)
+		if (state == CharacterStateMachine.CharacterState.STATE_Disabled || state == CharacterStateMachine.CharacterState.STATE_Death || m_gameManager.State != GameManager.GameState.STATE_Active)
 		{
 			Walk(0.0f);
 			return;

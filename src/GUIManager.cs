@@ -508,6 +508,7 @@ public class GUIManager : MonoBehaviour
 		m_bossName = a_name;
 		m_boss = a_boss;
 		m_activeBossBar = true;
+		m_gameManager.State = GameManager.GameState.STATE_Active;
 	}
 
 	public void DeactivateBossHUD()

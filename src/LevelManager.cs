@@ -21,6 +21,14 @@ public class LevelManager
 	}
 
 	/// <summary>
+	/// Rooms reached other than through an exit: Return is the room a bonus room was entered from.
+	/// </summary>
+	public enum SpecialRooms
+	{
+		SPECIALROOM_Return,
+	}
+
+	/// <summary>
 	/// Levels are laid out on a grid this many rooms wide and high, as the map draws them.
 	/// </summary>
 	public readonly int LEVEL_WIDTH = 6;
@@ -46,6 +54,10 @@ public class LevelManager
 	/// </summary>
 	private const string ALCHEMIST_PREFAB = "Modules/AlchemistRoom";
 	/// <summary>
+	/// The hero met as a boss, in the exit room of the first winter level.
+	/// </summary>
+	private const string PLAYER_BOSS_PREFAB = "Modules/PlayerBossRoom";
+	/// <summary>
 	/// The fight rooms, one of a kind for each level, and the other event rooms, one of them too.
 	/// </summary>
 	private static readonly string[] FIGHT_ROOM_PREFABS = { "Modules/FightRoom", "Modules/FightRoomWorms", "Modules/FightRoomFlies", "Modules/FightRoomZealots" };
@@ -65,6 +77,7 @@ public class LevelManager
 	private GameManager m_gameManager;
 	private LevelType m_levelTheme;
 	private Module m_currentModule;
+	private Module m_returnModule;
 	private Module[,] m_modules;
 	private int m_level;
 
@@ -112,6 +125,11 @@ public class LevelManager
 		if (a_level == LEVELS_PER_SEASON * (int)LevelType.LEVEL_Winter)
 		{
 			exitRoom.Prefab = Resources.Load(ALCHEMIST_PREFAB) as GameObject;
+			exitRoom.IsBossRoom = true;
+		}
+		if (a_level == LEVELS_PER_SEASON * (int)LevelType.LEVEL_Winter + 1)
+		{
+			exitRoom.Prefab = Resources.Load(PLAYER_BOSS_PREFAB) as GameObject;
 			exitRoom.IsBossRoom = true;
 		}
 		// One room between the start and the exit room is a fight room.
@@ -228,6 +246,24 @@ public class LevelManager
 				LootManager.GetBreath(wares + Vector3.right * 16.0f, true, true).m_price = BREATH_PRICE;
 			}
 		}
+	}
+
+	/// <summary>
+	/// Takes the players into a_room, a room off the map at the current room's place, from which
+	/// they come back through ChangeModuleToSpecialRoom.
+	/// </summary>
+	public void ChangeModuleToBonusRoom(Module a_room)
+	{
+		m_returnModule = m_currentModule;
+		EnterModule(a_room, Direction.DIRECTION_None);
+	}
+
+	/// <summary>
+	/// Takes the players into a_room, standing by its side a_from.
+	/// </summary>
+	public void ChangeModuleToSpecialRoom(SpecialRooms a_room, Direction a_from)
+	{
+		EnterModule(m_returnModule, a_from);
 	}
 
 	/// <summary>

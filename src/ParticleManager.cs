@@ -385,8 +385,14 @@ public static class ParticleManager
 		return Spawn("ZephyrusPushParticle", a_position);
 	}
 
+	/// <summary>
+	/// The story's pillar of light stays until the scene goes, as the story moves it for as long
+	/// as it plays.
+	/// </summary>
 	public static GameObject SpawnStoryBeacon(Vector3 a_position)
 	{
-		return Spawn("StoryBeacon", a_position);
+		GameObject beacon = new GameObject("StoryBeacon");
+		beacon.transform.position = a_position;
+		return beacon;
 	}
 }

@@ -673,7 +673,7 @@ public class PlayerBossEvent : RoomEvent
 		// The extra frame after the text finishes keeps a held accept press from skipping the line
 		// the moment it completes; the frame after the press keeps the same press from also
 		// satisfying the next WaitForText.
-		while(!InputManager.PressingAccept(input : InputType.INPUT_Any))
+		while(!InputManager.PressingAccept(InputType.INPUT_Any))
 		{
 			yield return null;
 		}
@@ -716,7 +716,7 @@ public class PlayerBossEvent : RoomEvent
 			{
 				// The snapshot is taken before leaving the room, here only on the Gilgamesh path;
 				// the Chulainn path skips it.
-				GameManager.TakeSnapshot();
+				m_gameManager.TakeSnapshot();
 				SoundManager.PlayOneShotAudioClip(SoundType.SOUND_Win);
 				// The short delay lets the win sound start before the module change; GoToCutscene
 				// then disables this component.

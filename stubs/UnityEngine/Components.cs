@@ -124,7 +124,7 @@ namespace UnityEngine
 	/// <summary>Keeps which clip plays and which are queued; the clips are the host's.</summary>
 	public class Animation : Behaviour
 	{
-		readonly Dictionary<string, AnimationState> m_states = new Dictionary<string, AnimationState>();
+		internal readonly Dictionary<string, AnimationState> m_states = new Dictionary<string, AnimationState>();
 		readonly List<string> m_queue = new List<string>();
 		public string clip = string.Empty;
 		internal string m_playing;

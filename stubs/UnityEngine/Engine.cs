@@ -92,6 +92,12 @@ namespace UnityEngine
 			s_prefabs.Remove(a_path);
 		}
 
+		/// <summary>Gives a_animation the clip a_name, a_length seconds long, as a model brings its clips.</summary>
+		public static void AddClip(Animation a_animation, string a_name, float a_length)
+		{
+			a_animation.m_states[a_name] = new AnimationState { length = a_length };
+		}
+
 		internal static Object[] PrefabsIn(string a_folder)
 		{
 			List<Object> found = new List<Object>();

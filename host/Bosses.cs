@@ -1,0 +1,108 @@
+using UnityEngine;
+
+/// <summary>
+/// The bosses' rooms and prefabs: the hero met as the winter's boss, with his room's marks, and
+/// the story room after him, with only the objects and values their scripts read.
+/// </summary>
+public static partial class Scenes
+{
+	static void RegisterBosses()
+	{
+		Engine.RegisterPrefab("Modules/PlayerBossRoom", BuildPlayerBossRoom);
+		Engine.RegisterPrefab("Modules/CutsceneRooms/PlayerBossCutscene", BuildPlayerBossCutscene);
+		foreach (string hero in HEROES)
+		{
+			string name = hero;
+			Engine.RegisterPrefab("Characters/Enemies/Bosses/Boss" + name, () => BuildBossPlayer(name));
+		}
+	}
+
+	/// <summary>
+	/// The winter's boss room, a level's exit room: where the boss stands, the marks of the
+	/// heroes' special attacks, the barrier and jump pad of its way on, and the reward.
+	/// </summary>
+	static GameObject BuildPlayerBossRoom()
+	{
+		GameObject room = BuildRoom("PlayerBossRoom", true);
+		PlayerBossEvent boss = Child(room, "PlayerBossEvent", Vector3.zero).AddComponent<PlayerBossEvent>();
+		boss.FinishBarrier = Child(room, "FinishBarrier", new Vector3(12f, 1.5f, 0f));
+		boss.JumpPad = Box(room, "JumpPad", new Vector3(-4f, 0.25f, 0f), new Vector3(2f, 0.5f, 4f), true);
+		boss.JumpPad.AddComponent<JumpPad>();
+		boss.JumpPad.SetActive(false);
+		boss.BossSpawnPosition = Child(room, "BossSpawnPosition", new Vector3(10f, 1.1f, 0f));
+		boss.Loot = Resources.Load("Weapons/TierII/" + Weapon.WeaponType.TYPE_Gada) as GameObject;
+		boss.LootSpawnPoint = Child(room, "LootSpawnPoint", new Vector3(0f, 1f, 0f));
+		boss.DashTrailLeft = Child(room, "DashTrailLeft", new Vector3(-18f, 0f, 0f)).transform;
+		boss.DashTrailRight = Child(room, "DashTrailRight", new Vector3(18f, 0f, 0f)).transform;
+		boss.ChulainnFireSpawns = Points(room, "ChulainnFire", new Vector3(-12f, 0f, 0f), new Vector3(0f, 0f, 0f), new Vector3(12f, 0f, 0f));
+		boss.GilgameshLeftRockSpawns = Points(room, "GilgameshLeftRock", new Vector3(-19f, 2f, 0f), new Vector3(-19f, 6f, 0f));
+		boss.GilgameshRightRockSpawns = Points(room, "GilgameshRightRock", new Vector3(19f, 2f, 0f), new Vector3(19f, 6f, 0f));
+		boss.MidasRainSpawns = Points(room, "MidasRain", new Vector3(-12f, 13f, 0f), new Vector3(-4f, 13f, 0f), new Vector3(4f, 13f, 0f), new Vector3(12f, 13f, 0f));
+		return room;
+	}
+
+	static Transform[] Points(GameObject a_room, string a_name, params Vector3[] a_positions)
+	{
+		Transform[] points = new Transform[a_positions.Length];
+		for (int i = 0; i < points.Length; ++i)
+		{
+			points[i] = Child(a_room, a_name + i, a_positions[i]).transform;
+		}
+		return points;
+	}
+
+	/// <summary>
+	/// A hero as the winter's boss: his kind, his weapon's reach and a rock to throw for the
+	/// kinds that throw.
+	/// </summary>
+	static GameObject BuildBossPlayer(string a_hero)
+	{
+		GameObject root = new GameObject("Boss" + a_hero);
+		root.tag = "Enemy";
+		root.AddComponent<CharacterController>();
+		Child(root, "Renderer", Vector3.zero).AddComponent<Renderer>();
+		root.AddComponent<Animation>();
+		BossPlayer boss;
+		switch (a_hero)
+		{
+			case "Gilgamesh": boss = root.AddComponent<BossGilgamesh>(); break;
+			case "Chulainn": boss = root.AddComponent<BossChulainn>(); break;
+			case "Midas": boss = root.AddComponent<BossMidas>(); break;
+			case "Hanuman": boss = root.AddComponent<BossHanuman>(); break;
+			default: boss = root.AddComponent<BossPlayer>(); break;
+		}
+		boss.m_enemyType = (EnemyType)System.Enum.Parse(typeof(EnemyType), "ENEMY_BossPlayer" + a_hero);
+		boss.m_baseHealth = 2000;
+		boss.m_attackDamage = 100;
+		boss.m_attackRange = 3f;
+		boss.m_projectileType = ProjectileType.PROJECTILE_BruteRock;
+		root.AddComponent<Movement>();
+		root.AddComponent<EnemyAI>().m_speed = 0.6f;
+		Child(root, "MapIcon", Vector3.zero).AddComponent<MinimapIcon>();
+		return root;
+	}
+
+	/// <summary>
+	/// The story room after the winter's boss: Gilgamesh and Chulainn lie felled in it, one shown
+	/// by the story's script.
+	/// </summary>
+	static GameObject BuildPlayerBossCutscene()
+	{
+		GameObject room = BuildRoom("PlayerBossCutscene", false);
+		GilgameshBossCutscene cutscene = Child(room, "GilgameshBossCutscene", Vector3.zero).AddComponent<GilgameshBossCutscene>();
+		cutscene.m_Gilgamesh = FelledHero(room, "Gilgamesh");
+		cutscene.m_Chulainn = FelledHero(room, "Chulainn");
+		return room;
+	}
+
+	static GameObject FelledHero(GameObject a_room, string a_name)
+	{
+		GameObject hero = Child(a_room, a_name, new Vector3(6f, 1.1f, 0f));
+		hero.AddComponent<CharacterController>();
+		Child(Child(hero, "joints", Vector3.zero), "Hips", new Vector3(0f, 1f, 0f));
+		Engine.AddClip(hero.AddComponent<Animation>(), "CS2mem1_sitToAscend", 1f);
+		hero.AddComponent<Character>();
+		hero.AddComponent<Movement>();
+		return hero;
+	}
+}
