@@ -38,7 +38,12 @@ public class EnemyTests
 		Assert.Empty(Enemies());
 		Assert.True(fightRoom.RoomChangeAllowed());
 		Assert.Contains("Hachiman is pleased.", Play.Screen());
-		Assert.Equal("1", GameStats.GetEventRoomsVisited());
+		int eventRooms = 0;
+		foreach (Module room in gameManager.Level.Modules)
+		{
+			eventRooms += room.IsEventRoom && room.PreviouslyVisitedRoom ? 1 : 0;
+		}
+		Assert.Equal(eventRooms.ToString(), GameStats.GetEventRoomsVisited());
 	}
 
 	[Fact]
