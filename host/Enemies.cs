@@ -60,6 +60,19 @@ public static partial class Scenes
 		Engine.RegisterPrefab("Particle/Fire", BuildFire);
 	}
 
+	/// <summary>The spell a_enemy casts, a grunt mage's or a fly's spit, in a hand of its own.</summary>
+	static Spell SpellHand(Enemy a_enemy, bool a_gruntMage)
+	{
+		GameObject hand = Child(a_enemy.gameObject, "Spell", Vector3.zero);
+		Spell spell = a_gruntMage ? (Spell)hand.AddComponent<Spell_GruntMage>() : hand.AddComponent<Spell_FlySpitNormal>();
+		spell.m_spellDamage = a_enemy.m_attackDamage;
+		spell.m_staggerDamage = 20;
+		spell.m_speed = 20f;
+		spell.m_lifetime = 2f;
+		spell.m_spellProjectile = Resources.Load("Spells/Projectiles/EnemyBolt") as GameObject;
+		return spell;
+	}
+
 	static GameObject BuildEnemy(object[] a_values)
 	{
 		string name = (string)a_values[0];
@@ -118,17 +131,11 @@ public static partial class Scenes
 		}
 		if (attack.StartsWith("Spell_"))
 		{
-			GameObject hand = Child(root, "Spell", Vector3.zero);
-			Spell spell = attack.StartsWith("Spell_GruntMage") ? (Spell)hand.AddComponent<Spell_GruntMage>() : hand.AddComponent<Spell_FlySpitNormal>();
+			Spell spell = SpellHand(enemy, attack.StartsWith("Spell_GruntMage"));
 			if (enemy is FrozenOrb)
 			{
-				(enemy as FrozenOrb).m_startSpell = hand;
+				(enemy as FrozenOrb).m_startSpell = spell.gameObject;
 			}
-			spell.m_spellDamage = enemy.m_attackDamage;
-			spell.m_staggerDamage = 20;
-			spell.m_speed = 20f;
-			spell.m_lifetime = 2f;
-			spell.m_spellProjectile = Resources.Load("Spells/Projectiles/EnemyBolt") as GameObject;
 		}
 		Child(root, "MapIcon", Vector3.zero).AddComponent<MinimapIcon>();
 		Child(root, "AilmentParticleSpawnPoint", new Vector3(0f, 1f, 0f));

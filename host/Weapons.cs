@@ -26,6 +26,7 @@ public static partial class Scenes
 		new object[] { Weapon.WeaponType.TYPE_Ghat, Weapon.WeaponSwingType.TYPE_Heavy, 60, 30, 2, 0.15f, 0.1f, 0.15f },
 		new object[] { Weapon.WeaponType.TYPE_Midas, Weapon.WeaponSwingType.TYPE_Heavy, 55, 30, 3, 0.1f, 0.1f, 0.15f },
 		new object[] { Weapon.WeaponType.TYPE_Hanuman, Weapon.WeaponSwingType.TYPE_Heavy, 65, 35, 3, 0.15f, 0.1f, 0.15f },
+		new object[] { Weapon.WeaponType.TYPE_Generic, Weapon.WeaponSwingType.TYPE_Heavy, 60, 30, 3, 0.15f, 0.1f, 0.15f },
 	};
 
 	/// <summary>The heroes' weapons, in the order of HEROES.</summary>

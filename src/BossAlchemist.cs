@@ -26,6 +26,12 @@ public class BossAlchemist : Enemy
 
 	private float m_brewTimer;
 
+	protected override void Awake()
+	{
+		base.Awake();
+		m_isBoss = true;
+	}
+
 	void Update()
 	{
 		m_brewTimer += Time.deltaTime;
@@ -98,18 +104,5 @@ public class BossAlchemist : Enemy
 			ParticleManager.SpawnEnemyPoofParticle(door.transform.position);
 			m_gameManager.Level.CurrentModule.UpdateCurrentEnemyRoomCount(assistant);
 		}
-	}
-
-	private Character NearestHero()
-	{
-		Character nearest = null;
-		foreach (GameObject player in m_gameManager.ActivePlayers)
-		{
-			if (player != null && (nearest == null || (player.transform.position - transform.position).sqrMagnitude < (nearest.transform.position - transform.position).sqrMagnitude))
-			{
-				nearest = player.GetComponent<Character>();
-			}
-		}
-		return nearest;
 	}
 }

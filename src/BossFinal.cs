@@ -237,7 +237,7 @@ public class BossFinal : Enemy
 			return;
 		}
 		
-		if( !IsShielded )
+		if( !IsShielded || a_type == DamageType.DAMAGE_FireDOT || a_type == DamageType.DAMAGE_PoisonDOT || a_type == DamageType.DAMAGE_GenericAspect || a_type == DamageType.DAMAGE_GenericBreath )
         {
 			// The pending-death flag is cleared before each unshielded hit so that base.TakeDamage
 			// judges this hit alone. Whether the boss actually dies is decided by Killed.
@@ -252,9 +252,9 @@ public class BossFinal : Enemy
 			++m_threshold;
 		}
 		
-        // While the shield is up, no damage reaches base.TakeDamage. Direct hits only play the
-        // shield sound. Fire and poison DOT, aspect and breath damage fall through to the
-        // hurt-sound branches below.
+        // While the shield is up, only fire and poison DOT, aspect and breath damage reach
+        // base.TakeDamage above. Direct hits only play the shield sound; the others fall through
+        // to the hurt-sound branches below.
         if( IsShielded && ( a_type != DamageType.DAMAGE_FireDOT && a_type != DamageType.DAMAGE_PoisonDOT && a_type != DamageType.DAMAGE_GenericAspect && a_type != DamageType.DAMAGE_GenericBreath ) )
         {
             SoundManager.PlayOneShotAudioClip( SoundType.SOUND_BossShieldHit );

@@ -22,6 +22,12 @@ public class BossPlayer : Enemy
 	public float DashTrailBottomPosition { get; set; }
 	public float DashTrailRightPosition { get; set; }
 
+	protected override void Awake()
+	{
+		base.Awake();
+		m_isBoss = true;
+	}
+
 	void Update()
 	{
 		if (m_gameManager.State != GameManager.GameState.STATE_Active || CurrentHealth <= 0)

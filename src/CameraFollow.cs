@@ -15,6 +15,8 @@ public class CameraFollow : MonoBehaviour
 	private bool m_cameraShake;
 	private float m_shakeUntil;
 	private float m_shakeIntensity;
+	private float m_normalSize;
+	private bool m_heldOnRoom;
 
 	/// <summary>
 	/// Reads the edges of the current room, which the camera then stays inside.
@@ -27,6 +29,27 @@ public class CameraFollow : MonoBehaviour
 		{
 			m_roomEdges = edges.GetComponent<Collider>().bounds;
 		}
+	}
+
+	/// <summary>
+	/// Widens the view a_zoom times for the room a_module, where a_holdOnRoom holding it on the
+	/// room's middle instead of on the players.
+	/// </summary>
+	public void AdjustCameraFocus(float a_zoom, Module a_module, bool a_holdOnRoom)
+	{
+		Camera view = GetComponent<Camera>();
+		m_normalSize = view.orthographicSize;
+		view.orthographicSize *= a_zoom;
+		m_heldOnRoom = a_holdOnRoom;
+	}
+
+	/// <summary>
+	/// The view is as it was before the room a_module widened it.
+	/// </summary>
+	public void ResetCameraFocus(Module a_module)
+	{
+		GetComponent<Camera>().orthographicSize = m_normalSize;
+		m_heldOnRoom = false;
 	}
 
 	/// <summary>
@@ -68,7 +91,7 @@ public class CameraFollow : MonoBehaviour
 		{
 			centre += player.transform.position;
 		}
-		centre = centre / players.Length;
+		centre = m_heldOnRoom ? m_roomEdges.center : centre / players.Length;
 
 		Camera view = GetComponent<Camera>();
 		float halfHeight = view.orthographicSize;

@@ -23,6 +23,10 @@ public class Character : MonoBehaviour
 	/// How long a parry stops what it can.
 	/// </summary>
 	public const float PARRY_TIME = 0.3f;
+	/// <summary>
+	/// How long the recovery after a parry's window lasts.
+	/// </summary>
+	public const float PARRY_RECOVER_TIME = 0.8f;
 
 	/// <summary>
 	/// Where the character holds its melee weapon.
@@ -59,6 +63,18 @@ public class Character : MonoBehaviour
 	/// A character that winds and blasts don't move.
 	/// </summary>
 	protected bool m_resistsExternalMovementForces;
+	/// <summary>
+	/// A character the last swing of a combo doesn't knock back harder.
+	/// </summary>
+	protected bool m_resistsComboKnockback;
+	/// <summary>
+	/// A magnetic character draws a hero's swing to it from beyond the weapon's reach.
+	/// </summary>
+	protected bool m_magnetic = true;
+	/// <summary>
+	/// The character is dying: its death has been dealt with.
+	/// </summary>
+	protected bool m_pendingDeath;
 	protected int m_weaponAspectSlots;
 	protected int m_playerAspectSlots;
 	protected int m_spellAspectSlots;
@@ -371,8 +387,9 @@ public class Character : MonoBehaviour
 			}
 		}
 		Hit();
-		if (m_currentHealth <= 0)
+		if (m_currentHealth <= 0 && !m_pendingDeath)
 		{
+			m_pendingDeath = true;
 			Killed(a_momentum);
 		}
 	}
@@ -969,6 +986,14 @@ public class Character : MonoBehaviour
 		get
 		{
 			return m_resistsExternalMovementForces;
+		}
+	}
+
+	public bool Magnetic
+	{
+		get
+		{
+			return m_magnetic;
 		}
 	}
 

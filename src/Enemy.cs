@@ -143,6 +143,37 @@ public class Enemy : Character
 	}
 
 	/// <summary>
+	/// The hero nearest this enemy; null when there is none.
+	/// </summary>
+	protected Character NearestHero()
+	{
+		Character nearest = null;
+		foreach (GameObject player in m_gameManager.ActivePlayers)
+		{
+			if (player != null && (nearest == null || (player.transform.position - transform.position).sqrMagnitude < (nearest.transform.position - transform.position).sqrMagnitude))
+			{
+				nearest = player.GetComponent<Character>();
+			}
+		}
+		return nearest;
+	}
+
+	/// <summary>
+	/// A cinematic this enemy stars in has ended; a_callbackFunction is what it hands on to it.
+	/// </summary>
+	public virtual void CinematicDoneMessage(System.Action a_callbackFunction)
+	{
+	}
+
+	/// <summary>
+	/// a_health raised by a quarter for each difficulty level above the first.
+	/// </summary>
+	protected int ScaleHealth(int a_health)
+	{
+		return Mathf.RoundToInt(a_health * (1.0f + DIFFICULTY_SCALE * (m_difficultyLevel - 1)));
+	}
+
+	/// <summary>
 	/// Whether this enemy goes after a_target; a worm only goes after what comes into its ground.
 	/// </summary>
 	public virtual bool CanReach(Character a_target)
@@ -162,7 +193,7 @@ public class Enemy : Character
 		set
 		{
 			m_difficultyLevel = value;
-			m_maxHealth = Mathf.RoundToInt(m_baseHealth * (1.0f + DIFFICULTY_SCALE * (value - 1)));
+			m_maxHealth = ScaleHealth(m_baseHealth);
 			CurrentHealth = m_maxHealth;
 		}
 	}

@@ -19,6 +19,14 @@ public class Fade : MonoBehaviour
 	}
 
 	/// <summary>
+	/// What the screen fades to, black until another is set.
+	/// </summary>
+	public void SetFadeTexture(Texture2D a_texture)
+	{
+		m_fadeTexture = a_texture;
+	}
+
+	/// <summary>
 	/// From the current darkness to clear over a_time seconds, after a_delay seconds.
 	/// </summary>
 	public void FadeIn(float a_time, Action a_callback = null, float a_delay = 0.0f, bool a_overGUI = false)

@@ -58,6 +58,10 @@ public class LevelManager
 	/// </summary>
 	private const string PLAYER_BOSS_PREFAB = "Modules/PlayerBossRoom";
 	/// <summary>
+	/// The astral god, in the exit room of the astral level.
+	/// </summary>
+	private const string FINAL_BOSS_PREFAB = "Modules/FinalBossRoom";
+	/// <summary>
 	/// The fight rooms, one of a kind for each level, and the other event rooms, one of them too.
 	/// </summary>
 	private static readonly string[] FIGHT_ROOM_PREFABS = { "Modules/FightRoom", "Modules/FightRoomWorms", "Modules/FightRoomFlies", "Modules/FightRoomZealots" };
@@ -130,6 +134,11 @@ public class LevelManager
 		if (a_level == LEVELS_PER_SEASON * (int)LevelType.LEVEL_Winter + 1)
 		{
 			exitRoom.Prefab = Resources.Load(PLAYER_BOSS_PREFAB) as GameObject;
+			exitRoom.IsBossRoom = true;
+		}
+		if (m_levelTheme == LevelType.LEVEL_Astral)
+		{
+			exitRoom.Prefab = Resources.Load(FINAL_BOSS_PREFAB) as GameObject;
 			exitRoom.IsBossRoom = true;
 		}
 		// One room between the start and the exit room is a fight room.

@@ -8,9 +8,14 @@ using UnityEngine;
 /// </summary>
 public static class PersistentManager
 {
+	private const string DIFFICULTY_LEVEL_KEY = "GameDifficultyLevel";
 	private const string UNLOCKED_KEY = "Unlocked_";
 	private const string DEFEATED_KEY = "DefeatedGameWith_";
 	private const string SPIRIT_KEY = "SpiritUnlocked_";
+	private const string ASPECT_KEY = "AspectUnlocked_";
+	private const string WEAPON_KEY = "WeaponUnlocked_";
+	private const string SPELL_KEY = "SpellUnlocked_";
+	private const string PLAYER_KEY = "PlayerUnlocked_";
 
 	private static List<WeaponAttachment.AttachmentType> s_weaponTierTwoUsedAttachments = new List<WeaponAttachment.AttachmentType>();
 
@@ -97,9 +102,22 @@ public static class PersistentManager
 		return PlayerPrefs.GetInt(UNLOCKED_KEY + a_player, a_fromStart ? 1 : 0) == 1;
 	}
 
+	private static void SetUnlocked(PlayerType a_player, bool a_unlocked)
+	{
+		PlayerPrefs.SetInt(UNLOCKED_KEY + a_player, a_unlocked ? 1 : 0);
+	}
+
 	public static bool GetMemnonUnlocked()
 	{
 		return GetUnlocked(PlayerType.PLAYER_Memnon, true);
+	}
+
+	/// <summary>
+	/// Makes Memnon playable, or not.
+	/// </summary>
+	public static void SetMemnonUnlocked(bool a_unlocked)
+	{
+		SetUnlocked(PlayerType.PLAYER_Memnon, a_unlocked);
 	}
 
 	public static bool GetTheseusUnlocked()
@@ -107,9 +125,25 @@ public static class PersistentManager
 		return GetUnlocked(PlayerType.PLAYER_Theseus, true);
 	}
 
+	/// <summary>
+	/// Makes Theseus playable, or not.
+	/// </summary>
+	public static void SetTheseusUnlocked(bool a_unlocked)
+	{
+		SetUnlocked(PlayerType.PLAYER_Theseus, a_unlocked);
+	}
+
 	public static bool GetGilgameshUnlocked()
 	{
 		return GetUnlocked(PlayerType.PLAYER_Gilgamesh, false);
+	}
+
+	/// <summary>
+	/// Makes Gilgamesh playable, or not.
+	/// </summary>
+	public static void SetGilgameshUnlocked(bool a_unlocked)
+	{
+		SetUnlocked(PlayerType.PLAYER_Gilgamesh, a_unlocked);
 	}
 
 	public static bool GetChulainnUnlocked()
@@ -117,9 +151,25 @@ public static class PersistentManager
 		return GetUnlocked(PlayerType.PLAYER_Chulainn, false);
 	}
 
+	/// <summary>
+	/// Makes Chulainn playable, or not.
+	/// </summary>
+	public static void SetChulainnUnlocked(bool a_unlocked)
+	{
+		SetUnlocked(PlayerType.PLAYER_Chulainn, a_unlocked);
+	}
+
 	public static bool GetGhatUnlocked()
 	{
 		return GetUnlocked(PlayerType.PLAYER_Ghat, false);
+	}
+
+	/// <summary>
+	/// Makes Ghat playable, or not.
+	/// </summary>
+	public static void SetGhatUnlocked(bool a_unlocked)
+	{
+		SetUnlocked(PlayerType.PLAYER_Ghat, a_unlocked);
 	}
 
 	public static bool GetMidasUnlocked()
@@ -127,9 +177,57 @@ public static class PersistentManager
 		return GetUnlocked(PlayerType.PLAYER_Midas, false);
 	}
 
+	/// <summary>
+	/// Makes Midas playable, or not.
+	/// </summary>
+	public static void SetMidasUnlocked(bool a_unlocked)
+	{
+		SetUnlocked(PlayerType.PLAYER_Midas, a_unlocked);
+	}
+
 	public static bool GetHanumanUnlocked()
 	{
 		return GetUnlocked(PlayerType.PLAYER_Hanuman, false);
+	}
+
+	/// <summary>
+	/// Makes Hanuman playable, or not.
+	/// </summary>
+	public static void SetHanumanUnlocked(bool a_unlocked)
+	{
+		SetUnlocked(PlayerType.PLAYER_Hanuman, a_unlocked);
+	}
+
+	/// <summary>
+	/// Whether the hero of a_type, one of the UNLOCK_...Player kinds, has been earned as a player.
+	/// </summary>
+	public static bool GetPlayerUnlocked(UnlockType a_type)
+	{
+		return PlayerPrefs.GetInt(PLAYER_KEY + a_type, 0) == 1;
+	}
+
+	/// <summary>
+	/// The hero of a_type, one of the UNLOCK_...Player kinds, has been earned as a player.
+	/// </summary>
+	public static void SetPlayerUnlocked(UnlockType a_type)
+	{
+		PlayerPrefs.SetInt(PLAYER_KEY + a_type, 1);
+	}
+
+	/// <summary>
+	/// Whether the blessing of a_type has been earned.
+	/// </summary>
+	public static bool GetAspectUnlocked(Aspect.AspectType a_type)
+	{
+		return PlayerPrefs.GetInt(ASPECT_KEY + a_type, 0) == 1;
+	}
+
+	/// <summary>
+	/// The blessing of a_type has been earned.
+	/// </summary>
+	public static void SetAspectUnlocked(Aspect.AspectType a_type)
+	{
+		PlayerPrefs.SetInt(ASPECT_KEY + a_type, 1);
 	}
 
 	/// <summary>
@@ -139,6 +237,48 @@ public static class PersistentManager
 	public static bool GetSpiritUnlocked(WeaponAttachment.AttachmentType a_type)
 	{
 		return a_type < WeaponAttachment.AttachmentType.ATTACHMENT_UnlockableStart || PlayerPrefs.GetInt(SPIRIT_KEY + a_type, 0) == 1;
+	}
+
+	/// <summary>
+	/// The spirit of a_type has been earned.
+	/// </summary>
+	public static void SetSpiritUnlocked(WeaponAttachment.AttachmentType a_type)
+	{
+		PlayerPrefs.SetInt(SPIRIT_KEY + a_type, 1);
+	}
+
+	/// <summary>
+	/// Whether a weapon of a_type can turn up: those before the unlockable ones always can, an
+	/// unlockable one once it has been earned.
+	/// </summary>
+	public static bool GetWeaponUnlocked(Weapon.WeaponType a_type)
+	{
+		return a_type < Weapon.WeaponType.TYPE_UnlockStart || PlayerPrefs.GetInt(WEAPON_KEY + a_type, 0) == 1;
+	}
+
+	/// <summary>
+	/// The weapon of a_type has been earned.
+	/// </summary>
+	public static void SetWeaponUnlocked(Weapon.WeaponType a_type)
+	{
+		PlayerPrefs.SetInt(WEAPON_KEY + a_type, 1);
+	}
+
+	/// <summary>
+	/// Whether a spell of a_type can turn up: those before the unlockable ones always can, an
+	/// unlockable one once it has been earned.
+	/// </summary>
+	public static bool GetSpellUnlocked(Spell.SpellType a_type)
+	{
+		return a_type < Spell.SpellType.SPELL_UnlockStart || PlayerPrefs.GetInt(SPELL_KEY + a_type, 0) == 1;
+	}
+
+	/// <summary>
+	/// The spell of a_type has been earned.
+	/// </summary>
+	public static void SetSpellUnlocked(Spell.SpellType a_type)
+	{
+		PlayerPrefs.SetInt(SPELL_KEY + a_type, 1);
 	}
 
 	/// <summary>
@@ -180,5 +320,13 @@ public static class PersistentManager
 	public static int GetTotalJournalSpellDiscoveries()
 	{
 		return JournalPageExtensions.CountDiscovered(JournalPage.PAGE_SpellStart, JournalPage.PAGE_SpellEnd);
+	}
+
+	/// <summary>
+	/// Keeps a_level as the difficulty level the game is saved at.
+	/// </summary>
+	public static void SaveGameDifficultyLevel(int a_level)
+	{
+		PlayerPrefs.SetInt(DIFFICULTY_LEVEL_KEY, a_level);
 	}
 }

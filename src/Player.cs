@@ -662,7 +662,7 @@ public class Player : Character
 		{
 			Character target = other.transform.root.GetComponent<Character>();
 			float distance = (other.bounds.center.x - collider.bounds.center.x) * side;
-			if (target != null && FactionManager.IsEnemy(this, target) && target.CurrentHealth > 0 && distance > 0.0f && distance < nearest)
+			if (target != null && target.Magnetic && FactionManager.IsEnemy(this, target) && target.CurrentHealth > 0 && distance > 0.0f && distance < nearest)
 			{
 				nearest = distance;
 			}

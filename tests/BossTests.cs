@@ -130,4 +130,71 @@ public class BossTests
 		Assert.Equal(-18f, boss.transform.position.x, 1);
 		Assert.Equal(500, hero.CurrentHealth);
 	}
+
+	/// <summary>
+	/// A run walked into the astral god's room, through his and the hero's speeches.
+	/// </summary>
+	static BossFinal MeetTheAstralGod(out string a_talk)
+	{
+		WalkToExitRoom(9);
+		BossFinal boss = (BossFinal)Assert.Single(Object.FindObjectsOfType(typeof(BossFinal)));
+		a_talk = TalkUntil(() => Play.Screen().Contains("Ascended"));
+		return boss;
+	}
+
+	[Fact]
+	public void TheAstralGodSpeaksFightsRevivesOnceAndHisFallMakesTheHeroTheGod()
+	{
+		string talk;
+		BossFinal boss = MeetTheAstralGod(out talk);
+		GameManager gameManager = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
+		Player hero = gameManager.ActivePlayers[0].GetComponent<Player>();
+		Assert.Contains("Now begone, and rejoin the ants.", talk);
+		Assert.Contains("Oh, I'll do more than that.", talk);
+		Assert.Contains("Ascended Hanuman   3000/3000", Play.Screen());
+
+		Play.Do("wait 6");
+		Assert.True(boss.IsShielded);
+		foreach (BossFinalWeapon item in new BossFinalWeapon[] { boss.SpawnedWeapon, boss.SpawnedSpell, boss.SpawnedAspect })
+		{
+			item.TakeDamage(hero, DamageType.DAMAGE_Melee, 100000, 0, Vector3.zero, 0f);
+		}
+		Play.Do("wait 5");
+		Assert.False(boss.IsShielded);
+		boss.TakeDamage(hero, DamageType.DAMAGE_Melee, 100000, 0, Vector3.zero, 0f);
+		Play.Do("wait 1");
+		Assert.Contains("Impressive...", Play.Screen());
+		Play.Do("wait 1.5");
+		Assert.Contains("But not enough!", Play.Screen());
+		Play.Do("wait 3");
+		Assert.Equal(boss.MaxHealth / 2, boss.CurrentHealth);
+
+		boss.TakeDamage(hero, DamageType.DAMAGE_GenericBreath, 100000, 0, Vector3.zero, 0f);
+		Assert.Contains("A new age of justice begins.", TalkUntil(() => Application.loadedLevelName == "GameOver"));
+		Assert.Equal("GameOver", Application.loadedLevelName);
+		Assert.Equal(BossType.BOSS_Memnon, StoryManager.GetAstralBoss());
+		Assert.False(PersistentManager.GetMemnonUnlocked());
+		Assert.True(PersistentManager.GetHanumanUnlocked());
+		Assert.Equal(UnlockType.UNLOCK_Memnon, UnlockManager.LockedCharacter);
+		Assert.Contains(UnlockType.UNLOCK_Hanuman, UnlockManager.Unlocks);
+		Assert.True(Play.Achieved("ACH_BEAT_GAME_MEM"));
+		Assert.Equal(1, Play.IntStat("TOTAL_WINS"));
+	}
+
+	[Fact]
+	public void WhileHisShieldStandsOnlyBurnsPoisonAspectsAndBreathsHurtTheAstralGod()
+	{
+		string talk;
+		BossFinal boss = MeetTheAstralGod(out talk);
+		Play.Do("wait 1");
+		Assert.True(boss.IsShielded);
+		boss.TakeDamage(null, DamageType.DAMAGE_Melee, 100, 0, Vector3.zero, 0f);
+		boss.TakeDamage(null, DamageType.DAMAGE_Spell, 100, 0, Vector3.zero, 0f);
+		Assert.Equal(3000, boss.CurrentHealth);
+		foreach (DamageType type in new[] { DamageType.DAMAGE_FireDOT, DamageType.DAMAGE_PoisonDOT, DamageType.DAMAGE_GenericAspect, DamageType.DAMAGE_GenericBreath })
+		{
+			boss.TakeDamage(null, type, 100, 0, Vector3.zero, 0f);
+		}
+		Assert.Equal(2600, boss.CurrentHealth);
+	}
 }

@@ -219,7 +219,7 @@ public class RunTests
 	}
 
 	[Fact]
-	public void TheExitRoomLeadsToTheNextLevelAndLevelNineToTheWin()
+	public void TheExitRoomLeadsToTheNextLevelAndLevelNinesToTheAstralGod()
 	{
 		GameManager gameManager = StartRun();
 		FinishLevel(gameManager);
@@ -231,10 +231,9 @@ public class RunTests
 		FinishLevel(gameManager);
 		Assert.Equal(9, gameManager.LevelNum);
 		Assert.Equal(LevelManager.LevelType.LEVEL_Astral, gameManager.Level.LevelTheme);
-		FinishLevel(gameManager);
-		Assert.Equal("GameOver", Application.loadedLevelName);
 		Assert.True(Play.Achieved("ACH_WINTER"));
-		Assert.Equal(1, Play.IntStat("TOTAL_WINS"));
+		Assert.Equal("FinalBossRoom", ExitRoom(gameManager.Level).Prefab.name);
+		Assert.True(ExitRoom(gameManager.Level).IsBossRoom);
 	}
 
 	[Fact]
