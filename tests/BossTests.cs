@@ -16,6 +16,8 @@ public class BossTests
 		{
 			exit = room.IsExitRoom ? room : exit;
 		}
+		// Armor enough that the hero lives through the rooms on the way.
+		gameManager.ActivePlayers[0].GetComponent<Player>().AdjustArmoredHealth(100000);
 		foreach (Direction side in RunTests.PathTo(gameManager.Level, exit))
 		{
 			RunTests.Walk(gameManager, side);

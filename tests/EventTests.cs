@@ -137,6 +137,7 @@ public class EventTests
 			lab = room.IsExitRoom ? room : lab;
 		}
 		Assert.True(lab.IsBossRoom);
+		Hero(gameManager).AdjustArmoredHealth(100000);
 		foreach (Direction side in RunTests.PathTo(gameManager.Level, lab))
 		{
 			RunTests.Walk(gameManager, side);
