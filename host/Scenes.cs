@@ -56,6 +56,7 @@ public static partial class Scenes
 		guiManager.m_backgroundJournal = Blank("GUI/BackgroundJournal");
 		guiManager.m_backgroundJournalNumbers = Blank("GUI/BackgroundJournalNumbers");
 		guiManager.m_backgroundJournalDescription = Blank("GUI/BackgroundJournalDescription");
+		guiManager.m_backgroundJournalIcon = Blank("GUI/BackgroundJournalIcon");
 		guiManager.m_leftArrow = Blank("GUI/LeftArrow");
 		guiManager.m_rightArrow = Blank("GUI/RightArrow");
 		guiManager.m_lockedIcon = Blank("GUI/LockedIcon");
@@ -295,9 +296,19 @@ public static partial class Scenes
 		MainCamera(new Vector3(0f, 10f, -30f)).gameObject.AddComponent<CameraFollow>();
 	}
 
+	/// <summary>
+	/// The results screen on the camera, whose fade it uses, with the credits as a blank movie.
+	/// </summary>
 	static void BuildGameOver()
 	{
-		MainCamera(new Vector3(0f, 10f, -30f));
+		GameOverScreen screen = MainCamera(new Vector3(0f, 10f, -30f)).gameObject.AddComponent<GameOverScreen>();
+		screen.m_backgroundTexture = Blank("GUI/GameOverBackground");
+		screen.m_bigBorderTexture = Blank("GUI/BigBorder");
+		screen.m_smallBorderTexture = Blank("GUI/SmallBorder");
+		screen.m_parchmentTexture = Blank("GUI/Parchment");
+		screen.m_textStyle = Style();
+		screen.m_creditsMovie = new MovieTexture();
+		screen.m_creditsMovie.name = "Movies/Credits";
 	}
 
 	/// <summary>

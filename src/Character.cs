@@ -374,6 +374,7 @@ public class Character : MonoBehaviour
 		int toArmor = Mathf.Min(m_currentArmorHealth, a_damageAmount);
 		AdjustArmoredHealth(-toArmor);
 		AdjustHealth(toArmor - a_damageAmount);
+		RecordDamage(a_damageSource, a_damageAmount);
 		m_invulnerableUntil = Time.time + m_invulnerableTime;
 		TakeStaggerDamage(a_damageSource as Character, a_staggerAmount);
 		Movement movement = CharacterMovement;
@@ -391,6 +392,29 @@ public class Character : MonoBehaviour
 		{
 			m_pendingDeath = true;
 			Killed(a_momentum);
+		}
+	}
+
+	/// <summary>
+	/// The run's stats count a_damage dealt by a hero or taken by one, and the kind of enemy that
+	/// dealt it.
+	/// </summary>
+	private void RecordDamage(object a_damageSource, int a_damage)
+	{
+		Player dealer = a_damageSource as Player;
+		if (dealer != null)
+		{
+			GameStats.SetDamageDealt(dealer.PlayerNum - 1, a_damage);
+			GameStats.SetHighestDamage(dealer.PlayerNum - 1, a_damage);
+		}
+		Player taker = this as Player;
+		if (taker != null)
+		{
+			GameStats.SetDamageTaken(taker.PlayerNum - 1, a_damage);
+			if (a_damageSource is Enemy)
+			{
+				GameStats.SetNemesisDamage(taker.PlayerNum - 1, ((Enemy)a_damageSource).m_enemyType, a_damage);
+			}
 		}
 	}
 
@@ -423,6 +447,10 @@ public class Character : MonoBehaviour
 	protected void Parried(object a_damageSource)
 	{
 		Character attacker = a_damageSource as Character;
+		if (this is Player)
+		{
+			GameStats.SetParrySuccess(((Player)this).PlayerNum - 1);
+		}
 		if (attacker != null)
 		{
 			attacker.TakeStaggerDamage(this, attacker.MaxStagger);

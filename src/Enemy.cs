@@ -138,6 +138,10 @@ public class Enemy : Character
 				aspect.OnEnemyDeath(m_lastAttacker, this);
 			}
 		}
+		if (IsBoss)
+		{
+			BossManager.SetDefeated(m_enemyType);
+		}
 		ParticleManager.SpawnEnemyPoofParticle(transform.position);
 		return base.Killed(a_momentum);
 	}

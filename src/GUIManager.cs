@@ -62,6 +62,7 @@ public class GUIManager : MonoBehaviour
 	public Texture2D m_backgroundJournal;
 	public Texture2D m_backgroundJournalNumbers;
 	public Texture2D m_backgroundJournalDescription;
+	public Texture2D m_backgroundJournalIcon;
 	public Texture2D m_leftArrow;
 	public Texture2D m_rightArrow;
 	public Texture2D m_lockedIcon;

@@ -820,6 +820,9 @@ public class GameManager : MonoBehaviour
     // The counter is reset to 0 before loading, so OnLevelWasLoaded takes the fresh-run branch and
     // spawns new players and stats.
     m_currLevel = 0;
+    m_equippedAspectThisRun = false;
+    m_equippedWeaponThisRun = false;
+    m_equippedSpellThisRun  = false;
     Application.LoadLevel("GameLevel");
   }
 

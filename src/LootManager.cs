@@ -96,11 +96,17 @@ public static class LootManager
 	}
 
 	/// <summary>
-	/// A spell scroll of one of the heroes' spell kinds.
+	/// A spell scroll of one of the heroes' spell kinds, of those unlocked.
 	/// </summary>
 	public static Pickup GetSpell(Vector3 a_position, bool a_dissolveIn, bool a_persistent)
 	{
-		return Place("Spells/" + s_lootSpells[Random.Range(0, s_lootSpells.Length)], a_position, a_dissolveIn, a_persistent);
+		string spell;
+		do
+		{
+			spell = s_lootSpells[Random.Range(0, s_lootSpells.Length)];
+		}
+		while (!PersistentManager.GetSpellUnlocked((Spell.SpellType)System.Enum.Parse(typeof(Spell.SpellType), "SPELL_" + spell.Substring("Spell_".Length))));
+		return Place("Spells/" + spell, a_position, a_dissolveIn, a_persistent);
 	}
 
 	public static void GetAgni(Vector3 a_position, bool a_dissolveIn, bool a_persistent)

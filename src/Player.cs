@@ -292,6 +292,15 @@ public class Player : Character
 		}
 		set
 		{
+			// What the heroes gain and spend counts in the run's stats.
+			if (value > s_currentInfluence)
+			{
+				GameStats.SetInfluenceGained(value - s_currentInfluence);
+			}
+			else if (value < s_currentInfluence)
+			{
+				GameStats.SetInfluenceSpent(s_currentInfluence - value);
+			}
 			s_currentInfluence = value;
 		}
 	}
@@ -719,6 +728,7 @@ public class Player : Character
 				if (thing.m_health <= 0)
 				{
 					EquippedMeleeWeapon.PotBroken();
+					GameStats.SetPotsDestroyed(PlayerNum - 1);
 				}
 			}
 		}
@@ -1011,6 +1021,7 @@ public class Player : Character
 		Breath breath = m_equippedBreath;
 		m_equippedBreath = null;
 		breath.UseItem(this);
+		GameStats.SetBreathsUsed(PlayerNum - 1);
 		GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().GUI.SendMessageText(breath.GetShortDescription(), true);
 	}
 

@@ -11,16 +11,24 @@ public class BossTests
 		GameManager gameManager = Play.Boot(a_save);
 		Config.s_startingLevel = a_level;
 		Play.Do("press Space", "wait 3", "press Space", "wait 0.5", "press Space", "wait 8");
+		return WalkIntoExitRoom(gameManager);
+	}
+
+	/// <summary>
+	/// Walks the hero of the run a_gameManager plays into its level's exit room.
+	/// </summary>
+	internal static Module WalkIntoExitRoom(GameManager a_gameManager)
+	{
 		Module exit = null;
-		foreach (Module room in gameManager.Level.Modules)
+		foreach (Module room in a_gameManager.Level.Modules)
 		{
 			exit = room.IsExitRoom ? room : exit;
 		}
 		// Armor enough that the hero lives through the rooms on the way.
-		gameManager.ActivePlayers[0].GetComponent<Player>().AdjustArmoredHealth(100000);
-		foreach (Direction side in RunTests.PathTo(gameManager.Level, exit))
+		a_gameManager.ActivePlayers[0].GetComponent<Player>().AdjustArmoredHealth(100000);
+		foreach (Direction side in RunTests.PathTo(a_gameManager.Level, exit))
 		{
-			RunTests.Walk(gameManager, side);
+			RunTests.Walk(a_gameManager, side);
 		}
 		Play.Do("wait 0.5");
 		return exit;
@@ -29,7 +37,7 @@ public class BossTests
 	/// <summary>
 	/// Presses Accept through a dialogue until a_done; what the screen showed on the way.
 	/// </summary>
-	static string TalkUntil(System.Func<bool> a_done)
+	internal static string TalkUntil(System.Func<bool> a_done)
 	{
 		string seen = Play.Screen();
 		for (int i = 0; i < 60 && !a_done(); i++)
@@ -136,7 +144,7 @@ public class BossTests
 	/// <summary>
 	/// A run walked into the astral god's room, through his and the hero's speeches.
 	/// </summary>
-	static BossFinal MeetTheAstralGod(out string a_talk)
+	internal static BossFinal MeetTheAstralGod(out string a_talk)
 	{
 		WalkToExitRoom(9);
 		BossFinal boss = (BossFinal)Assert.Single(Object.FindObjectsOfType(typeof(BossFinal)));

@@ -26,7 +26,7 @@ public class SteamTests
 	}
 
 	/// <summary>Asks for the board, lets Steam's callbacks run, and reads every entry as "name time".</summary>
-	static string[] Board(LeaderboardType a_type)
+	internal static string[] Board(LeaderboardType a_type)
 	{
 		Leaderboards.GetLeaderboardEntries(a_type);
 		Engine.Run(0.1f);

@@ -60,8 +60,10 @@ namespace UnityEngine
 		}
 
 		/// <summary>There is no picture to take: logs the file it would have written.</summary>
+		/// <summary>Nothing is rendered, so the screenshot is a blank image file.</summary>
 		public static void CaptureScreenshot(string a_fileName)
 		{
+			System.IO.File.WriteAllBytes(a_fileName, new byte[0]);
 			Engine.Log("Screenshot: " + a_fileName);
 		}
 	}
@@ -184,10 +186,14 @@ namespace UnityEngine
 	/// <summary>Loads a texture from a URL; with no network and no art, a blank one at once.</summary>
 	public class WWW
 	{
+		/// <summary>Reads a file:/// url at once: a texture named after the file, none where there is no file.</summary>
 		public WWW(string a_url)
 		{
-			texture = new Texture2D();
-			texture.name = a_url;
+			if (System.IO.File.Exists(a_url.Substring("file:///".Length)))
+			{
+				texture = new Texture2D();
+				texture.name = a_url;
+			}
 		}
 
 		public bool isDone { get { return true; } }
