@@ -623,11 +623,11 @@ public class Character : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Adds a_amount to health, up to the maximum.
+	/// Adds a_amount to health, between none and the maximum.
 	/// </summary>
 	public void AdjustHealth(int a_amount)
 	{
-		m_currentHealth = Mathf.Min(m_currentHealth + a_amount, GetTotalMaxHealth());
+		m_currentHealth = Mathf.Clamp(m_currentHealth + a_amount, 0, GetTotalMaxHealth());
 	}
 
 	public void AdjustArmoredHealth(int a_amount)

@@ -28,6 +28,7 @@ public class EndTests
 		Assert.Contains("Rooms Visited:   1", screen);
 		Assert.Contains("Quit   Restart (green)", screen);
 		Assert.True(File.Exists(Application.persistentDataPath + "/Deathshot.png"));
+		Assert.Equal(600, Play.IntStat("DAMAGE_TAKEN"));
 
 		Play.Do("press Space", "wait 12");
 		Assert.Equal("GameLevel", Application.loadedLevelName);

@@ -63,6 +63,7 @@ namespace UnityEngine
 		/// <summary>Nothing is rendered, so the screenshot is a blank image file.</summary>
 		public static void CaptureScreenshot(string a_fileName)
 		{
+			System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(a_fileName));
 			System.IO.File.WriteAllBytes(a_fileName, new byte[0]);
 			Engine.Log("Screenshot: " + a_fileName);
 		}
