@@ -124,4 +124,23 @@ public class EndTests
 		BossTests.TalkUntil(() => Application.loadedLevelName == "GameOver");
 		Assert.True(Play.Achieved("ACH_BEAT_GAME_ZERO_BLESSINGS"));
 	}
+
+	[Fact]
+	public void OnlyAWinInRageModeEarnsTheRageAchievements()
+	{
+		GameManager gameManager = Play.Boot("DefeatedGameWith_PLAYER_Memnon", 1);
+		Config.s_startingLevel = 9;
+		Play.Do("press Space", "wait 3", "press Space", "wait 0.5", "press S", "wait 0.3", "press Space", "wait 8");
+		Assert.Equal(GameManager.GameDifficulty.DIFFICULTY_Rage, gameManager.Difficulty);
+		BossTests.WalkIntoExitRoom(gameManager);
+		BossTests.TalkUntil(() => Play.Screen().Contains("Ascended"));
+		BossFinal boss = (BossFinal)Assert.Single(Object.FindObjectsOfType(typeof(BossFinal)));
+		boss.TakeDamage(null, DamageType.DAMAGE_GenericBreath, 100000, 0, Vector3.zero, 0f);
+		Play.Do("wait 6");
+		boss.TakeDamage(null, DamageType.DAMAGE_GenericBreath, 100000, 0, Vector3.zero, 0f);
+		BossTests.TalkUntil(() => Application.loadedLevelName == "GameOver");
+		Assert.True(Play.Achieved("ACH_BEAT_GAME_ZERO_BLESSINGS_RAGE"));
+		Assert.True(Play.Achieved("ACH_BEAT_GAME_WITH_STARTER_ITEMS_RAGE"));
+		Assert.Single(SteamTests.Board(LeaderboardType.LEADERBOARD_FastestTimeRage));
+	}
 }
