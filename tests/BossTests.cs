@@ -6,7 +6,7 @@ public class BossTests
 	/// <summary>
 	/// A run as Memnon from level a_level on a save holding a_save, walked into its exit room.
 	/// </summary>
-	static Module WalkToExitRoom(int a_level, params object[] a_save)
+	internal static Module WalkToExitRoom(int a_level, params object[] a_save)
 	{
 		GameManager gameManager = Play.Boot(a_save);
 		Config.s_startingLevel = a_level;
@@ -144,7 +144,7 @@ public class BossTests
 	/// <summary>
 	/// A run walked into the astral god's room, through his and the hero's speeches.
 	/// </summary>
-	internal static BossFinal MeetTheAstralGod(out string a_talk)
+	static BossFinal MeetTheAstralGod(out string a_talk)
 	{
 		WalkToExitRoom(9);
 		BossFinal boss = (BossFinal)Assert.Single(Object.FindObjectsOfType(typeof(BossFinal)));

@@ -16,6 +16,19 @@ public class EndTests
 		return gameManager;
 	}
 
+	/// <summary>
+	/// Through the astral god's speech and two breaths, the second after his revive, into the win.
+	/// </summary>
+	static void BeatTheAstralGod()
+	{
+		BossTests.TalkUntil(() => Play.Screen().Contains("Ascended"));
+		BossFinal boss = (BossFinal)Assert.Single(Object.FindObjectsOfType(typeof(BossFinal)));
+		boss.TakeDamage(null, DamageType.DAMAGE_GenericBreath, 100000, 0, Vector3.zero, 0f);
+		Play.Do("wait 6");
+		boss.TakeDamage(null, DamageType.DAMAGE_GenericBreath, 100000, 0, Vector3.zero, 0f);
+		BossTests.TalkUntil(() => Application.loadedLevelName == "GameOver");
+	}
+
 	[Fact]
 	public void ADeathReachesTheResultsWithTheRunsStatsAndRestartBeginsLevelOne()
 	{
@@ -56,12 +69,8 @@ public class EndTests
 	[Fact]
 	public void AWinRollsTheCreditsUploadsItsTimeAndShowsTheNewGodBeforeTheTitle()
 	{
-		string talk;
-		BossFinal boss = BossTests.MeetTheAstralGod(out talk);
-		boss.TakeDamage(null, DamageType.DAMAGE_GenericBreath, 100000, 0, Vector3.zero, 0f);
-		Play.Do("wait 6");
-		boss.TakeDamage(null, DamageType.DAMAGE_GenericBreath, 100000, 0, Vector3.zero, 0f);
-		BossTests.TalkUntil(() => Application.loadedLevelName == "GameOver");
+		BossTests.WalkToExitRoom(9);
+		BeatTheAstralGod();
 		Play.Do("wait 3");
 		Assert.Contains("Quit (green)", Play.Screen());
 		Assert.DoesNotContain("Restart", Play.Screen());
@@ -116,12 +125,7 @@ public class EndTests
 		Assert.Equal(9, gameManager.LevelNum);
 
 		BossTests.WalkIntoExitRoom(gameManager);
-		BossTests.TalkUntil(() => Play.Screen().Contains("Ascended"));
-		BossFinal boss = (BossFinal)Assert.Single(Object.FindObjectsOfType(typeof(BossFinal)));
-		boss.TakeDamage(null, DamageType.DAMAGE_GenericBreath, 100000, 0, Vector3.zero, 0f);
-		Play.Do("wait 6");
-		boss.TakeDamage(null, DamageType.DAMAGE_GenericBreath, 100000, 0, Vector3.zero, 0f);
-		BossTests.TalkUntil(() => Application.loadedLevelName == "GameOver");
+		BeatTheAstralGod();
 		Assert.True(Play.Achieved("ACH_BEAT_GAME_ZERO_BLESSINGS"));
 	}
 
@@ -133,12 +137,7 @@ public class EndTests
 		Play.Do("press Space", "wait 3", "press Space", "wait 0.5", "press S", "wait 0.3", "press Space", "wait 8");
 		Assert.Equal(GameManager.GameDifficulty.DIFFICULTY_Rage, gameManager.Difficulty);
 		BossTests.WalkIntoExitRoom(gameManager);
-		BossTests.TalkUntil(() => Play.Screen().Contains("Ascended"));
-		BossFinal boss = (BossFinal)Assert.Single(Object.FindObjectsOfType(typeof(BossFinal)));
-		boss.TakeDamage(null, DamageType.DAMAGE_GenericBreath, 100000, 0, Vector3.zero, 0f);
-		Play.Do("wait 6");
-		boss.TakeDamage(null, DamageType.DAMAGE_GenericBreath, 100000, 0, Vector3.zero, 0f);
-		BossTests.TalkUntil(() => Application.loadedLevelName == "GameOver");
+		BeatTheAstralGod();
 		Assert.True(Play.Achieved("ACH_BEAT_GAME_ZERO_BLESSINGS_RAGE"));
 		Assert.True(Play.Achieved("ACH_BEAT_GAME_WITH_STARTER_ITEMS_RAGE"));
 		Assert.Single(SteamTests.Board(LeaderboardType.LEADERBOARD_FastestTimeRage));
