@@ -8,7 +8,9 @@ using UnityEngine;
 /// standard input and prints the screen's text whenever it changes, each scene that loads and the
 /// game's log. It ends when the game quits or the input ends.
 /// Commands: press KEY [KEY...] | hold KEY SECONDS | pad1 BUTTON | pad2 BUTTON | pad1 axis NAME VALUE |
-/// wait SECONDS | look | quit. KEY is a Unity key name such as Space, Escape, W or UpArrow.
+/// wait SECONDS | click [N] TEXT | look | quit. KEY is a Unity key name such as Space, Escape, W or
+/// UpArrow; click presses the N-th button on the screen whose text starts with TEXT, as the mouse
+/// would. A scene name given at the start is played instead of the title, as the editor plays it.
 /// </summary>
 public static class HostProgram
 {
@@ -20,7 +22,7 @@ public static class HostProgram
 		string data = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Program");
 		Engine.Reset(data);
 		Engine.Logged += line => Console.WriteLine("log: " + line);
-		Scenes.Boot();
+		Scenes.Boot(a_args.Length > 0 ? a_args[0] : "Title");
 		Show();
 		string command;
 		while (!Engine.QuitRequested && (command = Console.ReadLine()) != null)
@@ -91,6 +93,13 @@ public static class HostProgram
 				break;
 			case "wait":
 				Seconds(words[1]);
+				break;
+			case "click":
+				// click [N] TEXT: the N-th button (first by default) whose text starts with TEXT.
+				int index = 1;
+				int first = words.Length > 2 && int.TryParse(words[1], out index) ? 2 : 1;
+				Engine.Click(string.Join(" ", words, first, words.Length - first), first == 2 ? index : 1);
+				Frames(2);
 				break;
 			case "look":
 				foreach (string line in Scenes.Look())

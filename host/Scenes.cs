@@ -13,9 +13,10 @@ public static partial class Scenes
 
 	/// <summary>
 	/// Registers the scenes and prefabs, makes the objects that live across scenes, and loads the
-	/// title, as starting the game does.
+	/// title, as starting the game does; or first loads a_scene, as the editor plays a scene opened
+	/// directly, the objects that live across scenes waking in it.
 	/// </summary>
-	public static void Boot()
+	public static void Boot(string a_scene = "Title")
 	{
 		Engine.RegisterScene("Title", BuildTitle);
 		Engine.RegisterScene("Tutorial", BuildLevel);
@@ -105,6 +106,13 @@ public static partial class Scenes
 		for (int i = 0; i < HEROES.Length; ++i)
 		{
 			gameManager.m_players[i] = Resources.Load("Characters/Players/" + HEROES[i]) as GameObject;
+		}
+		if (a_scene != "Title")
+		{
+			Application.LoadLevel(a_scene);
+			Engine.Step();
+			root.SetActive(true);
+			return;
 		}
 		root.SetActive(true);
 

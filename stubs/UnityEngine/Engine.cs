@@ -146,6 +146,12 @@ namespace UnityEngine
 
 		//====================== Input and screen =====================
 
+		/// <summary>Clicks the a_index-th button (from 1) drawn with text starting a_text, in the next frame.</summary>
+		public static void Click(string a_text, int a_index)
+		{
+			GUI.Click(a_text, a_index);
+		}
+
 		public static void SetKey(KeyCode a_key, bool a_held)
 		{
 			Input.Set(a_key.ToString(), a_held);

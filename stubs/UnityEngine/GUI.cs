@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's immediate-mode GUI: what OnGUI draws (labels, buttons, textures,
 // groups) is recorded for the frame with its screen rectangle, so a host can read the screen as
-// text. There is no mouse, so a button is never clicked and no tooltip is hovered.
+// text. There is no mouse: a host's click presses the button drawn with the text it names in the
+// next frame, and no tooltip is hovered.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -81,8 +82,34 @@ namespace UnityEngine
 		public static int depth;
 		public static string tooltip = string.Empty;
 
+		static string s_click;
+		static int s_clickIndex;
+		static int s_clickSeen;
+		static bool s_clickArmed;
+
+		/// <summary>The a_index-th button (from 1) whose text starts with a_text is pressed in the next frame.</summary>
+		internal static void Click(string a_text, int a_index)
+		{
+			s_click = a_text;
+			s_clickIndex = a_index;
+			s_clickArmed = false;
+		}
+
+		static bool Pressed(string a_text)
+		{
+			if (s_click == null || !s_clickArmed || a_text == null || !a_text.StartsWith(s_click) || ++s_clickSeen < s_clickIndex)
+			{
+				return false;
+			}
+			s_click = null;
+			return true;
+		}
+
 		internal static void Reset()
 		{
+			s_click = s_clickArmed ? null : s_click;
+			s_clickArmed = s_click != null;
+			s_clickSeen = 0;
 			s_drawn.Clear();
 			s_groups.Clear();
 			tooltip = string.Empty;
@@ -118,9 +145,9 @@ namespace UnityEngine
 		public static void Label(Rect a_area, Texture a_image) { Record("Image", a_area, Name(a_image), null); }
 		public static void Label(Rect a_area, Texture a_image, GUIStyle a_style) { Record("Image", a_area, Name(a_image), a_style); }
 
-		public static bool Button(Rect a_area, string a_text) { Record("Button", a_area, a_text, null); return false; }
-		public static bool Button(Rect a_area, string a_text, GUIStyle a_style) { Record("Button", a_area, a_text, a_style); return false; }
-		public static bool Button(Rect a_area, GUIContent a_content, GUIStyle a_style) { Record("Button", a_area, a_content.text, a_style); return false; }
+		public static bool Button(Rect a_area, string a_text) { Record("Button", a_area, a_text, null); return Pressed(a_text); }
+		public static bool Button(Rect a_area, string a_text, GUIStyle a_style) { Record("Button", a_area, a_text, a_style); return Pressed(a_text); }
+		public static bool Button(Rect a_area, GUIContent a_content, GUIStyle a_style) { Record("Button", a_area, a_content.text, a_style); return Pressed(a_content.text); }
 		public static bool Button(Rect a_area, Texture a_image, GUIStyle a_style) { Record("Button", a_area, Name(a_image), a_style); return false; }
 
 		public static void DrawTexture(Rect a_area, Texture a_image, ScaleMode a_mode)
