@@ -22,6 +22,7 @@ public static partial class Scenes
 		Engine.RegisterScene("Tutorial", BuildLevel);
 		Engine.RegisterScene("GameLevel", BuildLevel);
 		Engine.RegisterScene("GameOver", BuildGameOver);
+		Engine.RegisterScene("BattleRoom", BuildBattleRoom);
 		foreach (string hero in HEROES)
 		{
 			string name = hero;
@@ -109,6 +110,7 @@ public static partial class Scenes
 		}
 		if (a_scene != "Title")
 		{
+			Object.DontDestroyOnLoad(root);
 			Application.LoadLevel(a_scene);
 			Engine.Step();
 			root.SetActive(true);

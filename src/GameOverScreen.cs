@@ -180,7 +180,7 @@ public class GameOverScreen : MonoBehaviour
                                    0.915f * Screen.height,
                                    0.3f * Screen.width,
                                    0.05f * Screen.height),
-                          new GUIContent(Localize.String("Quit"), "Quit"), m_textStyle))
+                          new GUIContent(Localize.String("Quit"), "Quit"), m_textStyle) && m_canChangeLevel)
                 {
                     if (!m_drawUnlocks && (UnlockManager.Unlocks.Count > 0 || UnlockManager.LockedCharacter != UnlockType.UNLOCK_Invalid))
                     {
@@ -208,7 +208,7 @@ public class GameOverScreen : MonoBehaviour
                                    0.915f * Screen.height,
                                    0.3f * Screen.width,
                                    0.05f * Screen.height),
-                          new GUIContent(Localize.String("Restart"), "Restart"), m_textStyle))
+                          new GUIContent(Localize.String("Restart"), "Restart"), m_textStyle) && m_canChangeLevel)
                 {
                     if (!m_drawUnlocks && (UnlockManager.Unlocks.Count > 0 || UnlockManager.LockedCharacter != UnlockType.UNLOCK_Invalid))
                     {
@@ -232,7 +232,7 @@ public class GameOverScreen : MonoBehaviour
                                    0.915f * Screen.height,
                                    0.1f * Screen.width,
                                    0.05f * Screen.height),
-                          new GUIContent(Localize.String("Quit"), "Quit"), m_textStyle))
+                          new GUIContent(Localize.String("Quit"), "Quit"), m_textStyle) && m_canChangeLevel)
                 {
                     if (!m_drawUnlocks && (UnlockManager.Unlocks.Count > 0 || UnlockManager.LockedCharacter != UnlockType.UNLOCK_Invalid))
                     {

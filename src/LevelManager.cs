@@ -202,16 +202,31 @@ public class LevelManager
 	/// </summary>
 	public void TutorialInitialize()
 	{
-		m_level = 0;
+		EnterOneRoom(0, TUTORIAL_PREFAB);
+	}
+
+	/// <summary>
+	/// The battle room is one room, in play at once.
+	/// </summary>
+	public void BattleRoomInitialize()
+	{
+		// Entering counts in the run's stats, which the battle room's panel sets up only as it starts.
+		GameStats.InitializeStats(1);
+		EnterOneRoom(1, ROOM_PREFAB);
+		m_gameManager.State = GameManager.GameState.STATE_Active;
+	}
+
+	/// <summary>
+	/// Level a_level is one room of its own, built from a_prefab, in spring.
+	/// </summary>
+	private void EnterOneRoom(int a_level, string a_prefab)
+	{
+		m_level = a_level;
 		m_levelTheme = LevelType.LEVEL_Spring;
 		CreateGrid();
 		m_modules[0, 0].IsOnMap = true;
-		m_modules[0, 0].Prefab = Resources.Load(TUTORIAL_PREFAB) as GameObject;
+		m_modules[0, 0].Prefab = Resources.Load(a_prefab) as GameObject;
 		EnterModule(m_modules[0, 0], Direction.DIRECTION_None);
-	}
-
-	public void BattleRoomInitialize()
-	{
 	}
 
 	/// <summary>
@@ -314,7 +329,7 @@ public class LevelManager
 	/// </summary>
 	private void EnterModule(Module a_module, Direction a_from)
 	{
-		GameObject[] players = m_gameManager.ActivePlayers;
+		GameObject[] players = m_gameManager.ActivePlayers ?? new GameObject[0];
 		foreach (GameObject player in players)
 		{
 			if (player != null)

@@ -58,20 +58,52 @@ public class Module
 			exit.gameObject.SetActive(HasExit(direction));
 			exit.GetComponent<ModuleExit>().m_door.SetActive(!HasExit(direction));
 		}
-		RoomEvent roomEvent = m_instance.GetComponentInChildren<RoomEvent>();
-		if (roomEvent != null)
-		{
-			roomEvent.Initialize(this, m_previouslyVisitedRoom, m_savedData);
-		}
-		foreach (GameObject persistent in m_persistentObjects)
-		{
-			persistent.SetActive(true);
-		}
+		InitializeEventScripts();
+		SetupPersistentObjects();
 		if (!m_previouslyVisitedRoom)
 		{
 			GameStats.SetRoomsVisited();
 		}
 		m_previouslyVisitedRoom = true;
+	}
+
+	/// <summary>
+	/// Starts the room's event with what it kept last time.
+	/// </summary>
+	public void InitializeEventScripts()
+	{
+		RoomEvent roomEvent = m_instance.GetComponentInChildren<RoomEvent>();
+		if (roomEvent != null)
+		{
+			roomEvent.Initialize(this, m_previouslyVisitedRoom, m_savedData);
+		}
+	}
+
+	/// <summary>
+	/// Puts back the objects left in the room.
+	/// </summary>
+	public void SetupPersistentObjects()
+	{
+		foreach (GameObject persistent in m_persistentObjects)
+		{
+			persistent.SetActive(true);
+		}
+	}
+
+	/// <summary>
+	/// The room is dressed for the season a_theme.
+	/// </summary>
+	public void ApplyTheme(LevelManager.LevelType a_theme)
+	{
+		m_theme = a_theme;
+	}
+
+	/// <summary>
+	/// The enemies the players must beat before they may leave are a_enemies.
+	/// </summary>
+	public void SetEnemyList(List<GameObject> a_enemies)
+	{
+		m_enemyList = a_enemies;
 	}
 
 	/// <summary>

@@ -1066,6 +1066,49 @@ public class Player : Character
 		}
 	}
 
+	/// <summary>
+	/// The hero's stats with what his stat boosts add, as the battle room's panel shows them.
+	/// </summary>
+	public int MaxMana
+	{
+		get
+		{
+			return GetTotalMaxMana();
+		}
+	}
+
+	public int MeleePower
+	{
+		get
+		{
+			return GetTotalMeleePower();
+		}
+	}
+
+	public int RangedPower
+	{
+		get
+		{
+			return GetTotalSpellPower();
+		}
+	}
+
+	public int MeleeSpeed
+	{
+		get
+		{
+			return GetStatBoost(boost => boost.MeleeSpeedStatBoost());
+		}
+	}
+
+	public int RangedSpeed
+	{
+		get
+		{
+			return GetStatBoost(boost => boost.RangedSpeedStatBoost());
+		}
+	}
+
 	public int PlayerNum
 	{
 		get

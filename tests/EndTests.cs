@@ -142,4 +142,12 @@ public class EndTests
 		Assert.True(Play.Achieved("ACH_BEAT_GAME_WITH_STARTER_ITEMS_RAGE"));
 		Assert.Single(SteamTests.Board(LeaderboardType.LEADERBOARD_FastestTimeRage));
 	}
+
+	[Fact]
+	public void AClickOnRestartAfterQuitIsIgnored()
+	{
+		DieToAGrunt();
+		Play.Do("click Quit", "click Restart", "wait 8");
+		Assert.Equal("Title", Application.loadedLevelName);
+	}
 }

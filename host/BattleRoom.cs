@@ -1,0 +1,62 @@
+using UnityEngine;
+
+/// <summary>
+/// The battle room, a developer's scene played directly: its camera with the seasons' effects,
+/// and the panel that spawns a hero, enemies and pickups and changes the season, with the
+/// prefabs it offers.
+/// </summary>
+public static partial class Scenes
+{
+	/// <summary>The enemies the panel offers, by their prefabs' names.</summary>
+	static readonly string[] BATTLE_ROOM_ENEMIES = { "Grunt", "ShieldGrunt", "GruntMage", "Stalker", "Brute", "Fly", "SpitFly", "MamaFly", "Worm", "SpitWorm", "SuicideGrunt", "Alchemist" };
+
+	/// <summary>The pickups the panel offers.</summary>
+	static readonly string[] BATTLE_ROOM_PICKUPS = { "Pickups/Heart", "Pickups/ArmorHeart", "Pickups/Influence", "Pickups/Key", "Pickups/Spirit", "Pickups/StatBoost", "Spells/Spell_Bullet" };
+
+	static void BuildBattleRoom()
+	{
+		Camera camera = MainCamera(new Vector3(0f, 10f, -30f));
+		camera.gameObject.AddComponent<CameraFollow>();
+		SeasonalEffects effects = camera.gameObject.AddComponent<SeasonalEffects>();
+		effects.m_springEffects = SeasonEffects(camera.gameObject, "Spring");
+		effects.m_summerEffects = SeasonEffects(camera.gameObject, "Summer");
+		effects.m_fallEffects = SeasonEffects(camera.gameObject, "Fall");
+		effects.m_winterEffects = SeasonEffects(camera.gameObject, "Winter");
+		effects.m_astralEffects = SeasonEffects(camera.gameObject, "Astral");
+		effects.DisableAllEffects();
+		effects.EnableSpringEffects();
+
+		GameObject panel = new GameObject("BattleRoomGUI");
+		panel.SetActive(false);
+		BattleRoomGUI gui = panel.AddComponent<BattleRoomGUI>();
+		gui.m_playerSpawnPoint = Child(panel, "PlayerSpawnPoint", new Vector3(-10f, 1.1f, 0f)).transform;
+		gui.m_enemySpawnPoint = Child(panel, "EnemySpawnPoint", new Vector3(10f, 1.1f, 0f)).transform;
+		gui.m_pickupSpawnPoint = Child(panel, "PickupSpawnPoint", new Vector3(0f, 1.1f, 0f)).transform;
+		gui.m_players = new GameObject[HEROES.Length];
+		for (int i = 0; i < HEROES.Length; ++i)
+		{
+			gui.m_players[i] = Resources.Load("Characters/Players/" + HEROES[i]) as GameObject;
+		}
+		gui.m_enemies = new GameObject[BATTLE_ROOM_ENEMIES.Length];
+		for (int i = 0; i < BATTLE_ROOM_ENEMIES.Length; ++i)
+		{
+			gui.m_enemies[i] = Resources.Load("Characters/Enemies/" + BATTLE_ROOM_ENEMIES[i]) as GameObject;
+		}
+		gui.m_pickups = new GameObject[BATTLE_ROOM_PICKUPS.Length];
+		for (int i = 0; i < BATTLE_ROOM_PICKUPS.Length; ++i)
+		{
+			gui.m_pickups[i] = Resources.Load(BATTLE_ROOM_PICKUPS[i]) as GameObject;
+		}
+		gui.m_playerStatStyle = Style();
+		gui.m_enemyStatStyle = Style();
+		panel.SetActive(true);
+	}
+
+	/// <summary>A season's weather on the camera, a particle effect of its own.</summary>
+	static GameObject SeasonEffects(GameObject a_camera, string a_season)
+	{
+		GameObject effects = Child(a_camera, a_season + "Effects", Vector3.zero);
+		effects.AddComponent<ParticleSystem>();
+		return effects;
+	}
+}
