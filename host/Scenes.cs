@@ -38,6 +38,7 @@ public static partial class Scenes
 		Engine.RegisterPrefab("Modules/FightRoomZealots", () => BuildFightRoom(FightRoom.FightRoomType.TYPE_Zealots));
 		RegisterEventRooms();
 		RegisterBosses();
+		RegisterCapture();
 		RegisterEnemies();
 		RegisterWeapons();
 		RegisterGifts();
@@ -359,6 +360,10 @@ public static partial class Scenes
 	/// </summary>
 	public static List<string> Look()
 	{
+		if (Application.loadedLevelName == "Capture")
+		{
+			return LookCapture();
+		}
 		List<string> lines = new List<string>();
 		GameManager gameManager = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
 		Module room = gameManager.Level.CurrentModule;
