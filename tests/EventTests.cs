@@ -60,7 +60,8 @@ public class EventTests
 		Assert.Equal(health - 100, hero.CurrentHealth);
 		Assert.Equal(999, Player.CurrentInfluence);
 		Play.Do("wait 0.2");
-		Assert.Contains("Agni is pleased. You gain influence.", Play.Screen());
+		// One touch in forty also brings Agni's blessing, which breaks the altar at once.
+		Assert.Contains(altar.m_shouldDestroy ? "Agni grants you his blessing." : "Agni is pleased. You gain influence.", Play.Screen());
 
 		// The rare blessing breaks the altar, and it stays broken.
 		altar.m_shouldDestroy = true;
