@@ -32,21 +32,9 @@ public static partial class Scenes
 		gui.m_playerSpawnPoint = Child(panel, "PlayerSpawnPoint", new Vector3(-10f, 1.1f, 0f)).transform;
 		gui.m_enemySpawnPoint = Child(panel, "EnemySpawnPoint", new Vector3(10f, 1.1f, 0f)).transform;
 		gui.m_pickupSpawnPoint = Child(panel, "PickupSpawnPoint", new Vector3(0f, 1.1f, 0f)).transform;
-		gui.m_players = new GameObject[HEROES.Length];
-		for (int i = 0; i < HEROES.Length; ++i)
-		{
-			gui.m_players[i] = Resources.Load("Characters/Players/" + HEROES[i]) as GameObject;
-		}
-		gui.m_enemies = new GameObject[BATTLE_ROOM_ENEMIES.Length];
-		for (int i = 0; i < BATTLE_ROOM_ENEMIES.Length; ++i)
-		{
-			gui.m_enemies[i] = Resources.Load("Characters/Enemies/" + BATTLE_ROOM_ENEMIES[i]) as GameObject;
-		}
-		gui.m_pickups = new GameObject[BATTLE_ROOM_PICKUPS.Length];
-		for (int i = 0; i < BATTLE_ROOM_PICKUPS.Length; ++i)
-		{
-			gui.m_pickups[i] = Resources.Load(BATTLE_ROOM_PICKUPS[i]) as GameObject;
-		}
+		gui.m_players = Prefabs("Characters/Players/", HEROES);
+		gui.m_enemies = Prefabs("Characters/Enemies/", BATTLE_ROOM_ENEMIES);
+		gui.m_pickups = Prefabs(string.Empty, BATTLE_ROOM_PICKUPS);
 		gui.m_playerStatStyle = Style();
 		gui.m_enemyStatStyle = Style();
 		panel.SetActive(true);

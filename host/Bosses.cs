@@ -111,9 +111,7 @@ public static partial class Scenes
 		GameObject room = BuildRoom("PlayerBossRoom", true);
 		PlayerBossEvent boss = Child(room, "PlayerBossEvent", Vector3.zero).AddComponent<PlayerBossEvent>();
 		boss.FinishBarrier = Child(room, "FinishBarrier", new Vector3(12f, 1.5f, 0f));
-		boss.JumpPad = Box(room, "JumpPad", new Vector3(-4f, 0.25f, 0f), new Vector3(2f, 0.5f, 4f), true);
-		boss.JumpPad.AddComponent<JumpPad>();
-		boss.JumpPad.SetActive(false);
+		boss.JumpPad = HiddenJumpPad(room);
 		boss.BossSpawnPosition = Child(room, "BossSpawnPosition", new Vector3(10f, 1.1f, 0f));
 		boss.Loot = Resources.Load("Weapons/TierII/" + Weapon.WeaponType.TYPE_Gada) as GameObject;
 		boss.LootSpawnPoint = Child(room, "LootSpawnPoint", new Vector3(0f, 1f, 0f));

@@ -77,9 +77,7 @@ public static partial class Scenes
 		GameObject room = BuildRoom("AlchemistRoom", true);
 		AlchBossEvent lab = Child(room, "AlchBossEvent", Vector3.zero).AddComponent<AlchBossEvent>();
 		lab.FinishBarrier = Child(room, "FinishBarrier", new Vector3(12f, 1.5f, 0f));
-		lab.JumpPad = Box(room, "JumpPad", new Vector3(-4f, 0.25f, 0f), new Vector3(2f, 0.5f, 4f), true);
-		lab.JumpPad.AddComponent<JumpPad>();
-		lab.JumpPad.SetActive(false);
+		lab.JumpPad = HiddenJumpPad(room);
 		lab.LightningPath = Child(room, "LightningPath", new Vector3(0f, 12f, 0f));
 		lab.SpikesObject = Box(room, "IceSpikes", new Vector3(0f, 1f, 0f), new Vector3(40f, 2f, 4f), true);
 		lab.SpikesObject.SetActive(false);
@@ -106,6 +104,15 @@ public static partial class Scenes
 		lab.Loot = Resources.Load("Weapons/TierII/" + Weapon.WeaponType.TYPE_Gada) as GameObject;
 		lab.LootSpawnPoint = Child(room, "LootSpawnPoint", new Vector3(0f, 1f, 0f));
 		return room;
+	}
+
+	/// <summary>A boss room's jump pad, hidden until the boss falls.</summary>
+	static GameObject HiddenJumpPad(GameObject a_room)
+	{
+		GameObject pad = Box(a_room, "JumpPad", new Vector3(-4f, 0.25f, 0f), new Vector3(2f, 0.5f, 4f), true);
+		pad.AddComponent<JumpPad>();
+		pad.SetActive(false);
+		return pad;
 	}
 
 	/// <summary>The Master Alchemist: he stays in his lab and throws bombs.</summary>

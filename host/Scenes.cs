@@ -104,11 +104,7 @@ public static partial class Scenes
 		gameManager.m_preLoadMeshes = new GameObject[0];
 		gameManager.m_cursorIcon = Blank("GUI/Cursor");
 		gameManager.m_cursorSwingIcon = Blank("GUI/CursorSwing");
-		gameManager.m_players = new GameObject[HEROES.Length];
-		for (int i = 0; i < HEROES.Length; ++i)
-		{
-			gameManager.m_players[i] = Resources.Load("Characters/Players/" + HEROES[i]) as GameObject;
-		}
+		gameManager.m_players = Prefabs("Characters/Players/", HEROES);
 		if (a_scene != "Title")
 		{
 			Object.DontDestroyOnLoad(root);
@@ -121,6 +117,17 @@ public static partial class Scenes
 
 		Application.LoadLevel("Title");
 		Engine.Step();
+	}
+
+	/// <summary>The prefabs a_folder holds under a_names, in that order.</summary>
+	static GameObject[] Prefabs(string a_folder, string[] a_names)
+	{
+		GameObject[] prefabs = new GameObject[a_names.Length];
+		for (int i = 0; i < a_names.Length; ++i)
+		{
+			prefabs[i] = Resources.Load(a_folder + a_names[i]) as GameObject;
+		}
+		return prefabs;
 	}
 
 	static Texture2D Blank(string a_name)

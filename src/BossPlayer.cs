@@ -64,8 +64,12 @@ public class BossPlayer : Enemy
 			transform.position = new Vector3(Mathf.MoveTowards(transform.position.x, to, DASH_SPEED * Time.deltaTime), transform.position.y, transform.position.z);
 			foreach (GameObject player in m_gameManager.ActivePlayers)
 			{
-				Vector3 position = player != null ? player.transform.position : Vector3.zero;
-				if (player != null && !struck.Contains(player) && position.x >= Mathf.Min(from, transform.position.x) && position.x <= Mathf.Max(from, transform.position.x) &&
+				if (player == null || struck.Contains(player))
+				{
+					continue;
+				}
+				Vector3 position = player.transform.position;
+				if (position.x >= Mathf.Min(from, transform.position.x) && position.x <= Mathf.Max(from, transform.position.x) &&
 					position.y >= DashTrailBottomPosition && position.y <= DashTrailBottomPosition + TRAIL_HEIGHT)
 				{
 					struck.Add(player);

@@ -126,19 +126,13 @@ public class LevelManager
 		Module exitRoom = Farthest(start);
 		exitRoom.IsExitRoom = true;
 		exitRoom.Prefab = Resources.Load(EXIT_ROOM_PREFAB) as GameObject;
-		if (a_level == LEVELS_PER_SEASON * (int)LevelType.LEVEL_Winter)
+		// The level before the winter, the first winter level and the astral one end with a boss.
+		string boss = a_level == LEVELS_PER_SEASON * (int)LevelType.LEVEL_Winter ? ALCHEMIST_PREFAB :
+			a_level == LEVELS_PER_SEASON * (int)LevelType.LEVEL_Winter + 1 ? PLAYER_BOSS_PREFAB :
+			m_levelTheme == LevelType.LEVEL_Astral ? FINAL_BOSS_PREFAB : null;
+		if (boss != null)
 		{
-			exitRoom.Prefab = Resources.Load(ALCHEMIST_PREFAB) as GameObject;
-			exitRoom.IsBossRoom = true;
-		}
-		if (a_level == LEVELS_PER_SEASON * (int)LevelType.LEVEL_Winter + 1)
-		{
-			exitRoom.Prefab = Resources.Load(PLAYER_BOSS_PREFAB) as GameObject;
-			exitRoom.IsBossRoom = true;
-		}
-		if (m_levelTheme == LevelType.LEVEL_Astral)
-		{
-			exitRoom.Prefab = Resources.Load(FINAL_BOSS_PREFAB) as GameObject;
+			exitRoom.Prefab = Resources.Load(boss) as GameObject;
 			exitRoom.IsBossRoom = true;
 		}
 		// One room between the start and the exit room is a fight room.
@@ -283,7 +277,8 @@ public class LevelManager
 	}
 
 	/// <summary>
-	/// Takes the players into a_room, standing by its side a_from.
+	/// Takes the players into the special room a_room (Return: the room they left for a bonus
+	/// room), standing by its side a_from.
 	/// </summary>
 	public void ChangeModuleToSpecialRoom(SpecialRooms a_room, Direction a_from)
 	{

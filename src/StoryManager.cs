@@ -28,10 +28,11 @@ public static class StoryManager
 	/// </summary>
 	public static BossType GetWinterOneBoss(BossType a_invalidOne, BossType a_invalidTwo)
 	{
+		BossType god = GetAstralBoss();
 		List<BossType> bosses = new List<BossType>();
 		foreach (BossType boss in System.Enum.GetValues(typeof(BossType)))
 		{
-			if (boss != a_invalidOne && boss != a_invalidTwo && boss != GetAstralBoss())
+			if (boss != a_invalidOne && boss != a_invalidTwo && boss != god)
 			{
 				bosses.Add(boss);
 			}
