@@ -357,12 +357,14 @@ public class Character : MonoBehaviour
 
 	/// <summary>
 	/// A hit: a parry stops what it can, armored health takes the damage before health, stagger
-	/// builds up to a stagger, the hit pushes the character by a_momentum when it flinches (up
-	/// launches it), and none lands for a while after. At no health left the character is killed.
+	/// builds up to a stagger, the hit pushes the character by a_momentum for a_hitTime when it
+	/// flinches (up launches it), and none lands for a while after. At no health left the
+	/// character is killed.
 	/// </summary>
 	public virtual void TakeDamage(object a_damageSource, DamageType a_type, int a_damageAmount, int a_staggerAmount, Vector3 a_momentum, float a_hitTime, bool a_causeFlinch = true, bool a_causeAirFlinch = true)
 	{
-		if (m_currentHealth <= 0 || Time.time < m_invulnerableUntil)
+		// A character brought to no health outside a blow, who has not died yet, dies of the next.
+		if (m_currentHealth <= 0 ? m_pendingDeath : Time.time < m_invulnerableUntil)
 		{
 			return;
 		}
@@ -380,7 +382,7 @@ public class Character : MonoBehaviour
 		Movement movement = CharacterMovement;
 		if (!m_resistsFlinching && movement != null && (movement.Controller.isGrounded ? a_causeFlinch : a_causeAirFlinch))
 		{
-			movement.MoveDirection = a_momentum;
+			movement.Push(a_momentum, a_hitTime);
 			if (a_momentum.y > 0.0f)
 			{
 				m_wasLaunched = true;

@@ -242,6 +242,8 @@ public class LevelManager
 		if (next.IsLocked && !Unlock(next))
 		{
 			m_gameManager.GUI.SendMessageText(Localize.String("Locked. A key opens it."), true);
+			// The heroes stay in the room, back by the exit they walked into.
+			PlacePlayers(m_currentModule, a_direction);
 			return;
 		}
 		bool firstVisit = !next.PreviouslyVisitedRoom;
@@ -339,6 +341,23 @@ public class LevelManager
 		m_currentModule = a_module;
 		a_module.Enter();
 
+		PlacePlayers(a_module, a_from);
+		if (Camera.main != null && Camera.main.GetComponent<CameraFollow>() != null)
+		{
+			Camera.main.GetComponent<CameraFollow>().FindRoomEdges();
+		}
+		if (ModuleChanged != null)
+		{
+			ModuleChanged();
+		}
+	}
+
+	/// <summary>
+	/// The heroes stand still by a_module's exit on side a_from, side by side.
+	/// </summary>
+	private void PlacePlayers(Module a_module, Direction a_from)
+	{
+		GameObject[] players = m_gameManager.ActivePlayers ?? new GameObject[0];
 		Vector3 spawn = a_module.GetSpawnPosition(a_from);
 		for (int i = 0; i < players.Length; ++i)
 		{
@@ -348,14 +367,6 @@ public class LevelManager
 				players[i].GetComponent<Movement>().MoveDirection = Vector3.zero;
 				players[i].GetComponent<Player>().StateMachine.ChangeState(CharacterStateMachine.CharacterState.STATE_Idle);
 			}
-		}
-		if (Camera.main != null && Camera.main.GetComponent<CameraFollow>() != null)
-		{
-			Camera.main.GetComponent<CameraFollow>().FindRoomEdges();
-		}
-		if (ModuleChanged != null)
-		{
-			ModuleChanged();
 		}
 	}
 

@@ -22,10 +22,21 @@ public class ModuleExit : MonoBehaviour
 		m_door.SetActive(module != null && !module.RoomChangeAllowed());
 	}
 
+	/// <summary>
+	/// A hero still inside when the exit opens goes through, as one walking in does.
+	/// </summary>
+	void OnTriggerStay(Collider a_other)
+	{
+		OnTriggerEnter(a_other);
+	}
+
 	void OnTriggerEnter(Collider a_other)
 	{
 		Module module = m_gameManager.Level.CurrentModule;
-		if (a_other.GetComponent<Player>() == null || module == null || !module.RoomChangeAllowed())
+		Player player = a_other.GetComponent<Player>();
+		// A hero already on his way out is not sent again.
+		if (player == null || player.StateMachine.CurrentState == CharacterStateMachine.CharacterState.STATE_RoomTransition ||
+			module == null || !module.RoomChangeAllowed())
 		{
 			return;
 		}

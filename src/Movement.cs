@@ -29,6 +29,8 @@ public class Movement : MonoBehaviour
 
 	private float m_forwardInput;
 	private float m_forwardForce;
+	private float m_pushTime;
+	private float m_pushSlowing;
 	private Vector3 m_moveDirection;
 	private bool m_jumpBoosting;
 	private bool m_jumping;
@@ -87,7 +89,16 @@ public class Movement : MonoBehaviour
 		}
 		else
 		{
-			m_moveDirection.x = m_rooted ? 0.0f : m_forwardInput * RUN_SPEED * Modifier(attachment => attachment.MovementModifier()) * m_character.SpeedModifier + m_forwardForce;
+			// A blow's push carries the character along x, slowing until it is spent.
+			m_pushTime -= Time.deltaTime;
+			if (m_pushTime > 0.0f)
+			{
+				m_moveDirection.x = Mathf.MoveTowards(m_moveDirection.x, 0.0f, m_pushSlowing * Time.deltaTime);
+			}
+			else
+			{
+				m_moveDirection.x = m_rooted ? 0.0f : m_forwardInput * RUN_SPEED * Modifier(attachment => attachment.MovementModifier()) * m_character.SpeedModifier + m_forwardForce;
+			}
 			if (m_jumpBoosting && m_moveDirection.y > 0.0f)
 			{
 				m_moveDirection.y += JUMP_BOOST * Time.deltaTime;
@@ -95,6 +106,8 @@ public class Movement : MonoBehaviour
 			bool slowFall = player != null && stateMachine.InSpellState && player.GetSlowedSpellStanceDescent();
 			m_moveDirection.y = Mathf.Max(m_moveDirection.y - m_gravity * Modifier(attachment => attachment.GravityModifier()) * Time.deltaTime, slowFall ? -SLOW_FALL_SPEED : -MAX_FALL_SPEED);
 		}
+
+		m_forwardForce = 0.0f;
 
 		float heightBefore = transform.position.y;
 		Controller.Move(m_moveDirection * Time.deltaTime);
@@ -245,7 +258,8 @@ public class Movement : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A push along x on top of the character's own running, such as a wind.
+	/// A push along x on top of the character's own running, such as a wind, for the next frame
+	/// it runs.
 	/// </summary>
 	public float ForwardForce
 	{
@@ -257,6 +271,17 @@ public class Movement : MonoBehaviour
 		{
 			m_forwardForce = value;
 		}
+	}
+
+	/// <summary>
+	/// A blow's push: the character moves by a_momentum, and along x by nothing else, slowing to
+	/// a stop over a_time.
+	/// </summary>
+	public void Push(Vector3 a_momentum, float a_time)
+	{
+		m_moveDirection = a_momentum;
+		m_pushTime = a_time;
+		m_pushSlowing = a_time > 0.0f ? Mathf.Abs(a_momentum.x) / a_time : 0.0f;
 	}
 
 	public Vector3 MoveDirection

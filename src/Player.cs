@@ -192,6 +192,12 @@ public class Player : Character
 		{
 			StateMachine.ChangeState(CharacterStateMachine.CharacterState.STATE_SpellStance);
 		}
+		// A state ended here is timed afresh if it is entered again.
+		if (StateMachine.CurrentState != state)
+		{
+			m_timedState = StateMachine.CurrentState;
+			m_stateTimer = 0.0f;
+		}
 
 		if (CurrentMana < GetTotalMaxMana())
 		{
@@ -903,7 +909,7 @@ public class Player : Character
 	}
 
 	/// <summary>
-	/// Stops a swing, a power attack and what was queued.
+	/// Stops a swing, a power attack and what was queued; the hero is free to act again.
 	/// </summary>
 	public void StopAttacks()
 	{
@@ -916,6 +922,10 @@ public class Player : Character
 		{
 			EquippedMeleeWeapon.EnableParticleTrailEmission(false);
 		}
+		if (IsMeleeAttacking)
+		{
+			EndAttack();
+		}
 	}
 
 	/// <summary>
@@ -924,6 +934,19 @@ public class Player : Character
 	private void EndAttack()
 	{
 		StateMachine.ChangeState(CharacterMovement.Controller.isGrounded ? CharacterStateMachine.CharacterState.STATE_Idle : CharacterStateMachine.CharacterState.STATE_AirIdle);
+	}
+
+	/// <summary>
+	/// In a swing, a power attack or the recovery from one.
+	/// </summary>
+	private bool IsMeleeAttacking
+	{
+		get
+		{
+			CharacterStateMachine.CharacterState state = StateMachine.CurrentState;
+			return (state > CharacterStateMachine.CharacterState.STATE_Death && state < CharacterStateMachine.CharacterState.STATE_Idle) ||
+				(state >= CharacterStateMachine.CharacterState.STATE_MeleeInteruptRecoveryOne && state <= CharacterStateMachine.CharacterState.STATE_MeleeAirMandatoryRecoveryFive);
+		}
 	}
 
 	private bool IsDashing

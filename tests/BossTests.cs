@@ -165,6 +165,10 @@ public class BossTests
 
 		Play.Do("wait 6");
 		Assert.True(boss.IsShielded);
+		// The shield's push is over: the hero walks again.
+		float x = hero.transform.position.x;
+		Play.Do("hold D 0.5");
+		Assert.True(hero.transform.position.x > x + 3f);
 		foreach (BossFinalWeapon item in new BossFinalWeapon[] { boss.SpawnedWeapon, boss.SpawnedSpell, boss.SpawnedAspect })
 		{
 			item.TakeDamage(hero, DamageType.DAMAGE_Melee, 100000, 0, Vector3.zero, 0f);

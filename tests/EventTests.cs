@@ -81,6 +81,18 @@ public class EventTests
 	}
 
 	[Fact]
+	public void AgnisAltarTakingTheLastHeartEndsTheRun()
+	{
+		GameManager gameManager = WalkInto("AgniRoom");
+		Player hero = Hero(gameManager);
+		hero.AdjustHealth(100 - hero.CurrentHealth);
+		hero.transform.position = Room(gameManager, "AgniRoom").Instance.GetComponentInChildren<AgniAltar>().transform.position + Vector3.left * 2.2f;
+		Play.Do("hold D 0.1", "wait 12");
+		Assert.Equal("GameOver", Application.loadedLevelName);
+		Assert.Equal(1, Play.IntStat("DEATHS"));
+	}
+
+	[Fact]
 	public void BalorsOnslaughtLocksTheRoomThirtySecondsCountingDownThenGivesASpirit()
 	{
 		GameManager gameManager = WalkInto("BalorRoom");

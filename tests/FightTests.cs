@@ -79,11 +79,33 @@ public class FightTests
 		// Memnon's razor swings three times; the fourth press waits out the last swing's recovery.
 		Assert.Equal(CharacterStateMachine.CharacterState.STATE_MeleeMandatoryRecoveryThree, hero.StateMachine.CurrentState);
 		Assert.Equal(50, grunt.CurrentHealth);
+		// The last swing pushed the grunt away: the hero follows it.
+		hero.transform.position = grunt.transform.position + Vector3.left * 4f;
 		Play.Do("wait 1");
 		Assert.Equal(CharacterStateMachine.CharacterState.STATE_MeleeComboOne, hero.StateMachine.CurrentState);
 		Play.Do("wait 1.5");
 		Assert.Equal(CharacterStateMachine.CharacterState.STATE_Idle, hero.StateMachine.CurrentState);
 		Assert.True(grunt == null);
+	}
+
+	[Fact]
+	public void ACombosLastSwingPushesAFoeFartherThanItsFirst()
+	{
+		GameManager gameManager = Play.StartRun();
+		Player hero = Hero(gameManager);
+		Enemy grunt = Grunt(hero, 2f);
+		grunt.DifficultyLevel = 3;
+		float[] pushes = new float[3];
+		for (int swing = 0; swing < 3; swing++)
+		{
+			hero.transform.position = grunt.transform.position + Vector3.left * 2f;
+			float before = grunt.transform.position.x;
+			Play.Do("press Mouse0", "wait 0.6");
+			pushes[swing] = grunt.transform.position.x - before;
+		}
+		Assert.Equal(150, grunt.CurrentHealth);
+		Assert.InRange(pushes[0], 0.5f, 2f);
+		Assert.True(pushes[2] > 2f * pushes[0]);
 	}
 
 	[Fact]
@@ -110,6 +132,7 @@ public class FightTests
 		Play.Do("wait 2", "press Mouse0", "wait 0.3", "press Mouse0", "wait 0.3", "press Mouse0", "wait 0.3");
 		Assert.False(other.WasLaunched);
 		Assert.False(other.IsStaggered);
+		hero.transform.position = other.transform.position + Vector3.right * 4f;
 		Play.Do("wait 1.6", "press Mouse0", "wait 0.3");
 		Assert.True(other.IsStaggered);
 		Assert.Equal(100, other.CurrentHealth);
@@ -131,6 +154,52 @@ public class FightTests
 		Assert.Equal(CharacterStateMachine.CharacterState.STATE_Idle, hero.StateMachine.CurrentState);
 		hero.TakeDamage(grunt, DamageType.DAMAGE_Melee, 50, 20, Vector3.zero, 0f);
 		Assert.Equal(550, hero.CurrentHealth);
+	}
+
+	[Fact]
+	public void AParryPressedAsTheLastOneEndsLastsItsWholeWindow()
+	{
+		GameManager gameManager = Play.StartRun();
+		Player hero = Hero(gameManager);
+		// The frames from a parry's press to its end.
+		Play.Do("press F");
+		int frames = 2;
+		for (; frames < 60 && hero.StateMachine.CurrentState == CharacterStateMachine.CharacterState.STATE_Parry; frames++)
+		{
+			Play.Do("wait 0.01");
+		}
+		// The next parry is pressed again in the frame it ends.
+		Play.Do("wait 0.5", "press F");
+		for (int i = 3; i < frames; i++)
+		{
+			Play.Do("wait 0.01");
+		}
+		Play.Do("press F", "wait 0.2");
+		Assert.Equal(CharacterStateMachine.CharacterState.STATE_Parry, hero.StateMachine.CurrentState);
+	}
+
+	[Fact]
+	public void AHeroDroppingThroughAPlatformMidSwingWalksOnceDown()
+	{
+		GameManager gameManager = Play.StartRun();
+		Player hero = Hero(gameManager);
+		hero.transform.position = new Vector3(0f, 3.6f, 0f);
+		Play.Do("wait 0.5", "press Mouse0", "press S Space", "wait 1");
+		Assert.True(hero.transform.position.y < 2f);
+		float x = hero.transform.position.x;
+		Play.Do("hold D 0.5");
+		Assert.True(hero.transform.position.x > x + 3f);
+	}
+
+	[Fact]
+	public void AHeroInsideAFoeWalksAwayFromIt()
+	{
+		GameManager gameManager = Play.StartRun();
+		Player hero = Hero(gameManager);
+		Grunt(hero, 0.5f);
+		float x = hero.transform.position.x;
+		Play.Do("hold A 0.5");
+		Assert.True(hero.transform.position.x < x - 3f);
 	}
 
 	[Fact]

@@ -184,10 +184,18 @@ public class ItemTests
 			RunTests.Walk(gameManager, path[i]);
 		}
 		Module before = gameManager.Level.CurrentModule;
-		gameManager.Level.ChangeModule(path[path.Count - 1]);
-		Play.Do("wait 0.1");
-		Assert.Equal(before, gameManager.Level.CurrentModule);
+		// The shop's wares lie where a hero comes back up from below, and would take the message box.
+		foreach (Object ware in Object.FindObjectsOfType(typeof(Pickup)))
+		{
+			Object.Destroy(((Pickup)ware).gameObject);
+		}
+		RunTests.Walk(gameManager, path[path.Count - 1], () => Play.Screen().Contains("Locked. A key opens it."));
 		Assert.Contains("Locked. A key opens it.", Play.Screen());
+		RunTests.Walk(gameManager, path[path.Count - 1]);
+		Assert.Equal(before, gameManager.Level.CurrentModule);
+		Bounds edges = before.Instance.transform.FindChild("RoomEdges").collider.bounds;
+		Assert.InRange(hero.transform.position.x, edges.min.x, edges.max.x);
+		Assert.InRange(hero.transform.position.y, edges.min.y, edges.max.y);
 
 		Lay(hero, "Pickups/Key", 0f);
 		Play.Do("wait 0.1");

@@ -23,9 +23,9 @@ public class RunTests
 	/// <summary>
 	/// Walks the hero out of the current room by the exit on side a_side, as a player would:
 	/// running left or right, climbing the platforms under the ceiling's hole, or dropping through
-	/// the floor's one-way piece; it stops once the room has changed, or gives up.
+	/// the floor's one-way piece; it stops once the room has changed or a_done holds, or gives up.
 	/// </summary>
-	internal static void Walk(GameManager a_gameManager, Direction a_side)
+	internal static void Walk(GameManager a_gameManager, Direction a_side, Func<bool> a_done = null)
 	{
 		Module from = a_gameManager.Level.CurrentModule;
 		Play.ClearRoom(a_gameManager);
@@ -33,18 +33,18 @@ public class RunTests
 		{
 			for (int i = 0; i < 100 && Math.Abs(Hero(a_gameManager).position.x) > 1.5f; i++)
 			{
-				Do(Hero(a_gameManager).position.x < 0 ? "hold D 0.05" : "hold A 0.05");
+				Run(a_gameManager, Hero(a_gameManager).position.x < 0 ? "D" : "A", "0.05");
 			}
 		}
-		for (int i = 0; i < 60 && a_gameManager.Level.CurrentModule == from; i++)
+		for (int i = 0; i < 60 && a_gameManager.Level.CurrentModule == from && (a_done == null || !a_done()); i++)
 		{
 			switch (a_side)
 			{
 				case Direction.DIRECTION_Left:
-					Do("hold A 0.1");
+					Run(a_gameManager, "A", "0.1");
 					break;
 				case Direction.DIRECTION_Right:
-					Do("hold D 0.1");
+					Run(a_gameManager, "D", "0.1");
 					break;
 				case Direction.DIRECTION_Back:
 					Do(a_gameManager.ActivePlayers[0].GetComponent<Movement>().CanJump ? "press S Space" : "wait 0.1");
@@ -54,6 +54,20 @@ public class RunTests
 					break;
 			}
 		}
+	}
+
+	/// <summary>
+	/// Runs with a_key held for a_seconds; Agni's altar throws back whoever runs into it, so with
+	/// it just ahead the hero jumps over it, as a player does.
+	/// </summary>
+	static void Run(GameManager a_gameManager, string a_key, string a_seconds)
+	{
+		float ahead = 0f;
+		foreach (UnityEngine.Object altar in UnityEngine.Object.FindObjectsOfType(typeof(AgniAltar)))
+		{
+			ahead = (((AgniAltar)altar).transform.position.x - Hero(a_gameManager).position.x) * (a_key == "A" ? -1f : 1f);
+		}
+		Do(ahead > 0f && ahead < 4.5f ? new[] { "down " + a_key, "hold Space 0.3", "wait 0.5", "up " + a_key } : new[] { "hold " + a_key + " " + a_seconds });
 	}
 
 	/// <summary>
@@ -122,10 +136,7 @@ public class RunTests
 	/// </summary>
 	static void FinishLevel(GameManager a_gameManager)
 	{
-		foreach (Direction side in PathTo(a_gameManager.Level, ExitRoom(a_gameManager.Level)))
-		{
-			Walk(a_gameManager, side);
-		}
+		BossTests.WalkIntoExitRoom(a_gameManager);
 		Play.ClearRoom(a_gameManager);
 		Player hero = a_gameManager.ActivePlayers[0].GetComponent<Player>();
 		for (int i = 0; i < 100 && hero.StateMachine.CurrentState != CharacterStateMachine.CharacterState.STATE_RoomTransition; i++)
@@ -222,7 +233,15 @@ public class RunTests
 	public void TheExitRoomLeadsToTheNextLevelAndLevelNinesToTheAstralGod()
 	{
 		GameManager gameManager = StartRun();
-		FinishLevel(gameManager);
+		Module exit = BossTests.WalkIntoExitRoom(gameManager);
+		Play.ClearRoom(gameManager);
+		// A hero standing in the way on while the room is held goes through once it opens.
+		exit.ForceLock = true;
+		Hero(gameManager).position = new Vector3(12f, 1.1f, 0f);
+		Do("wait 1");
+		Assert.Equal(1, gameManager.LevelNum);
+		exit.ForceLock = false;
+		Do("wait 12");
 		Assert.Equal("GameLevel", Application.loadedLevelName);
 		Assert.Equal(2, gameManager.LevelNum);
 		Assert.Equal(1, gameManager.Level.Modules.Length / 36);

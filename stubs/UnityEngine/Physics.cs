@@ -55,7 +55,8 @@ namespace UnityEngine
 		public bool isGrounded { get; private set; }
 		internal override Vector3 LocalSize { get { return new Vector3(radius * 2f, Math.Max(height, radius * 2f), radius * 2f); } }
 
-		/// <summary>Moves by a_motion, one axis at a time, stopping an axis where it would enter a solid collider.</summary>
+		/// <summary>Moves by a_motion, one axis at a time, stopping an axis where it would run into a solid collider; one it
+		/// already overlaps does not hold it.</summary>
 		public void Move(Vector3 a_motion)
 		{
 			isGrounded = false;
@@ -66,8 +67,9 @@ namespace UnityEngine
 				{
 					continue;
 				}
+				Bounds before = bounds;
 				transform.position += step;
-				if (Physics.Blocked(this))
+				if (Physics.Blocked(this, before))
 				{
 					transform.position -= step;
 					if (axis == 1 && a_motion.y < 0f)
@@ -177,12 +179,16 @@ namespace UnityEngine
 			}
 		}
 
-		internal static bool Blocked(Collider a_mover)
+		/// <summary>Whether a_mover touches a solid collider that it did not overlap at a_before.</summary>
+		internal static bool Blocked(Collider a_mover, Bounds a_before)
 		{
 			Bounds box = a_mover.bounds;
 			foreach (Collider other in All())
 			{
-				if (other != a_mover && !other.isTrigger && other.gameObject != a_mover.gameObject && !Ignored(a_mover, other) && other.bounds.Intersects(box))
+				Bounds o = other.bounds;
+				bool inside = o.min.x < a_before.max.x && o.max.x > a_before.min.x && o.min.y < a_before.max.y && o.max.y > a_before.min.y
+					&& o.min.z < a_before.max.z && o.max.z > a_before.min.z;
+				if (other != a_mover && !other.isTrigger && other.gameObject != a_mover.gameObject && !Ignored(a_mover, other) && o.Intersects(box) && !inside)
 				{
 					return true;
 				}
