@@ -8,7 +8,7 @@ using UnityEngine;
 /// standard input and prints the screen's text whenever it changes, each scene that loads and the
 /// game's log. It ends when the game quits or the input ends.
 /// Commands: press KEY [KEY...] | hold KEY SECONDS | pad1 BUTTON | pad2 BUTTON | pad1 axis NAME VALUE |
-/// wait SECONDS | click [N] TEXT | look | quit. KEY is a Unity key name such as Space, Escape, W or
+/// down KEY | up KEY | wait SECONDS | click [N] TEXT | look | quit. KEY is a Unity key name such as Space, Escape, W or
 /// UpArrow; click presses the N-th button on the screen whose text starts with TEXT, as the mouse
 /// would. A scene name given at the start is played instead of the title, as the editor plays it.
 /// </summary>
@@ -19,7 +19,7 @@ public static class HostProgram
 
 	public static int Main(string[] a_args)
 	{
-		string data = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Program");
+		string data = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "Program");
 		Engine.Reset(data);
 		Engine.Logged += line => Console.WriteLine("log: " + line);
 		Scenes.Boot(a_args.Length > 0 ? a_args[0] : "Title");

@@ -69,7 +69,6 @@ public static partial class Scenes
 		Engine.RegisterPrefab("Spells/Spell_Stopper", () => BuildScroll<Spell_Stopper>(1, false));
 		Engine.RegisterPrefab("Spells/Spell_Bursterang", () => BuildScroll<Spell_Bursterang>(3, false));
 		Engine.RegisterPrefab("Spells/Spell_Shotgunerang", () => BuildScroll<Spell_Shotgunerang>(3, false));
-		Engine.RegisterPrefab("Spells/Spell_Turreterang", () => BuildScroll<Spell_Turreterang>(1, false));
 		Engine.RegisterPrefab("Spells/Spell_Grenade", () => BuildScroll<Spell_Grenade>(1, true));
 		Engine.RegisterPrefab("Spells/Spell_Bomb", () => BuildScroll<Spell_Bomb>(1, true));
 		Engine.RegisterPrefab("Spells/Spell_Spawner", () => BuildScroll<Spell_Spawner>(1, false));
@@ -120,7 +119,7 @@ public static partial class Scenes
 		scroll.AddComponent<Pickup>().m_pickupType = Pickup.PickupType.PICKUP_Spell;
 		T spell = root.AddComponent<T>();
 		// The kinds that join two others come from the second tier on.
-		spell.m_tier = spell is Spell_Bursterang || spell is Spell_Shotgunerang || spell is Spell_Turreterang ? Spell.SpellTier.TIER_II : Spell.SpellTier.TIER_I;
+		spell.m_tier = spell is Spell_Bursterang || spell is Spell_Shotgunerang ? Spell.SpellTier.TIER_II : Spell.SpellTier.TIER_I;
 		spell.m_manaCost = 25;
 		spell.m_spellDamage = 60;
 		spell.m_staggerDamage = 20;
@@ -130,10 +129,6 @@ public static partial class Scenes
 		spell.m_hasGravity = a_gravity;
 		spell.m_spellProjectile = Resources.Load("Spells/Projectiles/PlayerBolt") as GameObject;
 		GameObject fire = Resources.Load("Particle/Fire") as GameObject;
-		if (spell is Spell_Turreterang)
-		{
-			(spell as Spell_Turreterang).m_spawnedProjectile = spell.m_spellProjectile;
-		}
 		if (spell is Spell_Totgun)
 		{
 			(spell as Spell_Totgun).m_spawnedProjectile = spell.m_spellProjectile;

@@ -413,9 +413,11 @@ public class Character : MonoBehaviour
 		if (taker != null)
 		{
 			GameStats.SetDamageTaken(taker.PlayerNum - 1, a_damage);
-			if (a_damageSource is Enemy)
+			// A thrown blow counts for the enemy that threw it.
+			Enemy enemy = a_damageSource is WormSpit ? ((WormSpit)a_damageSource).Caster as Enemy : a_damageSource as Enemy;
+			if (enemy != null)
 			{
-				GameStats.SetNemesisDamage(taker.PlayerNum - 1, ((Enemy)a_damageSource).m_enemyType, a_damage);
+				GameStats.SetNemesisDamage(taker.PlayerNum - 1, enemy.m_enemyType, a_damage);
 			}
 		}
 	}

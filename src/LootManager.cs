@@ -18,10 +18,13 @@ public static class LootManager
 		Weapon.WeaponType.TYPE_Finger, Weapon.WeaponType.TYPE_CurvedBlade, Weapon.WeaponType.TYPE_Gada,
 	};
 
+	/// <summary>
+	/// The scrolls of the spell kinds the game names (Spell.GetName).
+	/// </summary>
 	private static readonly string[] s_lootSpells =
 	{
 		"Spell_Bullet", "Spell_Shotgun", "Spell_Burst", "Spell_Boomerang", "Spell_Turret", "Spell_Stopper", "Spell_Bursterang",
-		"Spell_Shotgunerang", "Spell_Turreterang", "Spell_Grenade", "Spell_Bomb", "Spell_Spawner", "Spell_LivingSpit", "Spell_Totgun", "Spell_Turst",
+		"Spell_Shotgunerang", "Spell_Grenade", "Spell_Bomb", "Spell_Spawner", "Spell_LivingSpit", "Spell_Totgun", "Spell_Turst",
 	};
 
 	/// <summary>

@@ -30,6 +30,18 @@ public class EndTests
 	}
 
 	[Fact]
+	public void AHeroKilledByAWormsSpitHasTheWormForNemesis()
+	{
+		GameManager gameManager = Play.StartRun();
+		Player hero = gameManager.ActivePlayers[0].GetComponent<Player>();
+		hero.AdjustHealth(25 - hero.CurrentHealth);
+		EnemyType.ENEMY_SpitWorm.Spawn(new Vector3(14f, 1.1f, 0f));
+		Play.Do("hold D 1.6", "wait 15");
+		Assert.Equal("GameOver", Application.loadedLevelName);
+		Assert.Contains("Nemesis:   Spit Worm", Play.Screen());
+	}
+
+	[Fact]
 	public void ADeathReachesTheResultsWithTheRunsStatsAndRestartBeginsLevelOne()
 	{
 		GameManager gameManager = DieToAGrunt();

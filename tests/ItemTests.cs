@@ -54,6 +54,36 @@ public class ItemTests
 	}
 
 	[Fact]
+	public void EveryScrollTheShopAndTheLootOfferIsNamedAndTaken()
+	{
+		GameManager gameManager = Play.StartRun();
+		Player hero = Hero(gameManager);
+		foreach (Spell.SpellType type in System.Enum.GetValues(typeof(Spell.SpellType)))
+		{
+			PersistentManager.SetSpellUnlocked(type);
+		}
+		System.Collections.Generic.List<Spell.SpellType> taken = new System.Collections.Generic.List<Spell.SpellType>();
+		for (int i = 0; i < 400; i++)
+		{
+			Vector3 place = new Vector3(-16f + 2.5f * taken.Count, 1.1f, 0f);
+			Pickup scroll = LootManager.GetSpell(place + Vector3.right * 2f, false, false);
+			Spell.SpellType type = scroll.transform.parent.GetComponent<Spell>().Type;
+			if (taken.Contains(type))
+			{
+				Object.Destroy(scroll.transform.parent.gameObject);
+				continue;
+			}
+			hero.transform.position = place;
+			Play.Do("hold D 0.2", "wait 0.1");
+			Assert.Contains(scroll.GetName(), Play.Screen());
+			Play.Do("press Mouse0");
+			Assert.Equal(type, hero.EquippedSpell.Type);
+			taken.Add(type);
+		}
+		Assert.Equal(14, taken.Count);
+	}
+
+	[Fact]
 	public void ATierTwoWeaponGetsASpiritNoneUsedYetItsHookFiresOnAHitAndTheOldWeaponIsLeft()
 	{
 		GameManager gameManager = Play.StartRun();
