@@ -10,8 +10,8 @@ public static partial class Scenes
 	/// <summary>The enemies the panel offers, by their prefabs' names.</summary>
 	static readonly string[] BATTLE_ROOM_ENEMIES = { "Grunt", "ShieldGrunt", "GruntMage", "Stalker", "Brute", "Fly", "SpitFly", "MamaFly", "Worm", "SpitWorm", "SuicideGrunt", "Alchemist" };
 
-	/// <summary>The pickups the panel offers.</summary>
-	static readonly string[] BATTLE_ROOM_PICKUPS = { "Pickups/Heart", "Pickups/ArmorHeart", "Pickups/Influence", "Pickups/Key", "Pickups/Spirit", "Pickups/StatBoost", "Spells/Spell_Bullet" };
+	/// <summary>The pickups the panel offers, each whole as the game drops it.</summary>
+	static readonly string[] BATTLE_ROOM_PICKUPS = { "BattleRoom/Heart", "BattleRoom/ArmorHeart", "Pickups/Influence", "Pickups/Key", "Pickups/Spirit", "Pickups/StatBoost", "Spells/Spell_Bullet" };
 
 	static void BuildBattleRoom()
 	{
@@ -26,6 +26,10 @@ public static partial class Scenes
 		effects.DisableAllEffects();
 		effects.EnableSpringEffects();
 
+		// A quarter heart and an armored heart, as rooms drop them.
+		Engine.RegisterPrefab("BattleRoom/Heart", () => Heart("Heart", Pickup.PickupType.PICKUP_Health, HeartPiece.MAX_PLAYER_HEART / 4));
+		Engine.RegisterPrefab("BattleRoom/ArmorHeart", () => Heart("ArmorHeart", Pickup.PickupType.PICKUP_Armor, ArmorHeartPiece.ARMORED_HEART_AMOUNT));
+
 		GameObject panel = new GameObject("BattleRoomGUI");
 		panel.SetActive(false);
 		BattleRoomGUI gui = panel.AddComponent<BattleRoomGUI>();
@@ -38,6 +42,13 @@ public static partial class Scenes
 		gui.m_playerStatStyle = Style();
 		gui.m_enemyStatStyle = Style();
 		panel.SetActive(true);
+	}
+
+	static GameObject Heart(string a_name, Pickup.PickupType a_type, int a_amount)
+	{
+		GameObject heart = BuildPickup(a_name, a_type);
+		heart.GetComponent<Pickup>().m_amount = a_amount;
+		return heart;
 	}
 
 	/// <summary>A season's weather on the camera, a particle effect of its own.</summary>

@@ -95,7 +95,8 @@ public static partial class Scenes
 
 	/// <summary>
 	/// What the capture scene shows: each rig and preview with its place, a rig's camera size, the
-	/// grunts' places, and what has no place: the smash's speed, the spell's turn, the pillar's plane.
+	/// grunts' places, and what has no place: the smash's speed, the spell's turn, the pillar's plane,
+	/// the clip each model plays.
 	/// </summary>
 	static List<string> LookCapture()
 	{
@@ -131,6 +132,13 @@ public static partial class Scenes
 			if (script is FirePillarIgnite)
 			{
 				line += ((FirePillarIgnite)script)._plane != null ? ", plane in place" : ", ignited";
+			}
+			foreach (Animation model in script.GetComponentsInChildren<Animation>())
+			{
+				if (Engine.PlayingClip(model) != null)
+				{
+					line += ", " + (model.gameObject == script.gameObject ? string.Empty : model.name + " ") + "plays " + Engine.PlayingClip(model);
+				}
 			}
 			lines.Add(line);
 		}

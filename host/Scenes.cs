@@ -363,7 +363,7 @@ public static partial class Scenes
 	/// <summary>
 	/// What the camera would show: the level, its season and the room (its place on the grid, its
 	/// kind, its open and shut exits), then each hero, item and room event in it with its place,
-	/// and health where it has one.
+	/// and health (with armored health) where it has one.
 	/// </summary>
 	public static List<string> Look()
 	{
@@ -397,6 +397,7 @@ public static partial class Scenes
 				Character character = thing as Character;
 				lines.Add(string.Format(System.Globalization.CultureInfo.InvariantCulture, "  {0} at ({1:0.0}, {2:0.0}){3}", thing.name, place.x, place.y,
 					character == null ? string.Empty : string.Format(" health {0}/{1}", character.CurrentHealth, character.GetTotalMaxHealth()) +
+					(character.CurrentArmorHealth > 0 ? " + " + character.CurrentArmorHealth + " armor" : string.Empty) +
 					(character is Player && character.EquippedMeleeWeapon != null ? ", holding " + character.EquippedMeleeWeapon.GetWeaponName() : string.Empty)));
 			}
 		}

@@ -537,7 +537,8 @@ public class GUIManager : MonoBehaviour
 			Player player = players[i].GetComponent<Player>();
 			float x = (0.02f + 0.3f * i) * Screen.width;
 			GUI.Label(new Rect(x, 0.02f * Screen.height, 0.28f * Screen.width, 0.04f * Screen.height), "P" + player.PlayerNum + " " + player.CharacterName, m_textStyle);
-			GUI.Label(new Rect(x, 0.06f * Screen.height, 0.28f * Screen.width, 0.04f * Screen.height), Localize.String("Health") + " " + Hearts(player.CurrentHealth) + "/" + Hearts(player.GetTotalMaxHealth()) + "   " + Localize.String("Mana") + " " + player.CurrentMana + "/" + player.GetTotalMaxMana(), m_textStyle);
+			GUI.Label(new Rect(x, 0.06f * Screen.height, 0.28f * Screen.width, 0.04f * Screen.height), Localize.String("Health") + " " + Hearts(player.CurrentHealth) + "/" + Hearts(player.GetTotalMaxHealth()) +
+				(player.CurrentArmorHealth > 0 ? " + " + Hearts(player.CurrentArmorHealth) + " " + Localize.String("Armor") : string.Empty) + "   " + Localize.String("Mana") + " " + player.CurrentMana + "/" + player.GetTotalMaxMana(), m_textStyle);
 			string held = (player.EquippedSpell != null ? player.EquippedSpell.GetSpellName() + "   " : string.Empty) + (player.EquippedBreath != null ? player.EquippedBreath.GetName() : string.Empty);
 			GUI.Label(new Rect(x, 0.1f * Screen.height, 0.28f * Screen.width, 0.04f * Screen.height), held, m_textStyle);
 		}

@@ -68,10 +68,15 @@ public static class LootManager
 		Place("Pickups/Key", a_position, a_dissolveIn, a_persistent);
 	}
 
-	/// <summary>
-	/// A spirit of a kind that can turn up, as a tier-two weapon's is chosen.
-	/// </summary>
 	public static void GetSpirit(Vector3 a_position, bool a_dissolveIn, bool a_persistent)
+	{
+		Place("Pickups/Spirit", a_position, a_dissolveIn, a_persistent).Attachment = RandomSpirit();
+	}
+
+	/// <summary>
+	/// A spirit's attachment, of a kind that can turn up, as a tier-two weapon's is chosen.
+	/// </summary>
+	public static WeaponAttachment RandomSpirit()
 	{
 		WeaponAttachment.AttachmentType type;
 		do
@@ -79,23 +84,27 @@ public static class LootManager
 			type = (WeaponAttachment.AttachmentType)Random.Range((int)WeaponAttachment.AttachmentType.ATTACHMENT_None + 1, (int)WeaponAttachment.AttachmentType.ATTACHMENT_UnlockableEnd);
 		}
 		while (type == WeaponAttachment.AttachmentType.ATTACHMENT_UnlockableStart || !PersistentManager.GetSpiritUnlocked(type));
-		Place("Pickups/Spirit", a_position, a_dissolveIn, a_persistent).Attachment =
-			(WeaponAttachment)System.Activator.CreateInstance(System.Type.GetType("Of" + type.ToString().Substring("ATTACHMENT_".Length)));
+		return (WeaponAttachment)System.Activator.CreateInstance(System.Type.GetType("Of" + type.ToString().Substring("ATTACHMENT_".Length)));
+	}
+
+	public static Pickup GetStatBoost(Vector3 a_position, bool a_dissolveIn, bool a_persistent)
+	{
+		Pickup boost = Place("Pickups/StatBoost", a_position, a_dissolveIn, a_persistent);
+		boost.Boost = RandomStatBoost();
+		return boost;
 	}
 
 	/// <summary>
 	/// A boost to a stat, of a kind chosen at random.
 	/// </summary>
-	public static Pickup GetStatBoost(Vector3 a_position, bool a_dissolveIn, bool a_persistent)
+	public static StatBoost RandomStatBoost()
 	{
 		StatBoost[] boosts =
 		{
 			new StatBoost_Mana(), new StatBoost_ManaRegen(), new StatBoost_MeleePower(), new StatBoost_MeleeSpeed(), new StatBoost_Milk(),
 			new StatBoost_SpellLifetime(), new StatBoost_SpellPower(), new StatBoost_SpellSpeed(), new StatBoost_StaggerDamage(),
 		};
-		Pickup boost = Place("Pickups/StatBoost", a_position, a_dissolveIn, a_persistent);
-		boost.Boost = boosts[Random.Range(0, boosts.Length)];
-		return boost;
+		return boosts[Random.Range(0, boosts.Length)];
 	}
 
 	/// <summary>

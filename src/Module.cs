@@ -35,7 +35,6 @@ public class Module
 	private bool m_isEventRoom;
 	private bool m_isTreasureRoom;
 	private bool m_isShopRoomEntrance;
-	private bool m_isSpecialRoom;
 	private bool m_isLocked;
 	private GameObject m_bonusRoomExit;
 	private bool m_hasEnemies;
@@ -527,11 +526,14 @@ public class Module
 		}
 	}
 
+	/// <summary>
+	/// A room the map marks as special: the shop, the treasure room, an event room or a boss's.
+	/// </summary>
 	public bool IsSpecialRoom
 	{
 		get
 		{
-			return m_isSpecialRoom;
+			return m_isShopRoomEntrance || m_isTreasureRoom || m_isEventRoom || m_isBossRoom;
 		}
 	}
 

@@ -275,11 +275,20 @@ public class Pickup : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Makes a pickup that came out of a container or was dropped ready to be taken: it is kept in
-	/// the room it lies in.
+	/// Makes a pickup that came out of a container or was dropped ready to be taken: a spirit or a
+	/// stat boost laid out bare gets its content as the loot rolls it, and it is kept in the room it
+	/// lies in.
 	/// </summary>
 	public void AwakeFromContainer()
 	{
+		if (m_pickupType == PickupType.PICKUP_Spirit && m_attachment == null)
+		{
+			m_attachment = LootManager.RandomSpirit();
+		}
+		if (m_pickupType == PickupType.PICKUP_StatBoost && m_statBoost == null)
+		{
+			m_statBoost = LootManager.RandomStatBoost();
+		}
 		GameManager gameManager = GameManager();
 		if (gameManager.Level.CurrentModule != null && m_pickupType != PickupType.PICKUP_Spell && m_pickupType != PickupType.PICKUP_Weapon)
 		{

@@ -32,6 +32,29 @@ public class BattleRoomTests
 	}
 
 	[Fact]
+	public void EachPickupThePanelOffersIsTakenWhole()
+	{
+		Open();
+		Play.Do("click Spawn New Player", "wait 0.5");
+		Player hero = (Player)Object.FindObjectsOfType(typeof(Player))[0];
+		hero.TakeDamage(null, DamageType.DAMAGE_Melee, 150, 0, Vector3.zero, 0f);
+		for (int i = 0; i < 7; i++)
+		{
+			Play.Do("click Spawn New Pickup", "wait 0.2");
+			hero.transform.position = new Vector3(-2f, 1.1f, 0f);
+			Play.Do("hold D 0.2", "press Mouse0", "wait 0.2");
+			Assert.DoesNotContain(Object.FindObjectsOfType(typeof(Pickup)), found => ((Pickup)found).transform.root.GetComponent<Player>() == null);
+			Play.Do("click 5 >");
+		}
+		// A quarter heart, an armored heart, an influence, a key, a spirit, a stat boost, a scroll.
+		Assert.Equal(475, hero.CurrentHealth);
+		Assert.Equal(100, hero.CurrentArmorHealth);
+		Assert.Equal(1, Player.CurrentKeys);
+		Assert.Single(hero.ConsumedSpirits);
+		Assert.True(hero.EquippedSpell is Spell_Bullet);
+	}
+
+	[Fact]
 	public void ThePanelsChoicesWrapAndItsLevelsStayBetweenOneAndNine()
 	{
 		Open();

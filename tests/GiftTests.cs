@@ -25,6 +25,31 @@ public class GiftTests
 	}
 
 	[Fact]
+	public void KamohosBlessingShowsTheShopOnTheMapBeforeItIsSeen()
+	{
+		// A run whose shop is not next to the start room.
+		GameManager gameManager = null;
+		Module shop = null;
+		for (int i = 0; i < 30 && (shop == null || shop.IsAdjacentToVisistedRoom); i++)
+		{
+			gameManager = Play.StartRun();
+			foreach (Module room in gameManager.Level.Modules)
+			{
+				shop = room.IsShopRoomEntrance ? room : shop;
+			}
+		}
+		Player hero = gameManager.ActivePlayers[0].GetComponent<Player>();
+		// The legend shows the icon once; the shop shows it again where the map draws the shop.
+		Engine.SetKey(KeyCode.Tab, true);
+		Play.Do("wait 0.5");
+		Assert.Equal(2, Play.Screen().Split("[ShopIcon]").Length);
+		hero.EquipAspect(new AspectOfKamoho(), Aspect.AspectDefinitionType.DEFINITION_Player);
+		Play.Do("wait 0.2");
+		Assert.Equal(3, Play.Screen().Split("[ShopIcon]").Length);
+		Engine.SetKey(KeyCode.Tab, false);
+	}
+
+	[Fact]
 	public void AnAspectGoesIntoAFreeSlotOfItsKindAndAFullOneAsksWhichItReplaces()
 	{
 		GameManager gameManager = Play.StartRun();

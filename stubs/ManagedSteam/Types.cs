@@ -12,7 +12,6 @@ namespace ManagedSteam.SteamTypes
 	public enum LeaderboardUploadScoreMethod
 	{
 		KeepBest,
-		ForceUpdate,
 	}
 
 	public struct LeaderboardHandle

@@ -98,6 +98,12 @@ namespace UnityEngine
 			a_animation.m_states[a_name] = new AnimationState { length = a_length };
 		}
 
+		/// <summary>The clip a_animation plays, or null.</summary>
+		public static string PlayingClip(Animation a_animation)
+		{
+			return a_animation.m_playing;
+		}
+
 		internal static Object[] PrefabsIn(string a_folder)
 		{
 			List<Object> found = new List<Object>();

@@ -139,16 +139,11 @@ namespace UnityEngine
 
 		static string Name(Texture a_image) { return a_image == null ? string.Empty : a_image.name; }
 
-		public static void Label(Rect a_area, string a_text) { Record("Label", a_area, a_text, null); }
 		public static void Label(Rect a_area, string a_text, GUIStyle a_style) { Record("Label", a_area, a_text, a_style); }
-		public static void Label(Rect a_area, GUIContent a_content, GUIStyle a_style) { Record("Label", a_area, a_content.text, a_style); }
-		public static void Label(Rect a_area, Texture a_image) { Record("Image", a_area, Name(a_image), null); }
-		public static void Label(Rect a_area, Texture a_image, GUIStyle a_style) { Record("Image", a_area, Name(a_image), a_style); }
 
 		public static bool Button(Rect a_area, string a_text) { Record("Button", a_area, a_text, null); return Pressed(a_text); }
 		public static bool Button(Rect a_area, string a_text, GUIStyle a_style) { Record("Button", a_area, a_text, a_style); return Pressed(a_text); }
 		public static bool Button(Rect a_area, GUIContent a_content, GUIStyle a_style) { Record("Button", a_area, a_content.text, a_style); return Pressed(a_content.text); }
-		public static bool Button(Rect a_area, Texture a_image, GUIStyle a_style) { Record("Button", a_area, Name(a_image), a_style); return false; }
 
 		public static void DrawTexture(Rect a_area, Texture a_image, ScaleMode a_mode)
 		{

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's Input: key, pad button and pad axis state that the host sets
-// each frame (GetKeyDown/Up and GetButtonDown/Up are edges of the frame they happen in), and the
+// each frame (GetButtonDown/Up are edges of the frame they happen in), and the
 // named virtual axes and buttons of ProjectSettings/InputManager.txt. An unknown name throws, as
 // in Unity.
 using System;
@@ -115,8 +115,6 @@ namespace UnityEngine
 		}
 
 		public static bool GetKey(KeyCode a_key) { return s_held.Contains(a_key.ToString()); }
-		public static bool GetKeyDown(KeyCode a_key) { return s_down.Contains(a_key.ToString()); }
-		public static bool GetKeyUp(KeyCode a_key) { return s_up.Contains(a_key.ToString()); }
 
 		public static bool GetButton(string a_name) { return GetAxisRaw(a_name) != 0f; }
 

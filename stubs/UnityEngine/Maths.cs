@@ -228,9 +228,8 @@ namespace UnityEngine
 		public Rect(float a_x, float a_y, float a_width, float a_height) { x = a_x; y = a_y; width = a_width; height = a_height; }
 
 		/// <summary>Moving the left edge keeps the right edge where it is.</summary>
-		public float xMin { get { return x; } set { float max = xMax; x = value; width = max - x; } }
+		public float xMin { get { return x; } set { float max = x + width; x = value; width = max - x; } }
 		public float yMin { get { return y; } set { float max = yMax; y = value; height = max - y; } }
-		public float xMax { get { return x + width; } set { width = value - x; } }
 		public float yMax { get { return y + height; } set { height = value - y; } }
 
 		public override string ToString() { return string.Format("(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height); }
@@ -295,7 +294,7 @@ namespace UnityEngine
 	{
 		static readonly System.Random s_random = new System.Random();
 
-		/// <summary>An int from min up to, not including, max; max itself where max is not above min.</summary>
+		/// <summary>An int from min up to, not including, max; min itself where max is not above it.</summary>
 		public static int Range(int a_min, int a_max) { return a_max <= a_min ? a_min : s_random.Next(a_min, a_max); }
 
 		/// <summary>A float from min to max, both included.</summary>

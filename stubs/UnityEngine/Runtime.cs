@@ -59,8 +59,7 @@ namespace UnityEngine
 			Engine.QuitRequested = true;
 		}
 
-		/// <summary>There is no picture to take: logs the file it would have written.</summary>
-		/// <summary>Nothing is rendered, so the screenshot is a blank image file.</summary>
+		/// <summary>Nothing is rendered, so the screenshot is a blank image file; logs where it went.</summary>
 		public static void CaptureScreenshot(string a_fileName)
 		{
 			System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(a_fileName));
@@ -149,7 +148,6 @@ namespace UnityEngine
 			File.WriteAllLines(s_file, lines);
 		}
 
-		public static bool HasKey(string a_key) { return Values.ContainsKey(a_key); }
 		public static int GetInt(string a_key) { return GetInt(a_key, 0); }
 		public static int GetInt(string a_key, int a_default) { string value; return Values.TryGetValue(a_key, out value) ? int.Parse(value) : a_default; }
 		public static void SetInt(string a_key, int a_value) { Values[a_key] = a_value.ToString(); Write(); }
@@ -184,7 +182,7 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Loads a texture from a URL; with no network and no art, a blank one at once.</summary>
+	/// <summary>Loads a texture from a file:/// URL at once; with no art, a blank one.</summary>
 	public class WWW
 	{
 		/// <summary>Reads a file:/// url at once: a texture named after the file, none where there is no file.</summary>
