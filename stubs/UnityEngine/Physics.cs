@@ -185,15 +185,19 @@ namespace UnityEngine
 			Bounds box = a_mover.bounds;
 			foreach (Collider other in All())
 			{
-				Bounds o = other.bounds;
-				bool inside = o.min.x < a_before.max.x && o.max.x > a_before.min.x && o.min.y < a_before.max.y && o.max.y > a_before.min.y
-					&& o.min.z < a_before.max.z && o.max.z > a_before.min.z;
-				if (other != a_mover && !other.isTrigger && other.gameObject != a_mover.gameObject && !Ignored(a_mover, other) && o.Intersects(box) && !inside)
+				if (other != a_mover && !other.isTrigger && other.gameObject != a_mover.gameObject && !Ignored(a_mover, other) && other.bounds.Intersects(box) &&
+					!Overlap(other.bounds, a_before))
 				{
 					return true;
 				}
 			}
 			return false;
+		}
+
+		/// <summary>Whether the boxes share some inside, more than a touching face.</summary>
+		static bool Overlap(Bounds a, Bounds b)
+		{
+			return a.min.x < b.max.x && a.max.x > b.min.x && a.min.y < b.max.y && a.max.y > b.min.y && a.min.z < b.max.z && a.max.z > b.min.z;
 		}
 
 		/// <summary>The colliders whose boxes touch the sphere.</summary>
