@@ -10,10 +10,15 @@ public class Ammo : MonoBehaviour {
 
     private int m_numProjectiles;
     private int m_curProjectiles;
+    private bool m_created;
 
     void Start() {
         m_player = transform.root.GetComponent<Player>();
         m_allProjectiles = new List<GameObject>();
+        if ( m_player.EquippedSpell == null ) {
+            return;
+        }
+        m_created = true;
 
         // Integer division sets how many projectiles exist for the whole lifetime, e.g. 100 max
         // mana over a cost of 30 gives 3; a later rise in max mana adds none.
@@ -34,6 +39,9 @@ public class Ammo : MonoBehaviour {
 
     void Update() {
         if ( m_player.EquippedSpell != null ) {
+            if ( !m_created ) {
+                Start();
+            }
             // Mana is truncated before dividing, so 59.9 mana at a cost of 20 shows 2 casts.
             m_curProjectiles = (int)m_player.CurrentMana / m_player.EquippedSpell.ManaCost;
 
