@@ -236,10 +236,10 @@ public class TlalocSpellRain : MonoBehaviour
     #endregion
 
     /// <summary>
-    /// Opens a one-frame damage window every DAMAGE_RATE: at 0.4s, a target staying in the rain for
-    /// 2s is hit about 5 times. Each window resets the flag on the next frame.
+    /// Opens a one-step damage window every DAMAGE_RATE: at 0.4s, a target staying in the rain for
+    /// 2s is hit about 5 times. Each window resets the flag on the next physics step.
     /// </summary>
-    private void Update() 
+    private void FixedUpdate() 
     {
         if (m_dissolveFinished)
         {
@@ -256,7 +256,7 @@ public class TlalocSpellRain : MonoBehaviour
 
     /// <summary>
     /// Every overlapping enemy is damaged once per open window, since the window lasts a single
-    /// frame.
+    /// physics step.
     /// </summary>
     private void OnTriggerStay(Collider a_collider) 
     {
@@ -354,11 +354,28 @@ public class TlalocWeaponRain : MonoBehaviour
         CancelInvoke("StopRain");
         CancelInvoke("DestroyRain");
 
+        StopCoroutine("Dissolve");
+        StopCoroutine("DissolveOut");
+
         // Forces the cloud fully visible in case the reset lands during the fade-out. The hail
-        // loop and collider are left as they are.
+        // loop, collider, damage and sound are restored as well.
         foreach (Renderer _renderer in m_cloud.GetComponentsInChildren<Renderer>())
         {
             _renderer.material.SetFloat("_Dissolve", 1f);
+        }
+
+        m_hail.loop = true;
+        m_hail.Play();
+        collider.enabled = true;
+        m_dissolveFinished = true;
+
+        if (m_rainSFX == null)
+        {
+            m_rainSFX = SoundManager.PlayInterruptibleAudioClip(SoundType.SOUND_TlalocRain);
+            if (m_rainSFX != null)
+            {
+                m_rainSFX.loop = true;
+            }
         }
 
         Invoke("StopRain", m_lifetime - DISSOLVE_TIME);
@@ -428,7 +445,7 @@ public class TlalocWeaponRain : MonoBehaviour
 
     #endregion
 
-    private void Update()
+    private void FixedUpdate()
     {
         if (m_dissolveFinished)
         {

@@ -170,4 +170,20 @@ public class GiftTests
 		}
 		Assert.Single(System.Array.FindAll(Object.FindObjectsOfType(typeof(Pickup)), found => ((Pickup)found).m_pickupType == Pickup.PickupType.PICKUP_Spirit));
 	}
+
+	[Fact]
+	public void ATlalocStormHitAgainAsItFadesRainsOnForAWholeLifetime()
+	{
+		GameManager gameManager = Play.StartRun();
+		Player hero = Hero(gameManager);
+		TlalocWeaponRain storm = (Object.Instantiate(Resources.Load("AspectObjects/TlalocWeaponRain")) as GameObject).GetComponent<TlalocWeaponRain>();
+		storm.Initialize(hero, 8f, 20, new Vector3(24f, 14f, 2f));
+		// The weapon's blessing resets the storm it finds, here in its last 0.2 s of fading out.
+		Play.Do("wait 7.9");
+		storm.ResetTimer();
+		Enemy grunt = Grunt(hero, 3f);
+		Play.Do("wait 1");
+		Assert.True(grunt.CurrentHealth < grunt.MaxHealth);
+	}
+
 }

@@ -1,7 +1,8 @@
 // The stand-in engine's own class, which Unity lacks: what a host (the start or a test) calls to
 // register scenes and prefabs, step frames, set input and read the drawn screen. It also runs the
-// frame in Unity's order: Start, Update, coroutines and Invoke, LateUpdate, trigger messages,
-// OnGUI, end-of-frame coroutines, destroys, a pending scene load, then Time moves on.
+// frame in Unity's order: Start, FixedUpdate (one physics step a frame), Update, coroutines and
+// Invoke, LateUpdate, trigger messages, OnGUI, end-of-frame coroutines, destroys, a pending scene
+// load, then Time moves on.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -197,6 +198,13 @@ namespace UnityEngine
 			Time.BeginFrame();
 
 			StartNew();
+			foreach (MonoBehaviour mb in Running())
+			{
+				if (mb.m_started && mb.m_enabled && mb.gameObject.Live && !mb.m_destroyed)
+				{
+					Send(mb, "FixedUpdate");
+				}
+			}
 			foreach (MonoBehaviour mb in Running())
 			{
 				if (mb.m_started && mb.m_enabled && mb.gameObject.Live && !mb.m_destroyed)
