@@ -373,10 +373,10 @@ public class BossFinal : Enemy
 		m_gameManager.GUI.ActiveBossBar = true;
 		
 		// Health refills to half of max in steps of 1% of max, one step per frame, with the result
-		// floored. For example, with MaxHealth 1000 the step is 10, so health goes 1, 11, 21 and
+		// rounded up. For example, with MaxHealth 1000 the step is 10, so health goes 1, 11, 21 and
 		// so on, and reaches 500 after about 50 frames.
 		while(CurrentHealth < MaxHealth * 0.5f){
-			CurrentHealth = Mathf.FloorToInt(Mathf.MoveTowards(CurrentHealth, MaxHealth * 0.5f, MaxHealth * 0.01f));
+			CurrentHealth = Mathf.CeilToInt(Mathf.MoveTowards(CurrentHealth, MaxHealth * 0.5f, MaxHealth * 0.01f));
 			yield return 0;
 		}
 		
