@@ -24,10 +24,10 @@ public class EnemyAnimationsGrunts : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		if (Input.GetKey(KeyCode.W))
+		if (Input.GetKeyDown(KeyCode.W))
 		{
-			// A new coroutine starts on every frame W is held, so several staggered runs can
-			// overlap.
+			// A new coroutine starts only on the frame W is pressed, so each press gives one
+			// staggered run.
 			StartCoroutine("UnysncGruntAnim");
 		}
 	}
@@ -42,8 +42,8 @@ public class EnemyAnimationsGrunts : MonoBehaviour {
 			// Floor over a 2 to 4 float range gives 2 or 3 s; 4 is not produced.
 			moveTimeRandom = Mathf.Floor(Random.Range(moveTimeMin, moveTimeMax));
 			_enemy.animation.Play("run");
-			// islocal makes the end point local, though it is built from the world position.
-			iTween.MoveTo(_enemy.gameObject, iTween.Hash("islocal", true, "position", enemyEndPosition, "time", moveTimeRandom, "easetype", iTween.EaseType.linear));
+			// The end point is a world position, matching how it is built.
+			iTween.MoveTo(_enemy.gameObject, iTween.Hash("islocal", false, "position", enemyEndPosition, "time", moveTimeRandom, "easetype", iTween.EaseType.linear));
 			yield return new WaitForSeconds(0.025f);
 		}
 	}

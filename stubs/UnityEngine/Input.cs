@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's Input: key, pad button and pad axis state that the host sets
-// each frame (GetButtonDown/Up are edges of the frame they happen in), and the
+// each frame (GetKeyDown and GetButtonDown/Up are edges of the frame they happen in), and the
 // named virtual axes and buttons of ProjectSettings/InputManager.txt. An unknown name throws, as
 // in Unity.
 using System;
@@ -115,6 +115,7 @@ namespace UnityEngine
 		}
 
 		public static bool GetKey(KeyCode a_key) { return s_held.Contains(a_key.ToString()); }
+		public static bool GetKeyDown(KeyCode a_key) { return s_down.Contains(a_key.ToString()); }
 
 		public static bool GetButton(string a_name) { return GetAxisRaw(a_name) != 0f; }
 
