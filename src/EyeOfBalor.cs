@@ -60,8 +60,9 @@ public class EyeOfBalor : MonoBehaviour
 		// CastBerserkSpells are started.
 		StopCoroutine("Berserk");
 		StopCoroutine("CastBerserkSpells");
-		// m_inBerserk is not cleared here; since CastBerserkSpells is stopped before it reaches
-		// its reset, Berserk cannot start a new cycle while the flag stays true.
+		// m_inBerserk is cleared here, since CastBerserkSpells is stopped before it reaches
+		// its own reset.
+		m_inBerserk = false;
 		m_activeBreath = false;
 	}
 
@@ -274,16 +275,20 @@ public class EyeOfBalor : MonoBehaviour
 				if(character != null && FactionManager.IsEnemy(m_owner, character))
 				{
 					RaycastHit[] raycastHits = Physics.RaycastAll(transform.position, (character.collider.bounds.center-transform.position).normalized, Vector3.Distance(transform.position, character.collider.bounds.center));
+					bool blocked = false;
 					foreach(RaycastHit raycastHit in raycastHits)
 					{
 						if(raycastHit.collider.CompareTag("Seasonal") || raycastHit.collider.CompareTag("OneWay") || raycastHit.collider.tag.Contains("Boundary"))
 						{
+							blocked = true;
 							break;
 						}
 					}
-					// The break only leaves the ray loop, so whichever enemy comes last in the
-					// shuffled array becomes the target.
-					target = character;
+					// Whichever visible enemy comes last in the shuffled array becomes the target.
+					if(!blocked)
+					{
+						target = character;
+					}
 				}
 			}
 
@@ -350,7 +355,8 @@ public class EyeOfBalor : MonoBehaviour
 				}
 			}
 		}
-		// Reached only when the coroutine runs to the end; stopping it early leaves the flag set.
+		// Reached only when the coroutine runs to the end; Level_ModuleChanged clears the flag when
+		// it stops the coroutine early.
 		m_inBerserk = false;
 	}
 

@@ -186,4 +186,36 @@ public class GiftTests
 		Assert.True(grunt.CurrentHealth < grunt.MaxHealth);
 	}
 
+	[Fact]
+	public void BalorsEyeCutOffByARoomChangeFiresAgainOnTheNextBreath()
+	{
+		GameManager gameManager = Play.StartRun();
+		Player hero = Hero(gameManager);
+		Enemy grunt = Grunt(hero, -5f);
+		grunt.DifficultyLevel = 100;
+		LootManager.GetBreath(hero.transform.position + new Vector3(2f, 0f, 0f), new BreathOfBalor(), false);
+		Play.Do("hold D 0.2", "wait 0.1", "press Mouse0", "wait 0.1", "press R", "wait 1");
+		Assert.True(grunt.CurrentHealth < grunt.MaxHealth);
+		Module room = gameManager.Level.CurrentModule;
+		Direction side = Direction.DIRECTION_Left;
+		while (!room.HasExit(side) || gameManager.Level.GetNeighbour(room, side).IsLocked)
+		{
+			++side;
+		}
+		// Out and back into the start room, beating the foes that came.
+		gameManager.Level.ChangeModule(side);
+		Play.Do("wait 3");
+		gameManager.Level.ChangeModule(side == Direction.DIRECTION_Left || side == Direction.DIRECTION_Forward ? side + 1 : side - 1);
+		Play.Do("wait 3");
+		Play.ClearRoom(gameManager);
+		// Down from a platform, from which the eye would not see the grunt.
+		for (int i = 0; i < 5 && hero.transform.position.y > 2f; i++)
+		{
+			Play.Do("press S Space", "wait 1");
+		}
+		grunt = Grunt(hero, hero.transform.position.x < 0f ? 5f : -5f);
+		LootManager.GetBreath(hero.transform.position, new BreathOfBalor(), false);
+		Play.Do("wait 0.3", "press Mouse0", "wait 0.1", "press R", "wait 1");
+		Assert.True(grunt.CurrentHealth < grunt.MaxHealth);
+	}
 }
