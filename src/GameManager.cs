@@ -869,8 +869,9 @@ public class GameManager : MonoBehaviour
     // The loop bound is scaled by the current timeScale while the timer adds scaled deltaTime, so
     // the wait lasts about a_time real seconds only while the scale stays fixed; for example, a
     // scale of 0.25 and a_time of 1 ends after 0.25 game seconds, which is about one real second.
-    // If the scale is 0 the bound is 0, so the loop exits at once and restores normal speed.
-    while (_timer < a_time * Time.timeScale)
+    // If the scale is 0 while the game is not paused, the bound is 0, so the loop exits at once and
+    // restores normal speed. While the game is paused the loop keeps waiting.
+    while (m_gamePaused || _timer < a_time * Time.timeScale)
     {
       // The first frame is skipped without adding to the timer, so the frame on which the scale
       // was set does not count toward the duration.
