@@ -573,9 +573,9 @@ public class InputManager : MonoBehaviour
         for(int i = 1; i < s_KeyboardAxisDown.Length - 1; ++i)
         {
             ButtonType buttonType = ControlsManager.KeyboardControls[(ControlsType)i];
-            // Keyboard "held" state is stored at 0.9, but GetAxisDown tests the live value at 0.8.
-            // If a value sits between the two, the press can report as new on more than one frame.
-            s_KeyboardAxisDown[i] = GetAxisHelper(buttonType.ToString(), 0.9f);
+            // Keyboard "held" state is stored at 0.8, the same threshold GetAxisDown and GetAxisUp
+            // test the live value against.
+            s_KeyboardAxisDown[i] = GetAxisHelper(buttonType.ToString(), 0.8f);
 
         }
         for (int i = 1; i < s_JoystickOneAxisDown.Length - 1; ++i)
