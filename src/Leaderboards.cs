@@ -27,15 +27,13 @@ public static class Leaderboards
 	
 	public static void UpdateLeaderboard(LeaderboardType a_type, int a_score)
 	{
-		// Set before the Steam checks, so it stays set when Steam is unavailable and a later find
-		// will upload.
-		s_uploadEntries = true;
-		
 		if(Config.s_steamBuild && Steamworks.SteamInterface != null && Init())
 		{
 			if(!s_busy)
 			{
 				s_busy = true;
+				// Set only when a find for an upload is actually started.
+				s_uploadEntries = true;
 				
 				s_leaderboard = a_type.SteamID();
 				s_score = a_score;
@@ -64,6 +62,11 @@ public static class Leaderboards
 		if(a_failure)
 		{
 			Debug.LogError("Leaderboard " + s_leaderboard + " was not found");
+			if(s_uploadEntries)
+			{
+				s_uploadEntries = false;
+				s_busy = false;
+			}
 		}
 		else
 		{
