@@ -11,6 +11,8 @@ public class ShivaBreathEffect : MonoBehaviour
 
     private Character m_owner;
     private GameObject m_beamObject;
+    private GameObject m_laserBase;
+    private GameObject m_laserEnd;
     private float m_time;
     private float m_timer;
     private float m_damageRate;
@@ -49,12 +51,17 @@ public class ShivaBreathEffect : MonoBehaviour
     {
         m_level.ModuleChanged -= new LevelManager.ModuleChangedEvent(Level_ModuleChanged);
         Destroy(m_lasorSFX);
+        Destroy(m_laserEnd);
+        Destroy(m_laserBase);
+        Destroy(m_beamObject);
     }
 
     private IEnumerator EyeBeam()
     {
         GameObject _laserBase = ParticleManager.SpawnShivaLaserBaseParticle(new Vector3(m_owner.transform.position.x, m_owner.collider.bounds.max.y, 0.0f));
         GameObject _laserEnd = ParticleManager.SpawnShivaLaserEndParticle(new Vector3(m_owner.transform.position.x, m_owner.collider.bounds.max.y, 0.0f));
+        m_laserBase = _laserBase;
+        m_laserEnd = _laserEnd;
         m_beamObject = Instantiate(Resources.Load("Particle/BreathEffects/Shiva/Laser/ShivaLaser") as GameObject, _laserBase.transform.position, Quaternion.identity) as GameObject;
         m_beamObject.transform.parent = m_owner.transform;
 
