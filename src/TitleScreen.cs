@@ -3088,6 +3088,7 @@ public class TitleScreen : MonoBehaviour
         {
             m_textStyle.fontSize = m_gameManager.GUI.GetDynamicTextSize(50);
             m_textStyle.alignment = TextAnchor.MiddleCenter;
+            GUI.EndGroup();
             GUI.Label(displayBox, "Unable To Connect To Server", m_textStyle);
         }
     }
