@@ -293,8 +293,10 @@ public class Weapon : MonoBehaviour {
 		}
 		
 		// true adds the weapon back to the current module's persistent objects so the drop is
-		// remembered. Unlike EquipWeapon, CurrentModule is not checked for null here.
-		GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().Level.CurrentModule.UpdatePersistentObjectList(m_parent.gameObject, true);
+		// remembered. As in EquipWeapon, this is skipped when there is no CurrentModule.
+		if (GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().Level.CurrentModule != null) {
+			GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().Level.CurrentModule.UpdatePersistentObjectList(m_parent.gameObject, true);
+		}
 
 	    // Trails are switched off so a weapon dropped mid-swing does not keep emitting.
 	    EnableParticleTrailEmission(false);
