@@ -183,10 +183,8 @@ public class WormSpit : MonoBehaviour
 					FactionManager.IsEnemy(m_caster, hit.transform.GetComponent<Character>()))
 				{
 					Vector3 charPos = hit.transform.position;
-					// Runs once per enemy hit, so each later enemy gets a force origin another 5
-					// units lower.
-					explosionPos -= new Vector3(0, 5, 0);
-					Vector3 force = charPos - explosionPos;
+					// Knockback is measured from a point 5 units below the explosion.
+					Vector3 force = charPos - (explosionPos - new Vector3(0, 5, 0));
 					
 					hit.transform.GetComponent<Character>().TakeDamage(this, DamageType.DAMAGE_FlamingProjectile, 
 						m_spitDamage, 0, force.normalized * m_explosionPower, 0.25f, true, true);
