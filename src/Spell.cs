@@ -154,8 +154,8 @@ public abstract class Spell : MonoBehaviour
         a_character.EquippedSpell = this;
     }
     /// <summary>
-    /// Unlike EquipSpell this has no flag and no null check for the current module, so it assumes a
-    /// module is loaded.
+    /// Unlike EquipSpell this has no flag; as there, the persistent list is skipped when there is
+    /// no current module.
     /// </summary>
     public virtual void UnequipSpell()
     {
@@ -168,7 +168,8 @@ public abstract class Spell : MonoBehaviour
         m_pickup.GetComponent<Pickup>().AwakeFromContainer();
         // The true argument re-adds the root to the persistent list that EquipSpell removed it
         // from with false.
-        GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().Level.CurrentModule.UpdatePersistentObjectList(m_parent.gameObject, true);
+        if (GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().Level.CurrentModule != null)
+            GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().Level.CurrentModule.UpdatePersistentObjectList(m_parent.gameObject, true);
     }
     public virtual void SpawnHitParticle(Vector3 a_position, Player a_player, Vector3 a_hitDir)
     {
