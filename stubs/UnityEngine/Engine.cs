@@ -198,20 +198,8 @@ namespace UnityEngine
 			Time.BeginFrame();
 
 			StartNew();
-			foreach (MonoBehaviour mb in Running())
-			{
-				if (mb.m_started && mb.m_enabled && mb.gameObject.Live && !mb.m_destroyed)
-				{
-					Send(mb, "FixedUpdate");
-				}
-			}
-			foreach (MonoBehaviour mb in Running())
-			{
-				if (mb.m_started && mb.m_enabled && mb.gameObject.Live && !mb.m_destroyed)
-				{
-					Send(mb, "Update");
-				}
-			}
+			SendToStarted("FixedUpdate");
+			SendToStarted("Update");
 			ResumeCoroutines(false);
 			foreach (Invocation invocation in s_invokes.ToArray())
 			{
@@ -220,13 +208,7 @@ namespace UnityEngine
 					Call(invocation.m_owner, invocation.m_name);
 				}
 			}
-			foreach (MonoBehaviour mb in Running())
-			{
-				if (mb.m_started && mb.m_enabled && mb.gameObject.Live && !mb.m_destroyed)
-				{
-					Send(mb, "LateUpdate");
-				}
-			}
+			SendToStarted("LateUpdate");
 			// What was made this frame has started before it hears of what it touches.
 			StartNew();
 			Physics.SendTriggers();
@@ -248,6 +230,18 @@ namespace UnityEngine
 			}
 			Time.EndFrame();
 			Input.EndFrame();
+		}
+
+		/// <summary>Sends a_message to every live, enabled component that has started.</summary>
+		static void SendToStarted(string a_message)
+		{
+			foreach (MonoBehaviour mb in Running())
+			{
+				if (mb.m_started && mb.m_enabled && mb.gameObject.Live && !mb.m_destroyed)
+				{
+					Send(mb, a_message);
+				}
+			}
 		}
 
 		static void StartNew()
