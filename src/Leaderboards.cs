@@ -6,7 +6,8 @@ using ManagedSteam.CallbackStructures;
 using ManagedSteam.SteamTypes;
 
 /// <summary>
-/// Works one Steam leaderboard request at a time; further uploads queue while s_busy is set.
+/// Works one Steam leaderboard upload at a time; further uploads queue while s_busy is set. A find's
+/// result goes to the upload or the download that asked for its board.
 /// </summary>
 public static class Leaderboards
 {
@@ -14,6 +15,7 @@ public static class Leaderboards
 	private static bool s_busy;
 	private static int s_score;
 	private static string s_leaderboard;
+	private static string s_downloadLeaderboard;
 	private static List<int> s_scoreQueue;
 	private static List<LeaderboardType> s_leaderboardQueue;
 	private static bool s_downloadEntries;
@@ -61,7 +63,7 @@ public static class Leaderboards
 	{
 		if(a_failure)
 		{
-			Debug.LogError("Leaderboard " + s_leaderboard + " was not found");
+			Debug.LogError("Leaderboard " + (s_uploadEntries ? s_leaderboard : s_downloadLeaderboard) + " was not found");
 			if(s_uploadEntries)
 			{
 				s_uploadEntries = false;
@@ -70,7 +72,8 @@ public static class Leaderboards
 		}
 		else
 		{
-			if(s_uploadEntries)
+			string found = Steamworks.SteamInterface.Stats.GetLeaderboardName(a_result.Leaderboard);
+			if(s_uploadEntries && found == s_leaderboard)
 			{
 				// KeepBest keeps a player's earlier score if it is better; the board name goes
 				// along as the details array.
@@ -79,9 +82,9 @@ public static class Leaderboards
 				s_busy = false;
 			}
 
-			// Runs the next queued upload once this one is done, clearing s_busy first so it is
-			// not queued again.
-			if(s_scoreQueue != null && s_scoreQueue.Count > 0)
+			// Runs the next queued upload once no upload is pending, so a download's find does not
+			// start it over the one still waiting for its board.
+			if(!s_busy && s_scoreQueue != null && s_scoreQueue.Count > 0)
 			{
 				s_busy = false;
 				
@@ -93,7 +96,7 @@ public static class Leaderboards
 				s_leaderboardQueue.RemoveAt(0);
 			}
 
-			if(s_downloadEntries)
+			if(s_downloadEntries && found == s_downloadLeaderboard)
 			{
 				Steamworks.SteamInterface.Stats.DownloadLeaderboardEntries(a_result.Leaderboard, LeaderboardDataRequest.Global, 0, 
 					Mathf.Min(Steamworks.SteamInterface.Stats.GetLeaderboardEntryCount(a_result.Leaderboard), 500));
@@ -106,11 +109,11 @@ public static class Leaderboards
 	{
 		if(Config.s_steamBuild && Steamworks.SteamInterface != null && Init())
 		{
-			s_leaderboard = a_type.SteamID();
+			s_downloadLeaderboard = a_type.SteamID();
 			s_downloadEntries = true;
 			// Cleared so readers wait for the new board rather than reading the previous one.
 			s_entriesDownloaded = false;
-			Steamworks.SteamInterface.Stats.FindLeaderboard(s_leaderboard);
+			Steamworks.SteamInterface.Stats.FindLeaderboard(s_downloadLeaderboard);
 		}
 	}
 	
@@ -118,7 +121,7 @@ public static class Leaderboards
 	{
 		if(a_failure)
 		{
-			Debug.LogError("Leaderboard " + s_leaderboard + " did not download");
+			Debug.LogError("Leaderboard " + s_downloadLeaderboard + " did not download");
 		}
 		else
 		{

@@ -129,5 +129,14 @@ public class SteamTests
 		Assert.Equal(new[] { "Ariadne 10:00", "Minos 11:40" }, Board(LeaderboardType.LEADERBOARD_FastestTimeRage));
 		Assert.Equal(new[] { "Ariadne 1:01:40" }, Board(LeaderboardType.LEADERBOARD_FastestTimeBaby));
 		Assert.Empty(Board(LeaderboardType.LEADERBOARD_FastestTimeNormal));
+
+		// Scores sent while a board's download is still finding it go to their own boards, in turn.
+		Leaderboards.GetLeaderboardEntries(LeaderboardType.LEADERBOARD_FastestTimeNormal);
+		Leaderboards.UpdateLeaderboard(LeaderboardType.LEADERBOARD_FastestTimeRage, 500);
+		Leaderboards.UpdateLeaderboard(LeaderboardType.LEADERBOARD_FastestTimeBaby, 3000);
+		Engine.Run(0.2f);
+		Assert.Equal(0, Leaderboards.LeaderboardEntryCount);
+		Assert.Equal(new[] { me + " 08:20", "Ariadne 10:00", "Minos 11:40" }, Board(LeaderboardType.LEADERBOARD_FastestTimeRage));
+		Assert.Equal(new[] { me + " 50:00", "Ariadne 1:01:40" }, Board(LeaderboardType.LEADERBOARD_FastestTimeBaby));
 	}
 }

@@ -310,6 +310,11 @@ namespace ManagedSteam
 			});
 		}
 
+		public string GetLeaderboardName(LeaderboardHandle a_board)
+		{
+			return m_boardNames[a_board.Index];
+		}
+
 		public int GetLeaderboardEntryCount(LeaderboardHandle a_board)
 		{
 			return ReadBoard(m_boardNames[a_board.Index]).Count;
