@@ -83,8 +83,15 @@ public static class Play
 	public static void ClearRoom(GameManager a_gameManager)
 	{
 		Module room = a_gameManager.Level.CurrentModule;
+		GameObject hero = a_gameManager.ActivePlayers[0];
 		for (int i = 0; i < 90 && (Object.FindObjectsOfType(typeof(Enemy)).Length > 0 || room.ForceLock); i++)
 		{
+			// Balor's eye has no life to beat: Shamash's breath keeps the waiting hero unhurt until he
+			// leaves the room, as a player's dodging would.
+			if (Object.FindObjectsOfType(typeof(BalorEventEye)).Length > 0 && hero.GetComponent<ShamashBreathEffect>() == null)
+			{
+				hero.AddComponent<ShamashBreathEffect>().Initialize(60f);
+			}
 			BeatEnemies();
 			Do("wait 0.5");
 		}
